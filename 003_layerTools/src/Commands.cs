@@ -1,0 +1,221 @@
+namespace layerTools
+{
+    using System;
+    using Autodesk.AutoCAD.ApplicationServices;
+    using Autodesk.AutoCAD.DatabaseServices;
+    using Autodesk.AutoCAD.Runtime;
+    using Autodesk.AutoCAD.EditorInput;
+    using System.Windows.Forms;
+    using System.Reflection;
+
+
+    /// <summary>
+    /// Registers the drawing commands and forwards each one to Methods, which holds the layer
+    /// logic.
+    /// </summary>
+    public class Commands
+    {
+        /// <summary>
+        /// Captured once, when the class is first used, so these fields keep pointing at the
+        /// document that was active then, even after the user switches drawings.
+        /// </summary>
+        public static Document acActiveDoc = Application.DocumentManager.MdiActiveDocument;
+        public static Editor acDocEd = acActiveDoc.Editor;
+        public static Database acCurDb = acActiveDoc.Database;
+
+
+        [CommandMethod("layersAllOn")]
+        public static void layersAllOn()
+        {
+            // The first argument selects the operation, 0 to 5 in the order on, off, thaw, freeze,
+            // freeze xref layers, unlock; the two flags are passed through to Methods unchanged.
+            Methods.layersAllDoIt(0, true, true);
+        }
+
+        [CommandMethod("layersAllOff")]
+        public static void layersAllOff()
+        {
+            Methods.layersAllDoIt(1, false, false);
+        }
+
+
+        [CommandMethod("layersAllThaw")]
+        public static void layersAllThaw()
+        {
+            Methods.layersAllDoIt(2, true, true);
+        }
+
+        [CommandMethod("layersAllFreeze")]
+        public static void layersAllFreeze()
+        {
+            Methods.layersAllDoIt(3, false, false);
+        }
+
+        [CommandMethod("layersAllFreezeXref")]
+        public static void layersAllFreezeXref()
+        {
+            Methods.layersAllDoIt(4, false, false);
+        }
+
+        [CommandMethod("layersAllUnlock")]
+        public static void layersAllUnlock()
+        {
+            Methods.layersAllDoIt(5, false, false);
+        }
+
+        [CommandMethod("layersOffSelected")]
+        public static void layersOffSelected()
+        {
+            Methods.selectedLyrOnFrzOrLck("Off");
+        }
+
+        [CommandMethod("layersFreezeSelected")]
+        public static void layersFreezeSelected()
+        {
+            Methods.selectedLyrOnFrzOrLck("Freeze");
+        }
+
+        [CommandMethod("layersLockSelected")]
+        public static void layersLockSelected()
+        {
+            Methods.selectedLyrOnFrzOrLck("Lock");
+        }
+
+        [CommandMethod("listAllLayers")]
+        public static void listAllLayer()
+        {
+            // Runs the -LAYER command's "?" listing with "*" for all layers; the final empty
+            // string sends Enter to end the command.
+            aCommon.CommandLine.Command("_-layer", "?", "*", "");
+        }
+
+
+
+
+        [CommandMethod("listEntitiesOnLayer")]
+        public static void listEntitiesOnLayer()
+        {
+            ListEntitiesOnLayer.listEntitiesOnLayerMethod();
+        }
+
+
+        [CommandMethod("testCurrentLayer")]
+        public static void testCurrentLayer()
+        {
+            MessageBox.Show(Methods.currentLayer());
+        }
+
+        [CommandMethod("testAllLayers")]
+        public static void testAllLayers()
+        {
+            // Passing true with a null second argument is how this command asks Methods for the
+            // full layer list.
+            string[] lyrs = Methods.allLayerNames(true, null);
+            foreach (string lyr in lyrs)
+            {
+                acDocEd.WriteMessage("\n" + lyr);
+            }
+        }
+
+        [CommandMethod("testAllBlocksWithLayer")]
+        public static void testAllBlocksWithLayer()
+        {
+            // Checks which blocks use layer "0", the layer that every drawing has.
+            string[] blks = Methods.listBlocksWithThisLayer("0");
+            foreach (string blk in blks)
+            {
+                acDocEd.WriteMessage("\n" + blk);
+            }
+            acDocEd.WriteMessage("\n");
+        }
+
+        [CommandMethod("testBlockAllLayers")]
+        public static void testBlockAllLayers()
+        {
+            Methods.blockAllLayers();
+        }
+
+
+        [CommandMethod("testCreateLayer")]
+        public static void testCreateLayer()
+        {
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Editor ed = doc.Editor;
+            PromptResult promRes;
+            string blockName = null;
+            // Prompts again while the user cancels or no name has been read yet, so Escape on the
+            // first prompt does not end the command. A rejected duplicate name still sets
+            // blockName, which ends the loop.
+            do
+            {
+                PromptStringOptions PSOpt = new PromptStringOptions("Enter name of new layer to be created: ");
+                PSOpt.AllowSpaces = true;
+                promRes = ed.GetString(PSOpt);
+                if (promRes.Status == PromptStatus.OK)
+                {
+                    blockName = promRes.StringResult;
+                    // The name is checked before creation so an existing layer is reported to the
+                    // user and not created a second time.
+                    if (!Methods.existLayer(blockName))
+                    {
+                        Methods.createLayer(blockName);
+                    }
+                    else
+                    {
+                        if (Methods.existLayer(blockName))
+                        {
+                            MessageBox.Show("The layer name you entered already exists in this drawing.\nPlease enter a new layer name.", "Create Layer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                    }
+                }
+            } while (promRes.Status == PromptStatus.Cancel || (blockName == null));
+        }
+
+
+        /// <summary>
+        /// Load and unload hooks; Initialize does its work only when the assembly is built with the
+        /// JIT optimizer disabled.
+        /// </summary>
+        public class layerToolsPrintCommands : IExtensionApplication
+        {
+            public void Initialize()
+            {
+                Assembly assem = Assembly.GetExecutingAssembly();
+                object[] attributes = assem.GetCustomAttributes(typeof(System.Diagnostics.DebuggableAttribute), false);
+                if (attributes.Length > 0 && attributes[0] is System.Diagnostics.DebuggableAttribute)
+                {
+                    System.Diagnostics.DebuggableAttribute debuggableAttribute = attributes[0] as System.Diagnostics.DebuggableAttribute;
+                    if (debuggableAttribute.IsJITOptimizerDisabled)
+                    {
+                        Type type = typeof(Commands);
+                        // Lists only public instance methods declared on Commands. The commands
+                        // above are static, so they do not show up in this list.
+                        MethodInfo[] methodInfoArray = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+
+                        #region clump
+                        string[] methodNames = new string[methodInfoArray.Length];
+                        int i = 0;
+                        foreach (MethodInfo methodInfo in methodInfoArray)
+                        {
+                            string methodName = methodInfo.Name;
+                            methodNames[i] = methodName.ToUpper();
+
+                            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n\t{0}", methodName);
+                            // The name was stored in methodNames just before this check, so
+                            // IndexOf always finds it and "DUPLICATE!" is never printed.
+                            if (Array.IndexOf(methodNames, methodName.ToUpper()) < 0)
+                                Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\tDUPLICATE!");
+                            i++;
+                        }
+                        #endregion
+                    }
+                }
+            }
+
+            public void Terminate()
+            {
+
+            }
+        }
+    }
+}
