@@ -16,29 +16,28 @@ namespace aCommon
     {
         public static AcadPreferences getOptions()
         {
-            // Throws a COMException when no instance of the application is running. Every getter
-            // attaches anew on each call.
-            AcadApplication acAppComObj = (AcadApplication)Marshal.GetActiveObject(GetACAD_CurrentVersion());
+            // Every getter takes the application's in-process COM object anew on each call.
+            AcadApplication acAppComObj = (AcadApplication)Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
             return acAppComObj.Preferences;
         }
         public static AcadPreferencesFiles getOptionsFiles()
         {
-            AcadApplication acAppComObj = (AcadApplication)Marshal.GetActiveObject(GetACAD_CurrentVersion());
+            AcadApplication acAppComObj = (AcadApplication)Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
             return acAppComObj.Preferences.Files;
         }
         public static UInt32 getBackgroundColorLayoutSpace()
         {
-            AcadApplication acAppComObj = (AcadApplication)Marshal.GetActiveObject(GetACAD_CurrentVersion());
+            AcadApplication acAppComObj = (AcadApplication)Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
             return acAppComObj.Preferences.Display.GraphicsWinLayoutBackgrndColor;
         }
         public static UInt32 getBackgroundColorModelSpace()
         {
-            AcadApplication acAppComObj = (AcadApplication)Marshal.GetActiveObject(GetACAD_CurrentVersion());
+            AcadApplication acAppComObj = (AcadApplication)Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
             return acAppComObj.Preferences.Display.GraphicsWinModelBackgrndColor;
         }
         public static String getSupportPaths()
         {
-            AcadApplication acAppComObj = (AcadApplication)Marshal.GetActiveObject(GetACAD_CurrentVersion());
+            AcadApplication acAppComObj = (AcadApplication)Autodesk.AutoCAD.ApplicationServices.Application.AcadApplication;
             return acAppComObj.Preferences.Files.SupportPath;
         }
         private static String GetACAD_CurrentVersion()

@@ -206,9 +206,9 @@ namespace aCommon
                 {
                     clr = Acet.Color.FromColorIndex(ColorMethod.ByAci, Convert.ToInt16(colorIndex));
                 }
-                else if (isValidColorNumber(colorR) && isValidColorNumber(colorG) && isValidColorNumber(colorB))
+                else if (byte.TryParse(colorR, out byte red) && byte.TryParse(colorG, out byte green) && byte.TryParse(colorB, out byte blue))
                 {
-                    clr = Acet.Color.FromRgb(Convert.ToByte(colorR), Convert.ToByte(colorG), Convert.ToByte(colorB));
+                    clr = Acet.Color.FromRgb(red, green, blue);
                 }
                 else
                 {

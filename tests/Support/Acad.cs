@@ -1,0 +1,88 @@
+// Runs commands through the host stand-in's own dispatcher, as typed at its Command: prompt, and answers
+// the modal forms they open with a WinForms timer.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AcadHost;
+using Autodesk.AutoCAD;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public static class Acad
+    {
+        public static readonly string Bin = Path.GetDirectoryName(typeof(Acad).Assembly.Location);
+        public static readonly string Work = Path.Combine(Path.GetTempPath(), "acadtests-" + Guid.NewGuid().ToString("N"));
+        /// <summary>What the host printed while it loaded the plug-ins (each Initialize).</summary>
+        public static readonly string StartupOutput;
+        public static readonly string MenuFile;
+
+        static Acad()
+        {
+            Directory.CreateDirectory(Work);
+            // MENUNAME names the main customization file (without .cuix), as AutoCAD sets it.
+            MenuFile = Path.Combine(Work, "acad.cuix");
+            File.WriteAllText(MenuFile,
+                "<CustomizationSection><MenuGroup Name=\"ACAD\"><MacroGroup Name=\"ACAD\">" +
+                "<MenuMacro Name=\"Osnap Menu\" Command=\"$P0=SNAP $p0=*\" Tag=\"ID_Osnap\"/></MacroGroup>" +
+                "<ButtonGroup Name=\"Click\"/><ButtonGroup Name=\"Shift+Click\"/>" +
+                "<ButtonGroup Name=\"Ctrl+Click\"><ButtonItem Macro=\"Osnap Menu\"/></ButtonGroup></MenuGroup></CustomizationSection>");
+            StandIn.SetVar("MENUNAME", Path.Combine(Work, "acad"));
+            var output = new StringWriter();
+            StandIn.Output = output;
+            StandIn.Input = new StringReader("");
+            Host.Open(null);
+            Host.LoadPlugins(Bin);
+            StartupOutput = output.ToString();
+        }
+
+        /// <summary>Opens the drawing (null: a new one), types the input lines, answers the forms in turn; returns what was printed.</summary>
+        public static string Run(string drawing, string input, params Action<Form>[] answers)
+        {
+            var output = new StringWriter();
+            StandIn.Output = output;
+            StandIn.Input = new StringReader(input);
+            StandIn.Pending.Clear();
+            Host.Open(drawing);
+            var queue = new Queue<Action<Form>>(answers);
+            var handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms)
+                        if (f.Visible && !handled.Contains(f) && queue.Count > 0)
+                        {
+                            handled.Add(f);
+                            queue.Dequeue()(f);
+                            break;
+                        }
+                };
+                timer.Start();
+                Host.Run();
+                timer.Stop();
+            }
+            Assert.True(queue.Count == 0, "a form that was to be answered did not open");
+            return output.ToString();
+        }
+
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            var found = root.Controls.Find(name, true).OfType<T>().FirstOrDefault();
+            Assert.True(found != null, "no control " + name + " on " + root.Name);
+            return found;
+        }
+
+        /// <summary>Writes a small drawing file (the stand-in's DXF subset) holding the given ENTITIES section lines.</summary>
+        public static string Drawing(string name, params string[] entityLines)
+        {
+            var path = Path.Combine(Work, name);
+            File.WriteAllText(path, "0\nSECTION\n2\nENTITIES\n" + string.Join("\n", entityLines) + "\n0\nENDSEC\n0\nEOF\n");
+            return path;
+        }
+    }
+}
