@@ -14,7 +14,7 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace AcadHost
 {
-    public static class Host
+    public static partial class Host
     {
         class Command { public MethodInfo Method; public bool Lisp; }
         static readonly Dictionary<string, Command> commands = new Dictionary<string, Command>(StringComparer.OrdinalIgnoreCase);
@@ -164,11 +164,21 @@ namespace AcadHost
 
         static string Ask(string prompt) { StandIn.Write("\n" + prompt); return StandIn.ReadLine(); }
 
+        static Dictionary<string, Action> builtIns;
+        /// <summary>Adds a built-in command (name as typed, e.g. "-LAYER"); it reads its own arguments with StandIn.ReadLine.</summary>
+        static bool AddBuiltIn(string name, Action run)
+        {
+            (builtIns ?? (builtIns = new Dictionary<string, Action>(StringComparer.OrdinalIgnoreCase)))[name] = run;
+            return true;
+        }
+
         /// <summary>The AutoCAD commands the plug-ins send themselves.</summary>
         static bool RunBuiltIn(string name)
         {
             var doc = Application.DocumentManager.MdiActiveDocument;
             string upper = name.TrimStart('-', '_', '.').ToUpperInvariant();
+            Action run;
+            if (builtIns != null && (builtIns.TryGetValue(name.TrimStart('_', '.'), out run) || builtIns.TryGetValue(upper, out run))) { run(); return true; }
             switch (upper)
             {
                 case "CUIUNLOAD":
