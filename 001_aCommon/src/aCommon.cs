@@ -687,5 +687,17 @@ namespace aCommon
             return di.GetFiles("*.dwg", SearchOption.TopDirectoryOnly);
         }
 
+        /// <summary>
+        /// The names of the folders directly inside di, in name order.
+        /// </summary>
+        public static string[] subFolderNames(DirectoryInfo di)
+        {
+            DirectoryInfo[] subFolders = di.GetDirectories("*", SearchOption.TopDirectoryOnly);
+            string[] names = new string[subFolders.Length];
+            for (int i = 0; i < subFolders.Length; i++) names[i] = subFolders[i].Name;
+            Array.Sort(names, StringComparer.OrdinalIgnoreCase);
+            return names;
+        }
+
     }
 }

@@ -161,7 +161,7 @@ namespace prideRa
             if (sysVarChEvtArgs.Name == "DBMOD")
             {
             }
-            else if (sysVarChEvtArgs.Name == "VIEWDIR" && (aCommon.Methods.isWorkSpace() || registry.isPsPlacementOption2D3D()))
+            else if (sysVarChEvtArgs.Name == "VIEWDIR" && (aCommon.Methods.isWorkSpace() || registry.isPsPlacementOption2D3D(null)))
             {
                 // Layers are switched only when the view mode is 0.
                 if (aCommon.SysVarsGet.getViewMode() == 0) managePs2dPs3dLayers();

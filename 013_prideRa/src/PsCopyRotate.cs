@@ -27,7 +27,7 @@ namespace prideRa
                 {
                     psSymbol queueFig = new psSymbol();
                     var bRef = (BlockReference)myT.GetObject(acSSet.GetObjectIds()[0], OpenMode.ForRead);
-                    if (bRef != null && Methods.isThisAProjectSymbol(bRef.Id)) queueFig = getPsSymbolMethods.getPsSymbol(bRef.Id, null, false);
+                    if (bRef != null && psAcCommon.Methods.isThisAProjectSymbol(bRef.Id)) queueFig = getPsSymbolMethods.getPsSymbol(bRef.Id, null, false);
                     if (queueFig != null && !bRef.ObjectId.IsNull)
                     { // transfer symbol data
                       // PN data
@@ -54,7 +54,7 @@ namespace prideRa
                             else 
                             {
                                 var newBref = (BlockReference)myT.GetObject(newProjectSymbol, OpenMode.ForRead);
-                                if (newBref != null) Methods.setAttributeValues(myT, newBref, queueFig);
+                                if (newBref != null) psAcCommon.Methods.setAttributeValues(myT, newBref, queueFig);
                             }
                         }
                         else repeat = false;

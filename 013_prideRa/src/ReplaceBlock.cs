@@ -235,13 +235,13 @@ namespace prideRa {
                     if (idsToEraseWhenDone.Length > 0) {
                         for (int i = 0; i < idsToEraseWhenDone.Length; i++) {
                             if (!idsToEraseWhenDone[i].IsErased) {
-                                BlockReference br = (BlockReference)acTrans.GetObject(
+                                BlockReference brErase = (BlockReference)acTrans.GetObject(
                                     idsToEraseWhenDone[i]
                                     , OpenMode.ForRead
                                 );
-                                if (br != null) {
-                                    br.UpgradeOpen();
-                                    br.Erase();
+                                if (brErase != null) {
+                                    brErase.UpgradeOpen();
+                                    brErase.Erase();
                                 }
                             }
                         }

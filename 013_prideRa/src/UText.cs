@@ -81,13 +81,13 @@ namespace prideRa
                 {
                   // Symbols without a user text attribute are left untouched; only those that have
                   // one are rewritten.
-                  if (Methods.hasUserTextAttribute(tr, psIns))
+                  if (psAcCommon.Methods.hasUserTextAttribute(tr, psIns))
                   {
                     // The insert is opened for write before the attribute references are fetched
                     // and changed, so edits to its attributes are made with the owning block open
                     // for write.
                     psIns.UpgradeOpen();
-                    AttributeReference userTextAtt1 = Methods.getUserTextAttribute1(tr, psIns);
+                    AttributeReference userTextAtt1 = psAcCommon.Methods.getUserTextAttribute1(tr, psIns);
                     // Each of the three user text fields is handled on its own, so a symbol that
                     // has only some of them still gets those filled.
                     if (userTextAtt1 != null)
@@ -104,107 +104,107 @@ namespace prideRa
                           // The source attribute is read directly, so a symbol lacking the chosen
                           // attribute throws here and the whole transaction is abandoned without
                           // committing any symbol.
-                          userTextAtt1.TextString = Methods.getPartNumAttribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns).TextString;
                           break;
                         case 1: // Enterprise Code
-                          userTextAtt1.TextString = Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
                           break;
                         case 2: // Catalog Code
-                          userTextAtt1.TextString = Methods.getCatalogCodeAttribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns).TextString;
                           break;
                         case 3: //Option String
-                          userTextAtt1.TextString = Methods.getOptionsAttribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns).TextString;
                           break;
                         case 4: // Tag 1
-                          userTextAtt1.TextString = Methods.getTag1Attribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns).TextString;
                           break;
                         case 5: // Tag 2
-                          userTextAtt1.TextString = Methods.getTag2Attribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns).TextString;
                           break;
                         case 6: // Tag 3
-                          userTextAtt1.TextString = Methods.getTag3Attribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns).TextString;
                           break;
                         case 7: // Tag 4
-                          userTextAtt1.TextString = Methods.getTag4Attribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns).TextString;
                           break;
                         case 8: // Tag 5
-                          userTextAtt1.TextString = Methods.getTag5Attribute(tr, psIns).TextString;
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns).TextString;
                           break;
                         default: //Blank
                           userTextAtt1.TextString = "";
                           break;
                       }
                     }
-                    AttributeReference userTextAtt2 = Methods.getUserTextAttribute2(tr, psIns);
+                    AttributeReference userTextAtt2 = psAcCommon.Methods.getUserTextAttribute2(tr, psIns);
                     if (userTextAtt2 != null)
                     {
                       userTextAtt2.UpgradeOpen();
                       switch (uTextAttTag2)
                       {
                         case 0: // Part Number
-                          userTextAtt2.TextString = Methods.getPartNumAttribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns).TextString;
                           break;
                         case 1: // Enterprise Code
-                          userTextAtt2.TextString = Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
                           break;
                         case 2: // Catalog Code
-                          userTextAtt2.TextString = Methods.getCatalogCodeAttribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns).TextString;
                           break;
                         case 3: //Option String
-                          userTextAtt2.TextString = Methods.getOptionsAttribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns).TextString;
                           break;
                         case 4: // Tag 1
-                          userTextAtt2.TextString = Methods.getTag1Attribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns).TextString;
                           break;
                         case 5: // Tag 2
-                          userTextAtt2.TextString = Methods.getTag2Attribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns).TextString;
                           break;
                         case 6: // Tag 3
-                          userTextAtt2.TextString = Methods.getTag3Attribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns).TextString;
                           break;
                         case 7: // Tag 4
-                          userTextAtt2.TextString = Methods.getTag4Attribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns).TextString;
                           break;
                         case 8: // Tag 5
-                          userTextAtt2.TextString = Methods.getTag5Attribute(tr, psIns).TextString;
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns).TextString;
                           break;
                         default: //Blank
                           userTextAtt2.TextString = "";
                           break;
                       }
                     }
-                    AttributeReference userTextAtt3 = Methods.getUserTextAttribute3(tr, psIns);
+                    AttributeReference userTextAtt3 = psAcCommon.Methods.getUserTextAttribute3(tr, psIns);
                     if (userTextAtt3 != null)
                     {
                       userTextAtt3.UpgradeOpen();
                       switch (uTextAttTag3)
                       {
                         case 0: // Part Number
-                          userTextAtt3.TextString = Methods.getPartNumAttribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns).TextString;
                           break;
                         case 1: // Enterprise Code
-                          userTextAtt3.TextString = Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
                           break;
                         case 2: // Catalog Code
-                          userTextAtt3.TextString = Methods.getCatalogCodeAttribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns).TextString;
                           break;
                         case 3: //Option String
-                          userTextAtt3.TextString = Methods.getOptionsAttribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns).TextString;
                           break;
                         case 4: // Tag 1
-                          userTextAtt3.TextString = Methods.getTag1Attribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns).TextString;
                           break;
                         case 5: // Tag 2
-                          userTextAtt3.TextString = Methods.getTag2Attribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns).TextString;
                           break;
                         case 6: // Tag 3
-                          userTextAtt3.TextString = Methods.getTag3Attribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns).TextString;
                           break;
                         case 7: // Tag 4
-                          userTextAtt3.TextString = Methods.getTag4Attribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns).TextString;
                           break;
                         case 8: // Tag 5
-                          userTextAtt3.TextString = Methods.getTag5Attribute(tr, psIns).TextString;
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns).TextString;
                           break;
                         default: //Blank
                           userTextAtt3.TextString = "";
@@ -223,7 +223,7 @@ namespace prideRa
         }
       }
       else
-        Methods.noPsExitMessageBox(title);
+        psAcCommon.Methods.noPsExitMessageBox(title);
     }
 
   }

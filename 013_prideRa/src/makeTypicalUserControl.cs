@@ -572,7 +572,7 @@ namespace prideRa
             trVwTypicals.Nodes.Add(rootNode);
 
             // build a list of folders/groups under the current base project folder
-            string[] typicalSubFolderNames = Directories.subFolderNames(makeTypical.diProjectSymbolsTypicals);
+            string[] typicalSubFolderNames = aCommon.Directories.subFolderNames(makeTypical.diProjectSymbolsTypicals);
            if (dev) aCommon.Methods.pln(string.Format("\n typicalSubFolderNames.Length = {0}", typicalSubFolderNames.Length));
             for (int i = 0; i < typicalSubFolderNames.Length; i++)
             {

@@ -20,7 +20,6 @@ using textTools;
 
 
 
-using df = psCommon.Default;
 
 namespace prideRa
 {

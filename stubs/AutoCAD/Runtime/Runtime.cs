@@ -80,7 +80,8 @@ namespace Autodesk.AutoCAD.Runtime
     {
         public IntPtr UnmanagedObject { get; protected set; } = IntPtr.Zero;
         public bool IsDisposed { get; private set; }
-        public void Dispose() { if (!IsDisposed) { IsDisposed = true; DeleteUnmanagedObject(); } GC.SuppressFinalize(this); }
+        public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+        protected virtual void Dispose(bool disposing) { if (!IsDisposed) { IsDisposed = true; DeleteUnmanagedObject(); } }
         protected virtual void DeleteUnmanagedObject() { }
     }
 
