@@ -166,7 +166,7 @@ namespace prideRa
             // Toggle the‘overruling’ flag.
             GripVectorOverrule.overruling = !GripVectorOverrule.overruling;
             // Set the Overruling property
-            Overrule.Overruling = GripVectorOverrule.overruling;
+            Overrule.Overruling = GripVectorOverrule.overruling || TestObjectOverrule.overruling || TestSubentityOverrule.overruling;
             // Write a message to the Command Line before exiting.
             acDocEd.WriteMessage("\nGrip overruling turned {0}.",
             GripVectorOverrule.overruling ? "on" : "off");
@@ -208,9 +208,9 @@ namespace prideRa
             // Toggle the‘overruling’ flag.
             TestObjectOverrule.overruling = !TestObjectOverrule.overruling;
             // Set the Overruling property
-            Overrule.Overruling = TestObjectOverrule.overruling;
+            Overrule.Overruling = GripVectorOverrule.overruling || TestObjectOverrule.overruling || TestSubentityOverrule.overruling;
             // Write a message to the Command Line before exiting.
-            acDocEd.WriteMessage("\nGrip overruling turned {0}.",
+            acDocEd.WriteMessage("\nObject overruling turned {0}.",
             TestObjectOverrule.overruling ? "on" : "off");
         }
         [CommandMethod("optionCopy")]
@@ -561,9 +561,9 @@ namespace prideRa
             // Toggle the‘overruling’ flag.
             TestSubentityOverrule.overruling = !TestSubentityOverrule.overruling;
             // Set the Overruling property
-            Overrule.Overruling = TestSubentityOverrule.overruling;
+            Overrule.Overruling = GripVectorOverrule.overruling || TestObjectOverrule.overruling || TestSubentityOverrule.overruling;
             // Write a message to the Command Line before exiting.
-            acDocEd.WriteMessage("\nGrip overruling turned {0}.",
+            acDocEd.WriteMessage("\nSubentity overruling turned {0}.",
             TestSubentityOverrule.overruling ? "on" : "off");
         }
         [CommandMethod("tagBySelection")]

@@ -2863,5 +2863,46 @@ namespace prideRa
 
             return false;
         }
+
+        /// <summary>
+        /// The angle display precision (AUPREC).
+        /// </summary>
+        public static int getAUPrec()
+        {
+            return Convert.ToInt32(Application.GetSystemVariable("AUPREC"));
+        }
+
+        /// <summary>
+        /// The angles of a full turn in whole degrees, 0 first, at 90 degree steps.
+        /// </summary>
+        public static int[] getAnglesAt90IncrementsInts() { return getAnglesAtIncrementsInts(90); }
+        public static int[] getAnglesAt45IncrementsInts() { return getAnglesAtIncrementsInts(45); }
+        public static int[] getAnglesAt30IncrementsInts() { return getAnglesAtIncrementsInts(30); }
+        public static int[] getAnglesAt15IncrementsInts() { return getAnglesAtIncrementsInts(15); }
+
+        private static int[] getAnglesAtIncrementsInts(int increment)
+        {
+            int[] angles = new int[360 / increment];
+            for (int i = 0; i < angles.Length; i++) angles[i] = i * increment;
+            return angles;
+        }
+
+        /// <summary>
+        /// Runs the command with the object given as its pickfirst selection. Error when the
+        /// command could not be run.
+        /// </summary>
+        public static PromptStatus RunCmd(Editor ed, string command, ObjectId id)
+        {
+            try
+            {
+                ed.SetImpliedSelection(new ObjectId[] { id });
+                ed.Command(command);
+                return PromptStatus.OK;
+            }
+            catch (System.Exception)
+            {
+                return PromptStatus.Error;
+            }
+        }
     }
 }

@@ -25,6 +25,7 @@ namespace Autodesk.AutoCAD.GraphicsSystem
         public void OnSize(Size size) { this.size = size; }
         public bool Add(View view) { views.Add(view); view.device = this; return true; }
         public bool Erase(View view) { view.device = null; return views.Remove(view); }
+        public void EraseAll() { foreach (var v in views) v.device = null; views.Clear(); }
     }
 
     public partial class View
