@@ -67,6 +67,8 @@ namespace psCommon
         public static string psAttR18PathFilename = getPsAttR18PathFilename();
         public static string psAttR19PathFilename = getPsAttR19PathFilename();
         public static string psAttR19OEMPathFilename = getPsAttR19OEMPathFilename();
+        public static string psAttR20PathFilename = getPsAttR20PathFilename();
+        public static string psAttR20OEMPathFilename = getPsAttR20OEMPathFilename();
 
         public static string psProgramFiles2007 = getPsProgramFiles2007();
         public static string psEnterpriseSupportFiles = getPsEnterpriseSupportFiles();
@@ -468,6 +470,24 @@ namespace psCommon
 
             return null;
         }
+        public static string getPsAttR20PathFilename()
+        {
+            string ProgramFiles2015 = getPsProgramFiles2015();
+
+            if (Common.valid.str(ProgramFiles2015))
+                return string.Format("{0}{1}", ProgramFiles2015, psAttIniFilename);
+
+            return null;
+        }
+        public static string getPsAttR20OEMPathFilename()
+        {
+            string ProgramFilesOEM2015 = getPsProgramFilesOEM2015();
+
+            if (Common.valid.str(ProgramFilesOEM2015))
+                return string.Format("{0}{1}", ProgramFilesOEM2015, psAttIniFilename);
+
+            return null;
+        }
 
         /// <summary>
         /// Returns the value of the first line containing "=" that comes after the header, with a
@@ -557,7 +577,7 @@ namespace psCommon
 
                 foreach (string s in enterpriseCatalogs)
                 {
-                    if (s.Substring(0, 3) == catalogCode)
+                    if (s.Length >= 6 && s.Substring(0, 3) == catalogCode)
                         return s.Substring(6);
                 }
                             
@@ -659,7 +679,7 @@ namespace psCommon
                         for (int x = i - 1; x >= 0 && x <= i; x--)
                         {
                             string line2 = localSymbolsInstalledIni[x];
-                            if (line2.Substring(0, 1) == "[" && line2.Substring(line2.Length - 1) == "]")
+                            if (line2.StartsWith("[") && line2.EndsWith("]"))
                                 return line2.Substring(1, line2.Length - 2);
                         }
                 }
@@ -784,6 +804,45 @@ namespace psCommon
                 foreach (string line in psSymbolsPointerIni)
                 {
                     if (line == "[ProgramFilesOEM2013]") first = line;
+                    else
+                        if (first != null && line.Contains("="))
+                        {
+                            result = line.Substring(line.IndexOf("=") + 1);
+                            return Common.Methods.validateStrEndsWthBackslash(result);
+                        }
+                }
+            }
+            return null;
+        }
+
+        public static string getPsProgramFiles2015()
+        {
+            if (psSymbolsPointerIni != null && psSymbolsPointerIni.Length > 0)
+            {
+                string first = null;
+                string result;
+                foreach (string line in psSymbolsPointerIni)
+                {
+                    if (line == "[ProgramFiles2015]") first = line;
+                    else
+                        if (first != null && line.Contains("="))
+                        {
+                            result = line.Substring(line.IndexOf("=") + 1);
+                            return Common.Methods.validateStrEndsWthBackslash(result);
+                        }
+                }
+            }
+            return null;
+        }
+        public static string getPsProgramFilesOEM2015()
+        {
+            if (psSymbolsPointerIni != null && psSymbolsPointerIni.Length > 0)
+            {
+                string first = null;
+                string result;
+                foreach (string line in psSymbolsPointerIni)
+                {
+                    if (line == "[ProgramFilesOEM2015]") first = line;
                     else
                         if (first != null && line.Contains("="))
                         {
@@ -925,7 +984,7 @@ namespace psCommon
                 string[] dbFile = new string[0];
                 foreach (string line in psSymbolsActiveIni)
                 {
-                    if (line.Substring(1, 1) == "=" || line.Substring(2, 1) == "=")
+                    if (line.Length > 2 && (line.Substring(1, 1) == "=" || line.Substring(2, 1) == "="))
                     {
                         dbFile = (string[])Common.Methods.ResizeArray(dbFile, dbFile.Length + 1);
                              if (line.Substring(1, 1) == "=") dbFile[dbFile.Length - 1] = line.Substring(2);
@@ -1067,7 +1126,7 @@ namespace psCommon
                 string[] dbFile = new string[0];
                 foreach (string line in psSymbolsActiveIni)
                 {
-                    if (line.Substring(1, 1) == "=" || line.Substring(2, 1) == "=")
+                    if (line.Length > 2 && (line.Substring(1, 1) == "=" || line.Substring(2, 1) == "="))
                     {
                         dbFile = (string[])Common.Methods.ResizeArray(dbFile, dbFile.Length + 1);
                         if (line.Substring(1, 1) == "=") dbFile[dbFile.Length - 1] = line.Substring(2);

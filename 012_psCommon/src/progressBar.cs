@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace psCommon
 {
-    public class progressBar : UserControl
+    public class progressBar : Form
     {
         private System.Windows.Forms.TextBox txtBxEndTime;
         private System.Windows.Forms.TextBox txtBxStartTime;
@@ -103,6 +103,17 @@ namespace psCommon
         }
 
         /// <summary>
+        /// Opens as its own window, titled text and started for max steps; the caller shows it,
+        /// calls Increment once a step and closes it.
+        /// </summary>
+        public progressBar(string text, int max) : this()
+        {
+            Text = text;
+            ClientSize = new System.Drawing.Size(441, 46);
+            Start(max);
+        }
+
+        /// <summary>
         /// Shows the count from before this step, then advances, stopping at Maximum.
         /// </summary>
         public void Increment()
@@ -117,7 +128,7 @@ namespace psCommon
             if (elapsedTime > new TimeSpan(0, 0, 1) && elapsedString.Contains('.'))
                 elapsedString = elapsedString.Substring(0, elapsedString.IndexOf('.') + 2);
 
-            if (elapsedString.Substring(0, 1) == ".")
+            if (elapsedString.StartsWith("."))
                 elapsedString = "0" + elapsedString;
 
             txtBxRunningTime.Text = string.Format("{0} of {1} Running time: {2}",
@@ -129,7 +140,7 @@ namespace psCommon
             TimeSpan TimePerTick;
             // Average time per completed step times the steps left. 9 s after 4 of 20 gives 2.25 s
             // per step and 36 s remaining.
-            TimePerTick = new TimeSpan(elapsedTime.Ticks / prgrssBr.Value);
+            TimePerTick = new TimeSpan(elapsedTime.Ticks / Math.Max(prgrssBr.Value, 1));
             TimeSpan TimeRemaining =
                 new TimeSpan((max - prgrssBr.Value) * TimePerTick.Ticks);
 

@@ -18,9 +18,9 @@ namespace psCommon
         private static bool dev = registry.pmDebugMessagesValueGet();
 
         /// <summary>
-        /// Looks beside this library's own assembly, not the host executable, and picks 7z64 when
-        /// Common.Windows.Is64BitOperatingSystem is true, otherwise 7z. The FileInfo is returned
-        /// even when the file is absent, so callers must test Exists.
+        /// Looks beside this library's own assembly, not the host executable, and picks 7z64 in a
+        /// 64-bit process, otherwise 7z. The FileInfo is returned even when the file is absent, so
+        /// callers must test Exists.
         /// </summary>
         public static FileInfo get7zDll()
         {
@@ -28,7 +28,7 @@ namespace psCommon
             string exeDirectory = Path.GetDirectoryName(exeFile);
             string x7zDllFileName = null;
 
-            if (Common.Windows.Is64BitOperatingSystem)
+            if (System.Environment.Is64BitProcess)
                 x7zDllFileName = "7z64";
             else
                 x7zDllFileName = "7z";
