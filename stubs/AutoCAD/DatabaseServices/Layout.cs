@@ -1,25 +1,19 @@
-// Stand-in for the AutoCAD API, written from the plug-ins' calls: the layouts and the named-object
-// dictionary's ACAD_LAYOUT entry, made on first use with "Model" (model space) and "Layout1" (paper
-// space) and each block table record's LayoutId pointing back.
+// Stand-in for the AutoCAD API, written from the plug-ins' calls: the layout dictionary (ACAD_LAYOUT)
+// with the layouts "Model" and "Layout1", each naming its space's block table record.
 using System.Collections.Generic;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
     public partial class Layout : DBObject
     {
-        internal string layoutName = "";
         internal ObjectId blockTableRecordId;
-        internal int tabOrder;
-        public Layout() { }
-        public string LayoutName { get { return layoutName; } set { AssertWriteEnabled(); layoutName = value; } }
         public ObjectId BlockTableRecordId { get { return blockTableRecordId; } }
-        public int TabOrder { get { return tabOrder; } set { AssertWriteEnabled(); tabOrder = value; } }
-        public bool ModelType { get { return (blockTableRecordId.Target as BlockTableRecord)?.name == BlockTableRecord.ModelSpace; } }
     }
 
     public partial class Database
     {
         ObjectId layoutDictionaryId;
+        /// <summary>The named-object dictionary's ACAD_LAYOUT entry, made with the two standard layouts on first use.</summary>
         public ObjectId LayoutDictionaryId
         {
             get
@@ -30,14 +24,11 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     var d = new DBDictionary();
                     layoutDictionaryId = AddObject(d, NamedObjectsDictionaryId);
                     nod.entries.Add(new KeyValuePair<string, ObjectId>("ACAD_LAYOUT", layoutDictionaryId));
-                    int order = 0;
-                    foreach (var kv in new[] { new KeyValuePair<string, string>("Model", BlockTableRecord.ModelSpace), new KeyValuePair<string, string>("Layout1", BlockTableRecord.PaperSpace) })
+                    var names = new[] { new[] { "Model", BlockTableRecord.ModelSpace }, new[] { "Layout1", BlockTableRecord.PaperSpace } };
+                    foreach (var n in names)
                     {
-                        var btr = (BlockTableRecord)RecordId(BlockTableId, kv.Value).Target;
-                        if (btr == null) continue;
-                        var layout = new Layout { layoutName = kv.Key, blockTableRecordId = btr.ObjectId, tabOrder = order++ };
-                        btr.LayoutId = AddObject(layout, layoutDictionaryId);
-                        d.entries.Add(new KeyValuePair<string, ObjectId>(kv.Key, btr.LayoutId));
+                        var layout = new Layout { blockTableRecordId = RecordId(BlockTableId, n[1]) };
+                        d.entries.Add(new KeyValuePair<string, ObjectId>(n[0], AddObject(layout, layoutDictionaryId)));
                     }
                 }
                 return layoutDictionaryId;
