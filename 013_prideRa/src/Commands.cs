@@ -77,7 +77,7 @@ namespace prideRa
                 }
                 // This handler is attached on every load. The addSysVarAppEvent and
                 // removeSysVarAppEvent commands let it be changed by hand afterwards.
-                Application.SystemVariableChanged += new SystemVariableChangedEventHandler(Methods.appSysVarChanged);
+                Methods.addSysVarAppEvent();
             }
             public void Terminate()
             {

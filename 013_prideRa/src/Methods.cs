@@ -138,10 +138,12 @@ namespace prideRa
         }
 
         /// <summary>
-        /// Add the system variable changed event.
+        /// Add the system variable changed event, once: a handler already attached is taken off
+        /// first.
         /// </summary>
         public static void addSysVarAppEvent()
         {
+            Application.SystemVariableChanged -= appSysVarChanged;
             Application.SystemVariableChanged += appSysVarChanged;
         }
 
