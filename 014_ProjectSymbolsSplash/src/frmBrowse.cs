@@ -184,7 +184,7 @@ namespace ProjectSymbolsSplash
             // writes.
             sCatalogs = ReadINI(path_PSInstalled, "PSCatalogsInstalledINI", "PATH", $@"{this.path_progdata}\LanleVel\Data\Catalogs");
             sCatalogsInstalled = ReadINI(path_PSSymbols, "PSCatalogsInstalledINI", "PATH", $@"{this.path_progdata}\LanleVel\Data\Catalogs");
-            sMfgSupportFiles = ReadINI(path_PSSymbols, "MfgSupportFiles", "PATH", $@"{this.path_progdata}\LanleVel\Data\MfgSupportFolders");
+            sMfgSupportFiles = ReadINI(path_PSSymbols, "MfgSupportFiles", "PATH", $@"{this.path_progdata}\LanleVel\Data\MfgSupportFiles");
             sSymbols = ReadINI(path_PSSymbols, "SyladsSymbols", "PATH", $@"{this.path_progdata}\LanleVel\Data\Symbols");
 
             this.txtCat.Text = sCatalogs;

@@ -36,7 +36,20 @@ namespace Tests
             StandIn.Output = output;
             StandIn.Input = new StringReader("");
             Host.Open(null);
-            Host.LoadPlugins(Bin);
+            // No person answers the start-up: a message box that a plug-in's Initialize shows is closed.
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        output.Write("\n[closed at start-up: " + f.Text + "]");
+                        f.Close();
+                    }
+                };
+                timer.Start();
+                Host.LoadPlugins(Bin);
+            }
             StartupOutput = output.ToString();
         }
 
@@ -48,6 +61,17 @@ namespace Tests
             StandIn.Input = new StringReader(input);
             StandIn.Pending.Clear();
             Host.Open(drawing);
+            Answer(Host.Run, answers);
+            return output.ToString();
+        }
+
+        /// <summary>
+        /// Runs the action while a timer answers the forms it opens, in turn; the forms it leaves open
+        /// (modeless) are answered after it returns, within ten seconds. An answer that opens another
+        /// modal form clicks through BeginInvoke, since the timer does not tick inside its own handler.
+        /// </summary>
+        public static void Answer(Action action, params Action<Form>[] answers)
+        {
             var queue = new Queue<Action<Form>>(answers);
             var handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             using (var timer = new Timer { Interval = 100 })
@@ -63,11 +87,12 @@ namespace Tests
                         }
                 };
                 timer.Start();
-                Host.Run();
+                action();
+                for (var end = DateTime.Now.AddSeconds(10); queue.Count > 0 && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+                    Application.DoEvents();
                 timer.Stop();
             }
             Assert.True(queue.Count == 0, "a form that was to be answered did not open");
-            return output.ToString();
         }
 
         public static T Find<T>(Control root, string name) where T : Control
