@@ -99,9 +99,8 @@ namespace Tests.ProjectSymbolsSplash
         [Fact]
         public void BrowseFromNoSymbolsSavesThePointerFiles()
         {
-            Install("01/01/2024", false);
             var symbols = Install("01/01/2024", true);
-            File.WriteAllText(SymbolsPointer, "[PSCatalogsInstalledINI]\r\nPath=" + Path.Combine(Acad.Work, "nosymbols") + "\r\n");
+            File.WriteAllText(SymbolsPointer, "[PSCatalogsInstalledINI]\r\nPath=" + Acad.Work + "\r\n");
             string mfgDefault = null;
             // No server runs: no connection counts as up to date, so only the no-symbols form opens.
             Acad.Run(null, "ABOUTPS\n",
