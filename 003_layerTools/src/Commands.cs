@@ -7,6 +7,7 @@ namespace layerTools
     using Autodesk.AutoCAD.EditorInput;
     using System.Windows.Forms;
     using System.Reflection;
+    using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
 
     /// <summary>
@@ -113,7 +114,7 @@ namespace layerTools
             string[] lyrs = Methods.allLayerNames(true, null);
             foreach (string lyr in lyrs)
             {
-                acDocEd.WriteMessage("\n" + lyr);
+                Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n" + lyr);
             }
         }
 
@@ -124,9 +125,9 @@ namespace layerTools
             string[] blks = Methods.listBlocksWithThisLayer("0");
             foreach (string blk in blks)
             {
-                acDocEd.WriteMessage("\n" + blk);
+                Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n" + blk);
             }
-            acDocEd.WriteMessage("\n");
+            Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n");
         }
 
         [CommandMethod("testBlockAllLayers")]
@@ -143,9 +144,8 @@ namespace layerTools
             Editor ed = doc.Editor;
             PromptResult promRes;
             string blockName = null;
-            // Prompts again while the user cancels or no name has been read yet, so Escape on the
-            // first prompt does not end the command. A rejected duplicate name still sets
-            // blockName, which ends the loop.
+            // Prompts again until a new layer name has been read; an empty or existing name asks
+            // again, and Escape ends the command.
             do
             {
                 PromptStringOptions PSOpt = new PromptStringOptions("Enter name of new layer to be created: ");
@@ -165,10 +165,11 @@ namespace layerTools
                         if (Methods.existLayer(blockName))
                         {
                             MessageBox.Show("The layer name you entered already exists in this drawing.\nPlease enter a new layer name.", "Create Layer", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            blockName = null;
                         }
                     }
                 }
-            } while (promRes.Status == PromptStatus.Cancel || (blockName == null));
+            } while (promRes.Status == PromptStatus.OK && !Common.valid.str(blockName));
         }
 
 
@@ -188,9 +189,9 @@ namespace layerTools
                     if (debuggableAttribute.IsJITOptimizerDisabled)
                     {
                         Type type = typeof(Commands);
-                        // Lists only public instance methods declared on Commands. The commands
-                        // above are static, so they do not show up in this list.
-                        MethodInfo[] methodInfoArray = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                        // Lists the public methods declared on Commands; the commands above are
+                        // static.
+                        MethodInfo[] methodInfoArray = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
 
                         #region clump
                         string[] methodNames = new string[methodInfoArray.Length];
@@ -201,9 +202,9 @@ namespace layerTools
                             methodNames[i] = methodName.ToUpper();
 
                             Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n\t{0}", methodName);
-                            // The name was stored in methodNames just before this check, so
-                            // IndexOf always finds it and "DUPLICATE!" is never printed.
-                            if (Array.IndexOf(methodNames, methodName.ToUpper()) < 0)
+                            // IndexOf returns the first match, so a result below i means an
+                            // earlier method has the same name.
+                            if (Array.IndexOf(methodNames, methodName.ToUpper()) < i)
                                 Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\tDUPLICATE!");
                             i++;
                         }

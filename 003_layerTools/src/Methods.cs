@@ -859,9 +859,10 @@ using (Transaction tr = db.TransactionManager.StartTransaction()) {
         {
             string selectLayerOnMyOnFrzAndOrLckLayerMsg =
                 "You have selected an xref or a block.  Which layer would you like ";
-            // Any command other than "Off" is worded as "frozen", including "Lock".
             if (commandType == "Off")
                 selectLayerOnMyOnFrzAndOrLckLayerMsg += "turned off";
+            else if (commandType == "Lock")
+                selectLayerOnMyOnFrzAndOrLckLayerMsg += "locked";
             else
                 selectLayerOnMyOnFrzAndOrLckLayerMsg += "frozen";
             selectLayerOnMyOnFrzAndOrLckLayerMsg += "?\n\n\t1) ";

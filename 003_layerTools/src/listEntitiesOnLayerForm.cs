@@ -21,12 +21,11 @@ namespace layerTools
     public partial class listEntitiesOnLayerForm : Form
     {
         /// <summary>
-        /// These statics are set once, when the type is first used. Every later instance keeps
-        /// working on that document, even if another drawing has since become active.
+        /// The active document, its editor and database, read at each use.
         /// </summary>
-        static acAppMgd.Document acActiveDoc = aCmgd.Application.DocumentManager.MdiActiveDocument;
-        static acEd.Editor acActiveDocEd = acActiveDoc.Editor;
-        static acData.Database acCurDb = acActiveDoc.Database;
+        static acAppMgd.Document acActiveDoc { get { return aCmgd.Application.DocumentManager.MdiActiveDocument; } }
+        static acEd.Editor acActiveDocEd { get { return acActiveDoc.Editor; } }
+        static acData.Database acCurDb { get { return acActiveDoc.Database; } }
         bool xrefYesNo, entityYesNo;
         string layerSelected = null;
         /// <summary>
@@ -138,8 +137,10 @@ namespace layerTools
                 {
                     if (layerNames.Contains(layer))
                     {
-                        //first, find index for layer name in listbox, the set selected to true
-                        lstBxLayers.SetSelected(Array.IndexOf(layerNames, layer), true);
+                        //first, find index for layer name in listbox (alone or followed by its counts), the set selected to true
+                        int index = lstBxLayers.FindStringExact(layer);
+                        if (index < 0) index = lstBxLayers.FindString(layer + "  (");
+                        if (index >= 0) lstBxLayers.SetSelected(index, true);
                     }
                 }
             }
@@ -239,6 +240,8 @@ namespace layerTools
 
         private void listEntitiesOnLayerForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            //layers isolated for viewing are turned back on, however the form is closed
+            if (chkBxLayerOn.Checked) Methods.layersAllDoIt(0, true, true);
         }
 
         private void listEntitiesOnLayer_Shown(object sender, EventArgs e)
@@ -257,8 +260,8 @@ namespace layerTools
         }
 
         /// <summary>
-        /// This method runs only from OK. Closing the window any other way saves no settings and
-        /// does not restore layer visibility.
+        /// This method runs only from OK. Closing the window any other way saves no settings; the
+        /// FormClosing handler turns isolated layers back on.
         /// </summary>
         private void closeAndComplete()
         {
@@ -511,8 +514,8 @@ namespace layerTools
                     rawName = layerSelected.Substring(0, layerSelected.IndexOf("(") - 2);
 
                     //is there a count for blocks with this layer?
-                    int strStart = layerSelected.IndexOf("(") + 11;
-                    int strEnd = layerSelected.IndexOf(",");
+                    int strStart = layerSelected.LastIndexOf("Blocks: ") + 8;
+                    int strEnd = layerSelected.LastIndexOf(")");
 
                     string strBlockCount = layerSelected.Substring(strStart, strEnd - strStart);
                     blockCount = Convert.ToInt32(strBlockCount);

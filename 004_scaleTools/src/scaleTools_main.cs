@@ -35,7 +35,7 @@ namespace scaleTools
 	{
 		public static bool dev = false;
 
-		[CommandMethod("scaleBlocks", CommandFlags.Modal)]
+		[CommandMethod("scaleBlocks", CommandFlags.Modal | CommandFlags.UsePickSet)]
 		public void scaleBlocks()
 		{
 			Document doc = Application.DocumentManager.MdiActiveDocument;
@@ -71,16 +71,17 @@ namespace scaleTools
 				pdop.AllowNegative = false;
 				pdop.AllowZero = false;
 				pdop.DefaultValue = 2;
+				pdop.UseDefaultValue = true;
 				pdop.Keywords.Add("Half");
 				pdop.Keywords.Add("Double");
 				pdop.Keywords.Add("Quarter");
 				// The user is asked once, and the answer is applied to every selected block.
 				PromptDoubleResult pdr = ed.GetDouble(pdop);
 
-				double scaleFactor = 0;
 				for (int i = 0; i < ids.Length; i++)
 				{
 					ObjectId bref = ids[i];
+					double scaleFactor = 0;
 
 					//find current scale... if different x and y scaling...well, don't do that!
 					double currentScale = 0;
@@ -147,7 +148,7 @@ namespace scaleTools
 							names[i] = name.ToUpper();
 
 							Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n\t{0}", name);
-							if (Array.IndexOf(names, name.ToUpper()) < 0)
+							if (Array.IndexOf(names, name.ToUpper()) < i)
 								Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\tDUPLICATE!");
 						}
 					}

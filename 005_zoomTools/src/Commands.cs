@@ -2,7 +2,7 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace zoomTools
 {
-    class Commands
+    public class Commands
     {
 
         /// <summary>

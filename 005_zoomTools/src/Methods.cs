@@ -30,6 +30,14 @@ namespace zoomTools
 
                 using (Manager gsManager = DocumentToZoom.GraphicsManager)
                 {
+                    // Fit the viewport's view to the object, then zoom by the scale factor
+                    using (View view = gsManager.GetGsView(currentViewPortNumber, true))
+                    {
+                        Extents3d ext = entityToSelect.GeometricExtents;
+                        view.ZoomExtents(ext.MinPoint, ext.MaxPoint);
+                        view.Zoom(scaleFactor);
+                        gsManager.SetViewportFromView(currentViewPortNumber, view, true, true, false);
+                    }
                 }
                 // Need to commit the transaction
                 // otherwise it will be aborted

@@ -499,6 +499,9 @@ namespace selectionSetTools
             point3DCollection.Add(pointBL);
             point3DCollection.Add(new Point3d(pointTR.X, pointBL.Y, point.Z));
 
+            // The selection is made before the marker is drawn, so the marker is not in it.
+            PromptSelectionResult psr = ed.SelectCrossingPolygon(point3DCollection);
+
             // https://autocad.3dsource.com/t5/NET-Programming/KeepOptions-SelectNewOption-of-selection-of-last-pick-as-polyline/m-p/9792633
             if(leavePline)
             {
@@ -554,8 +557,6 @@ namespace selectionSetTools
                     }
                 }
             }
-
-            PromptSelectionResult psr = ed.SelectCrossingPolygon(point3DCollection);
 
             if (psr.Status != PromptStatus.OK)
                 return null;
@@ -629,6 +630,8 @@ namespace selectionSetTools
         {
             // Selects around the world origin with the default size.
             SelectionSet ss = Methods.ssGetAtPoint(Point3d.Origin);
+
+            if (ss != null) Application.ShowAlertDialog("Entitys at point selected: " + ss.GetObjectIds().Count().ToString());
         }
 
         [Autodesk.AutoCAD.Runtime.CommandMethodAttribute("ssGetAtPoint2", Autodesk.AutoCAD.Runtime.CommandFlags.Session)]

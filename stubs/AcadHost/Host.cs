@@ -121,6 +121,9 @@ namespace AcadHost
                     if (!instances.TryGetValue(key, out target)) instances[key] = target = Activator.CreateInstance(c.Method.DeclaringType);
                 }
                 if (doc != null) doc.CommandInProgress = name.ToUpperInvariant();
+                // A command without UsePickSet (or Redraw) starts with the pickfirst selection cleared, as in AutoCAD.
+                var flags = c.Method.GetCustomAttributes<CommandMethodAttribute>().Select(a => a.Flags).FirstOrDefault();
+                if (doc != null && !c.Lisp && (flags & (CommandFlags.UsePickSet | CommandFlags.Redraw)) == 0) doc.Editor.SetImpliedSelection(new ObjectId[0]);
                 var args = c.Method.GetParameters().Length == 1 ? new object[] { new ResultBuffer() } : new object[0];
                 var result = c.Method.Invoke(target, args);
                 if (c.Lisp) StandIn.WriteLine("\n" + LispText(result));

@@ -361,7 +361,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         TxtStyleXScale = 41, ViewWidth = 41, ViewportAspect = 41, TxtStylePSize = 42, ViewLensLength = 42, ViewFrontClip = 43,
         ViewBackClip = 44, ShapeXOffset = 44, ShapeYOffset = 45, ViewHeight = 45, ShapeScale = 46, PixelScale = 47, LinetypeScale = 48,
         DashLength = 49, MlineOffset = 49, LinetypeElement = 49, Angle = 50, ViewportSnapAngle = 50, ViewportTwist = 51, Visibility = 60,
-        LayerLinetype = 61, Color = 62, HasSubentities = 66, ViewportVisibility = 67, ViewportActive = 68, ViewportNumber = 69,
+        LayerLinetype = 61, Color = 62, HasSubentities = 66, AttributesFollow = 66, ViewportVisibility = 67, ViewportActive = 68, ViewportNumber = 69,
         Int16 = 70, ViewMode = 71, CircleSides = 72, ViewportZoom = 73, ViewportIcon = 74, ViewportSnap = 75, ViewportGrid = 76,
         ViewportSnapStyle = 77, ViewportSnapPair = 78, RegAppFlags = 71, TxtStyleFlags = 71, LinetypeAlign = 72, LinetypePdc = 73,
         Int32 = 90, Subclass = 100, EmbeddedObjectStart = 101, ControlString = 102, DimVarHandle = 105, UcsOrg = 110, UcsOrientationX = 111,

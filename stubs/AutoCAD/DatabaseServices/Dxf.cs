@@ -822,6 +822,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
                             };
                             return br;
                         }
+                    case "VIEWPORT":
+                        {
+                            var d = rec.P(16, new Point3d(0, 0, 1));
+                            return new Viewport
+                            {
+                                centerPoint = rec.P(10, o), width = rec.D(40, 1), height = rec.D(41, 1), viewCenter = new Point2d(rec.D(12, 0), rec.D(22, 0)),
+                                viewDirection = new Vector3d(d.X, d.Y, d.Z), viewTarget = rec.P(17, o), viewHeight = rec.D(45, 1), twistAngle = rec.Rad(51, 0)
+                            };
+                        }
                     default: return null;
                 }
             }
@@ -1080,6 +1089,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     case Polyline _: return "LWPOLYLINE";
                     case DBPoint _: return "POINT";
                     case BlockReference _: return "INSERT";
+                    case Viewport _: return "VIEWPORT";
                     default: return null;
                 }
             }
@@ -1148,6 +1158,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
                         Normal(pl.Normal);
                         break;
                     case DBPoint pt: P(10, pt.position); break;
+                    case Viewport vp:
+                        P(10, vp.centerPoint); D(40, vp.width); D(41, vp.height); D(12, vp.viewCenter.X); D(22, vp.viewCenter.Y);
+                        V(16, vp.viewDirection); P(17, vp.viewTarget); D(45, vp.viewHeight); if (vp.twistAngle != 0) Deg(51, vp.twistAngle);
+                        break;
                     case BlockReference br:
                         if (br.attributes.Any(Live)) I(66, 1);
                         T(2, br.Name); P(10, br.position);

@@ -40,9 +40,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public void UpdateScreen() { }
         public void TurnForcedPickOn() { }
         public void PostCommandPrompt() { }
-        public void UpdateTiledViewportsInDatabase() { }
-        public void UpdateTiledViewportsFromDatabase() { }
-        public ObjectId ActiveViewportId { get; internal set; }
 
         static string Ask(PromptOptions o) { StandIn.Write("\n" + o.FullMessage() + " "); return StandIn.ReadLine(); }
         static string Ask(string message) { StandIn.Write("\n" + message + " "); return StandIn.ReadLine(); }
@@ -217,7 +214,7 @@ namespace Autodesk.AutoCAD.EditorInput
                 {
                     var hit = EntitiesAt(o.NonInteractivePickPoint).FirstOrDefault();
                     if (hit.IsNull) return new PromptNestedEntityResult(PromptStatus.Error, "", ObjectId.Null, o.NonInteractivePickPoint, null, Matrix3d.Identity);
-                    return new PromptNestedEntityResult(PromptStatus.OK, "", hit, o.NonInteractivePickPoint, null, Matrix3d.Identity);
+                    return NestedAt(hit, o.NonInteractivePickPoint);
                 }
                 if (s == null) return new PromptNestedEntityResult(PromptStatus.Cancel, "", ObjectId.Null, new Point3d(0, 0, 0), null, Matrix3d.Identity);
                 if (s.Trim().Length == 0) { if (o.AllowNone) return new PromptNestedEntityResult(PromptStatus.None, "", ObjectId.Null, new Point3d(0, 0, 0), null, Matrix3d.Identity); continue; }

@@ -124,10 +124,7 @@ namespace Autodesk.AutoCAD.Windows
 namespace Autodesk.AutoCAD.GraphicsSystem
 {
     public enum RendererType { Default = 0, Software = 1, Hardware = 2, FullRender = 3, SelectionRender = 4 }
-    public partial class Manager
-    {
-        public View GetGsView(int vportNum, bool createIfNone) { return null; }
-    }
+    public partial class Manager { }
     public partial class View : Runtime.DisposableWrapper { }
     public partial class Device : Runtime.DisposableWrapper { }
     public partial class Model : Runtime.DisposableWrapper { }
