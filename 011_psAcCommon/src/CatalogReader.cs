@@ -37,8 +37,8 @@ namespace psAcCommon {
 
             bool correctMfg = false;
 
-            // The loop only repeats after the enterprise picker has been started, since correctMfg
-            // is never set to true. The catalog is then queried again with the same part number.
+            // The loop only repeats after the enterprise picker has been started. The catalog is
+            // then queried again with the same part number, unless no enterprise was chosen.
             do {
                 StringBuilder callSelectEnterprise = (new StringBuilder());
                 StringBuilder callSelectPartNum = (new StringBuilder());
@@ -49,7 +49,7 @@ namespace psAcCommon {
 
                 // this method is sent the full part number and will find and return a specific hardware piece based on the options sent in the part number
 
-                if (Common.Windows.Is64BitOperatingSystem)
+                if (Environment.Is64BitProcess)
                     tempHwnd = CatalogReader64.CatReader(partNum, tempFileInput, tempFileOutput, callSelectEnterprise, callSelectPartNum);
                 else
                     tempHwnd = CatalogReader32.CatReader(partNum, tempFileInput, tempFileOutput, callSelectEnterprise, callSelectPartNum);
@@ -61,7 +61,9 @@ namespace psAcCommon {
                 // part by itself. The enterprise flag is checked first, so it wins when both are
                 // set.
                 if (callSelectEnterpriseStr == "1") {
+                    string activeEnterprise = psCommon.Methods.getPsActiveEnterpriseCode();
                     setEnterprise();
+                    correctMfg = activeEnterprise == psCommon.Methods.getPsActiveEnterpriseCode();
                 }
                 else if (callSelectPartNumStr == "1") {
                     Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("oemPn command");
@@ -116,11 +118,7 @@ namespace psAcCommon {
 
                         // Read lines from the file until the end of the file is reached.
                         while ((line = sr.ReadLine()) != null) {
-                            // A line shorter than the key makes Substring throw. That exception is
-                            // caught below, so a short line ends the search with null instead of
-                            // being skipped.
-                            if (line.Substring(0, lookForValue.Length) ==
-                                    lookForValue) {
+                            if (line.StartsWith(lookForValue)) {
                                 return line.Substring(lookForValue.Length);
                             }
                         }
@@ -155,7 +153,7 @@ namespace psAcCommon {
                         string line;
 
                         while ((line = sr.ReadLine()) != null) {
-                            if (line.Substring(0, lookForValue.Length) == lookForValue) {
+                            if (line.StartsWith(lookForValue)) {
                                 // The array grows by one for each match, so n options cost n
                                 // copies.
                                 options = (string[])Common.Methods.ResizeArray(options, options.Length + 1);

@@ -42,11 +42,9 @@ namespace psAcCommon {
 
                         foreach (System.Reflection.MethodInfo mi in methods) {
                             string methodName = mi.Name;
-                            // The name is stored before it is looked up, so IndexOf always finds
-                            // it and "DUPLICATE!" is never printed.
-                            methodNames[Array.IndexOf(methods, mi)] = methodName.ToUpper();
                             Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n\t{0}", methodName);
-                            if (Array.IndexOf(methodNames, methodName.ToUpper()) < 0) Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\tDUPLICATE!");
+                            if (Array.IndexOf(methodNames, methodName.ToUpper()) >= 0) Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\tDUPLICATE!");
+                            methodNames[Array.IndexOf(methods, mi)] = methodName.ToUpper();
                         }
                     }
                 }
@@ -115,11 +113,11 @@ namespace psAcCommon {
 
         [CommandMethod("makeTypicalsFolder")]
         public void makeTypicalsFolder() {
-            aCommon.Methods.makeTypicalsFolder();
+            psAcCommon.Methods.makeTypicalsFolder();
         }
         [CommandMethod("testAttDefsPartNum")]
         public void testAttDefsPartNum() {
-            foreach (string s in aCommon.Methods.attDefsPartNum)
+            foreach (string s in psAcCommon.Methods.attDefsPartNum)
                 Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage(string.Format("\n{0}", s));
             Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n");
         }

@@ -80,31 +80,9 @@ namespace psAcCommon
         }
 
         /// <summary>
-        /// This method calls layerOff on the 2D layer.
-        /// </summary>
-        public static void onPs2dLayer()
-        {
-            if (layerTools.Methods.existLayer(ps2dLayerName))
-            {
-                layerTools.Methods.layerOff(ps2dLayerName);
-            }
-        }
-
-        /// <summary>
-        /// This method calls layerOff on the 3D layer.
-        /// </summary>
-        public static void onPs3dLayer()
-        {
-            if (layerTools.Methods.existLayer(ps3dLayerName))
-            {
-                layerTools.Methods.layerOff(ps3dLayerName);
-            }
-        }
-
-        /// <summary>
         /// This method calls layerOn on the 2D layer.
         /// </summary>
-        public static void offPs2dLayer()
+        public static void onPs2dLayer()
         {
             if (layerTools.Methods.existLayer(ps2dLayerName))
             {
@@ -115,11 +93,33 @@ namespace psAcCommon
         /// <summary>
         /// This method calls layerOn on the 3D layer.
         /// </summary>
-        public static void offPs3dLayer()
+        public static void onPs3dLayer()
         {
             if (layerTools.Methods.existLayer(ps3dLayerName))
             {
                 layerTools.Methods.layerOn(ps3dLayerName);
+            }
+        }
+
+        /// <summary>
+        /// This method calls layerOff on the 2D layer.
+        /// </summary>
+        public static void offPs2dLayer()
+        {
+            if (layerTools.Methods.existLayer(ps2dLayerName))
+            {
+                layerTools.Methods.layerOff(ps2dLayerName);
+            }
+        }
+
+        /// <summary>
+        /// This method calls layerOff on the 3D layer.
+        /// </summary>
+        public static void offPs3dLayer()
+        {
+            if (layerTools.Methods.existLayer(ps3dLayerName))
+            {
+                layerTools.Methods.layerOff(ps3dLayerName);
             }
         }
     }

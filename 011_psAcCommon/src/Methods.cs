@@ -183,8 +183,7 @@ namespace psAcCommon
         {
             string attIniFilePath = null;
             // Picks the att.ini file by the AutoCAD major version. For 19 and 20 the workspace
-            // check selects the OEM variant. For any other version attIniFilePath stays null when
-            // it reaches FileInfo.
+            // check selects the OEM variant; versions after 20 use the 20 files.
             int acadVer = aCommon.Methods.acadVersion();
 
             if (acadVer == 17)
@@ -198,7 +197,7 @@ namespace psAcCommon
                 else
                     attIniFilePath = psCommon.Methods.psAttR19PathFilename;
             }
-            else if (acadVer == 20)
+            else if (acadVer >= 20)
             {
                 if (aCommon.Methods.isWorkSpace())
                     attIniFilePath = psCommon.Methods.psAttR20OEMPathFilename;
@@ -433,7 +432,7 @@ namespace psAcCommon
         /// <returns>String collection that contains atrribute tags and values associated to it.</returns>
         public static string[] getAllPsAttributeValues(Transaction acTrans, BlockTableRecord btr)
         {
-            // There are 18 fixed slots. Index map: 0 catalog code, 1 part number, 4 enterprise
+            // There are 18 fixed slots. Index map: 0 enterprise code, 1 part number, 4 catalog
             // code, 5 options, 6-11 IText1-6, 12 qty, 13 descrip, 14-17 Conn1-4. Slots 2 and 3 are
             // never written here and stay null. Callers index by these positions, so keep them
             // stable.
@@ -453,11 +452,11 @@ namespace psAcCommon
                         // else-if order decides the slot when a tag appears in more than one
                         // group; catalog code is checked first.
                         if (attDefsCatalogCode.Contains(ad.Tag))
-                            attValues[0] = ad.TextString;
+                            attValues[4] = ad.TextString;
                         else if (attDefsPartNum.Contains(ad.Tag))
                             attValues[1] = ad.TextString;
                         else if (attDefsEnterpriseCode.Contains(ad.Tag))
-                            attValues[4] = ad.TextString;
+                            attValues[0] = ad.TextString;
                         else if (attDefsOptions.Contains(ad.Tag))
                             attValues[5] = ad.TextString;
                         else if (attDefsIText.Contains(ad.Tag))

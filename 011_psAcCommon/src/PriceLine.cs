@@ -17,10 +17,8 @@ namespace psAcCommon
         public static string[][] GetPL(string pN, string catalogCode, string optionsPassed)
         {
             //clean up the passed options string
-            if (optionsPassed == "," || optionsPassed == ".") optionsPassed = ""; //badly formatted options string
+            if (optionsPassed == null || optionsPassed == "," || optionsPassed == ".") optionsPassed = ""; //badly formatted options string
 
-            // Uses non-short-circuit "&", so a null options string throws here on Length; callers
-            // must pass a non-null value.
             if (!String.IsNullOrEmpty(optionsPassed) & optionsPassed.Length > 3) { if (optionsPassed.Substring(0, 3) == "\\,\\") optionsPassed = optionsPassed.Substring(3); } //bad options string left in block
 
             // Runs after the three-character strip, so "\,\" is removed first and a single leading
@@ -44,9 +42,9 @@ namespace psAcCommon
             {
                 int lRetCode;
 
-                // Picks the reader build that matches the operating system's bitness; both write
+                // Picks the reader build that matches the process's bitness; both write
                 // the same line format to the temp file.
-                if (Common.Windows.Is64BitOperatingSystem) lRetCode = CatalogReader64.PriceLine(pN, catalogCode, optionsPassed, tempFile);
+                if (Environment.Is64BitProcess) lRetCode = CatalogReader64.PriceLine(pN, catalogCode, optionsPassed, tempFile);
                 else lRetCode = CatalogReader32.PriceLine(pN, catalogCode, optionsPassed, tempFile);
 
                 //read the file that the DLL created

@@ -34,7 +34,7 @@ namespace psAcCommon
 			var extendedKeywords = selops.Keywords;
 			extendedKeywords.Add(sAll);
 			var displayString = extendedKeywords.GetDisplayString(true);
-			selops.MessageForAdding = "\nAdd objects to selection or " + displayString;
+			selops.MessageForAdding = "\n" + prompt + displayString;
 			selops.MessageForRemoval = "\nRemove objects from selection or " + displayString;
 			// Choosing All replaces the collection with every valid symbol in the drawing; any
 			// objects picked after that are still appended to it.

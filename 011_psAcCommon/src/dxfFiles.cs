@@ -93,9 +93,8 @@ namespace psAcCommon {
                 // psm2dFilename
                 if (Common.valid.str(psm2dFilename)) psm2dPathFile = string.Format(@"{0}{1}.psm", psSyladsSymbols, psm2dFilename);
                 // This branch also runs when psm2dPathFile is null, because File.Exists returns
-                // false for null. So the fallback lookup runs even when no 2D symbol was asked
-                // for.
-                if (!System.IO.File.Exists(psm2dPathFile)) {
+                // false for null, but only when a 2D symbol was asked for.
+                if (Common.valid.str(symbol2d) && !System.IO.File.Exists(psm2dPathFile)) {
                     // The fallback catalog takes characters 0 and 2 of psCatalog, so "ABC" becomes
                     // "AC". psCatalog must have at least 3 characters, or Substring throws.
                     tempCatalog = string.Format("{0}{1}", psCatalog.Substring(0, 1), psCatalog.Substring(2, 1));
@@ -108,8 +107,8 @@ namespace psAcCommon {
                 // psm3dFilename
                 if (Common.valid.str(psm3dFilename)) psm3dPathFile = string.Format(@"{0}{1}.psm", psSyladsSymbols, psm3dFilename);
                 // Same fallback as for 2D: it runs for a missing archive and for a null path
-                // alike, and calls getPsm3dFilename with the true flag.
-                if (!System.IO.File.Exists(psm3dPathFile)) {
+                // alike when a 3D symbol was asked for, and calls getPsm3dFilename with the true flag.
+                if (Common.valid.str(symbol3d) && !System.IO.File.Exists(psm3dPathFile)) {
                     tempCatalog = string.Format("{0}{1}", psCatalog.Substring(0, 1), psCatalog.Substring(2, 1));
                     psm3dFilename = psCommon.Methods.getPsm3dFilename(tempCatalog, symbol3d, true);
                     psm3dPathFile = string.Format(@"{0}{1}.psm", psSyladsSymbols, psm3dFilename);

@@ -111,7 +111,7 @@ namespace psAcCommon
 
                 // File.Exists returns false for a null path, so a missing archive name also falls
                 // through to the short-catalog lookup.
-                if (!File.Exists(psm2dPathFile))
+                if (valid.str(symbol2d) && !File.Exists(psm2dPathFile))
                 {
                     // The short catalog takes the first and third characters of psCatalog, so
                     // "ABC" gives "AC". The catalog must be at least three characters long, or
@@ -128,7 +128,7 @@ namespace psAcCommon
                 if (valid.str(psm3dFilename))
                     psm3dPathFile = string.Format(@"{0}{1}.psm", psSyladsSymbols, psm3dFilename);
 
-                if (!File.Exists(psm3dPathFile))
+                if (valid.str(symbol3d) && !File.Exists(psm3dPathFile))
                 {
                     symbolCatalog = string.Format(@"{0}{1}", psCatalog.Substring(0, 1), psCatalog.Substring(2, 1));
                     psm3dFilename = psCommon.Methods.getPsm3dFilename(symbolCatalog, symbol3d, true);

@@ -110,30 +110,11 @@ namespace psAcCommon
                             if (!ps.enterpriseCodeSet && ps.enterpriseCodeIndex > 0)
                             {
                                 // The catalog reader has separate 32-bit and 64-bit entry points,
-                                // so the call is picked by the operating system bitness.
-                                if (Common.Windows.Is64BitOperatingSystem)
+                                // so the call is picked by the process bitness.
+                                if (Environment.Is64BitProcess)
                                     ps.enterpriseCodeSet = CatalogReader64.SetActiveEnterprise(ps.enterpriseCodeIndex);
                                 else
                                     ps.enterpriseCodeSet = CatalogReader32.SetActiveEnterprise(ps.enterpriseCodeIndex);
-                            }
-
-                            // This block runs when the symbol's enterprise code differs from the
-                            // code read at the start. Its inner call still passes the symbol's own
-                            // index, ps.enterpriseCodeIndex, not activeEnterpriseIndex.
-                            if (!String.IsNullOrEmpty(ps.enterpriseName) && !String.IsNullOrEmpty(activeEnterpriseCode) && ps.enterpriseCode != activeEnterpriseCode)
-                            {
-                                String activeEnterpriseName = psCommon.Methods.getPsEnterpriseName(activeEnterpriseCode);
-                                int activeEnterpriseIndex = psCommon.Methods.getInstalledEnterpriseIndex(activeEnterpriseName);
-
-                                // The active enterprise name is read again here because the
-                                // activation above may already have changed it.
-                                if (activeEnterpriseName != psCommon.Methods.getPsActiveEnterpriseName() && activeEnterpriseIndex > 0)
-                                {
-                                    if (Common.Windows.Is64BitOperatingSystem)
-                                        ps.enterpriseCodeSet = CatalogReader64.SetActiveEnterprise(ps.enterpriseCodeIndex);
-                                    else
-                                        ps.enterpriseCodeSet = CatalogReader32.SetActiveEnterprise(ps.enterpriseCodeIndex);
-                                }
                             }
 
                             // Get the catalog name
@@ -165,6 +146,25 @@ namespace psAcCommon
                                     ps.genericCode = priceLine[4][0];
 
                                 ps.detailedOptions = priceLine[5];
+                            }
+
+                            // This block runs when the symbol's enterprise code differs from the
+                            // code read at the start, and switches back to that enterprise once the
+                            // price line has been read.
+                            if (!String.IsNullOrEmpty(ps.enterpriseName) && !String.IsNullOrEmpty(activeEnterpriseCode) && ps.enterpriseCode != activeEnterpriseCode)
+                            {
+                                String activeEnterpriseName = psCommon.Methods.getPsEnterpriseName(activeEnterpriseCode);
+                                int activeEnterpriseIndex = psCommon.Methods.getInstalledEnterpriseIndex(activeEnterpriseName);
+
+                                // The active enterprise name is read again here because the
+                                // activation above may already have changed it.
+                                if (activeEnterpriseName != psCommon.Methods.getPsActiveEnterpriseName() && activeEnterpriseIndex > 0)
+                                {
+                                    if (Environment.Is64BitProcess)
+                                        ps.enterpriseCodeSet = CatalogReader64.SetActiveEnterprise(activeEnterpriseIndex);
+                                    else
+                                        ps.enterpriseCodeSet = CatalogReader32.SetActiveEnterprise(activeEnterpriseIndex);
+                                }
                             }
 
                             // Determine the psSymbolType

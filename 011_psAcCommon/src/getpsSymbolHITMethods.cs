@@ -233,7 +233,7 @@ namespace psAcCommon
                                 // The 32-bit and 64-bit catalog readers are separate, and the one
                                 // chosen here must match the one used for the restore further
                                 // down.
-                                if (Windows.Is64BitOperatingSystem)
+                                if (Environment.Is64BitProcess)
                                 {
                                     hitLocal.enterpriseCodeSet = CatalogReader64.SetActiveEnterprise(hitLocal.enterpriseCodeIndex);
                                 }
@@ -286,7 +286,7 @@ namespace psAcCommon
                                 // active again or is not installed (index zero or below).
                                 if (origEnterpriseName != psCommon.Methods.getPsActiveEnterpriseName() && origIndex > 0)
                                 {
-                                    if (Windows.Is64BitOperatingSystem)
+                                    if (Environment.Is64BitProcess)
                                     {
                                         hitLocal.enterpriseCodeSet = CatalogReader64.SetActiveEnterprise(origIndex);
                                     }

@@ -231,12 +231,6 @@ namespace AcadHost
                         if (!string.IsNullOrEmpty(o)) StandIn.SetVar("VSCURRENT", o.StartsWith("2") ? "2dWireframe" : o);
                         return true;
                     }
-                case "BLOCKICON":
-                    {
-                        var n = Ask("Enter block names <*>: ");
-                        StandIn.WriteLine("\nBlock preview icons updated: " + (string.IsNullOrEmpty(n) ? "*" : n));
-                        return true;
-                    }
                 case "QUIT": case "EXIT": StandIn.Input = TextReader.Null; return true;
             }
             if (StandIn.IsVar(name))
