@@ -24,7 +24,7 @@ namespace Tests.PsAcCommon
         }
 
         /// <summary>Symbols: 300 desk DSK-2430 of ACM (option WAL), 310 bench BEN-60 of BLB (no options), 330 the 2D/3D
-        /// container ACM_A01_DSK-2430, 340 a desk without enterprise; 320 an attributed insert that is no symbol.</summary>
+        /// container ACM_A01_DSK-2430, 340 that container without enterprise; 320 an attributed insert that is no symbol.</summary>
         static string Drawing()
         {
             const string line = "0\nLINE\n8\n0\n10\n0\n20\n0\n11\n1\n21\n0";
@@ -41,7 +41,7 @@ namespace Tests.PsAcCommon
                 Insert(0x310, "BEN60", "PN=BEN-60", "ENTERPRISE=BLB", "CATALOG=B01"),
                 Insert(0x320, "A", "TAG=x"),
                 Insert(0x330, "ACM_A01_DSK-2430", "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01"),
-                Insert(0x340, "DSK2430", "PARTNUM=DSK-2430", "MFG=A01"));
+                Insert(0x340, "ACM_A01_DSK-2430", "PARTNUM=DSK-2430", "MFG=A01"));
         }
 
         static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }
@@ -199,10 +199,10 @@ namespace Tests.PsAcCommon
             var container = getPsSymbolMethods.getPsSymbol(Id(0x330), null);
             Assert.True(container.isSymbol2d3d);
             Assert.Equal("DSK2430", container.symbol2d);
-            // Without an enterprise attribute it is still read as a plain 2D symbol.
+            // Without an enterprise attribute it is no 2D/3D symbol: it is read as a plain 2D one.
             var noEnterprise = getPsSymbolMethods.getPsSymbol(Id(0x340), null);
             Assert.True(noEnterprise.isSymbol2d);
-            Assert.Equal("DSK2430", noEnterprise.symbol2d);
+            Assert.Equal("ACM_A01_DSK-2430", noEnterprise.symbol2d);
             // The defaults in the layout the cross-reference uses: 0 enterprise, 1 part number, 4 catalog.
             var defaults = Get(t => psAcCommon.Methods.getAllPsAttributeValues(t,
                 (BlockTableRecord)t.GetObject(((BlockTable)t.GetObject(Db.BlockTableId, OpenMode.ForRead))["DSK2430"], OpenMode.ForRead)));
