@@ -70,7 +70,7 @@ namespace Autodesk.AutoCAD
             {"VIEWTWIST", 0.0}, {"VSCURRENT", "2dWireframe"}, {"WORLDUCS", (short)1}, {"WSCURRENT", "Drafting & Annotation"},
             {"ERRNO", (short)0}, {"LASTPOINT", new Point3d(0, 0, 0)}, {"CANNOSCALE", "1:1"}, {"SELECTIONPREVIEW", (short)3},
             {"ROLLOVERTIPS", (short)1}, {"QPMODE", (short)-1}, {"PEDITACCEPT", (short)0}, {"DELOBJ", (short)3}, {"OSNAPCOORD", (short)2},
-            {"DYNMODE", (short)3}, {"SDI", (short)0}, {"NOMUTT", (short)0}, {"LWDISPLAY", (short)0}, {"PDMODE", (short)0},
+            {"DYNMODE", (short)3}, {"SDI", (short)0}, {"NOMUTT", (short)0}, {"LWDISPLAY", (short)0}, {"PDMODE", (short)0}, {"POLARMODE", (short)0},
         };
 
         /// <summary>Registers a system variable's default where the table has none.</summary>

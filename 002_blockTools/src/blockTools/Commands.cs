@@ -33,8 +33,8 @@ namespace blockTools
       {
          string[] ss = Methods.allBlocks(true);
          foreach (string s in ss)
-            acDocEd.WriteMessage("\n"+s);
-         acDocEd.WriteMessage("\n");
+            Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n"+s);
+         Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\n");
       }
 
       [CommandMethod("makeDetailCut")]
@@ -87,7 +87,7 @@ namespace blockTools
 
       /// <summary>
       /// AutoCAD calls this when the add-in loads. In builds with the JIT optimizer disabled it
-      /// writes the public instance methods declared on Commands to the command line.
+      /// writes the public methods declared on Commands to the command line.
       /// </summary>
       public class blockToolsPrintCommands : IExtensionApplication
       {
@@ -106,9 +106,10 @@ namespace blockTools
                   Type t = typeof(Commands);
                   MethodInfo[] mis =
                      t.GetMethods(BindingFlags.Public |
-                     BindingFlags.Instance | BindingFlags.DeclaredOnly);
+                     BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
                   // Method names are kept in upper case so names differing only in case are
-                  // compared as equal.
+                  // compared as equal; IndexOf finds the first match, so one below i is an
+                  // earlier method of the same name.
                   String[] inputs = new string[mis.Length];
                   for(int i=0;i<mis.Length;i++)
                   {
@@ -117,7 +118,7 @@ namespace blockTools
                      inputs[i] = s.ToUpper();
                      Application.DocumentManager.MdiActiveDocument.Editor.
                            WriteMessage("\n\t{0}", s);
-                     if(Array.IndexOf(inputs,s.ToUpper())==-1)
+                     if(Array.IndexOf(inputs,s.ToUpper())<i)
                         Application.DocumentManager.MdiActiveDocument.Editor.
                            WriteMessage("\tDUPLICATE!");
                   }

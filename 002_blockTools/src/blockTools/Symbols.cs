@@ -111,11 +111,11 @@ namespace blockTools
                         }
                     }
 
-                    // The cache receives 0 for all three variables, but the lines below then set
-                    // AUTOSNAP to 23 directly on the application.
+                    // The cache sets AUTOSNAP to 23 and the other two to 0, and puts the old
+                    // values back when it is disposed.
                     using (SysVarCache sv = new SysVarCache())
                     {
-                        sv["AUTOSNAP"] = 0;
+                        sv["AUTOSNAP"] = 23;
                         sv["ORTHOMODE"] = 0;
                         sv["POLARMODE"] = 0;
                         object o = Autodesk.AutoCAD.ApplicationServices.Core.

@@ -13,10 +13,7 @@ using Application = Autodesk.AutoCAD.ApplicationServices.Core.Application;
 
 namespace blockTools
 {
-    using bSpace = blockSpace;
-    using File = file.file;
     using Ent = Common.Ent;
-    using Res = blockResources;
     using Str = Common.Str;
     using valid = Common.valid;
 
@@ -252,9 +249,7 @@ namespace blockTools
         {
             if (db == null) db = Application.DocumentManager.MdiActiveDocument.Database;
 
-            // The blockName parameter is not passed on here. The lookup always runs with a null
-            // name filter.
-            ObjectIdCollection ids = getAllBlockReferences(db, onlyMS, onlyWithAttributes, null);
+            ObjectIdCollection ids = getAllBlockReferences(db, onlyMS, onlyWithAttributes, blockName);
 
             string[] ret = new string[0];
             if (ids != null)
@@ -664,10 +659,6 @@ namespace blockTools
                             blockDb.ReadDwgFile(file.FullName, FileOpenMode.OpenForReadAndAllShare, false, null);
                             try
                             {
-                                // The file is inserted into the active document's database and
-                                // then into db as well. When db is the active database, the same
-                                // insert runs twice.
-                                Application.DocumentManager.MdiActiveDocument.Database.Insert(blockName, blockDb, false);
                                 db.Insert(blockName, blockDb, false);
                             }
                             catch (System.Exception ex)
@@ -745,7 +736,7 @@ namespace blockTools
             {
                 BlockTable blockTable = t.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
                 DBDictionary layouts = t.GetObject(db.LayoutDictionaryId, OpenMode.ForRead) as DBDictionary;
-                foreach (DictionaryEntry de in layouts)
+                foreach (DBDictionaryEntry de in layouts)
                 {
                     // The dictionary key is the layout tab name, compared without regard to case.
                     // When no tab matches, nothing is inserted and Null is returned.

@@ -41,7 +41,7 @@ namespace blockTools
                 using (Database db = new Database(false, true))
                 {
                     db.ReadDwgFile(fi.FullName, System.IO.FileShare.Read, true, null);
-                    valuesToReturn = Methods.getAllBlockReferenceNames(db, true, false);
+                    valuesToReturn = Methods.getAllBlockReferenceNames(db, true, false, null);
                 }
             }
             return valuesToReturn;
