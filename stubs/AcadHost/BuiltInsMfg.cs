@@ -28,7 +28,7 @@ namespace AcadHost
                 names.Add(IniValue(installed, "Installed Manufacturers", i.ToString()));
             if (names.Count == 0) { StandIn.WriteLine("\nNo enterprises are installed."); return; }
             string active = IniValue(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "LanleVel", "PSPlaceA.ini"), "PSPlace", "ActiveMfgLongName");
-            for (int i = 0; i < names.Count; i++) StandIn.WriteLine("\n" + (i + 1) + ". " + names[i]);
+            for (int i = 0; i < names.Count; i++) StandIn.Write("\n" + (i + 1) + ". " + names[i]);
             while (true)
             {
                 var s = Ask("Enter the number of the enterprise to make active <" + (active ?? "") + ">: ");
