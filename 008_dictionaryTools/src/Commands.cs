@@ -66,14 +66,12 @@ namespace dictionaryTools
                         }
                     }
                     else { acCurEd.WriteMessage("\nxRecord " + dictName + " not found."); }
+                    acTrans.Commit();
                 }
                 catch (System.Exception)
                 {
                     acTrans.Abort();
                 }
-
-
-                acTrans.Commit();
             }
         }
 
@@ -151,14 +149,12 @@ namespace dictionaryTools
                         }
                     }
                     else { acCurEd.WriteMessage("\nxRecord " + dictName + " not found."); }
+                    acTrans.Commit();
                 }
                 catch (System.Exception)
                 {
                     acTrans.Abort();
                 }
-
-
-                acTrans.Commit();
             }
         }
 

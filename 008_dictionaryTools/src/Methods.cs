@@ -52,6 +52,7 @@ namespace dictionaryTools
         DBDictionary dbDictionary1 = (DBDictionary) @object.ExtensionDictionary.GetObject(OpenMode.ForWrite);
         DBDictionary dbDictionary2 = new DBDictionary();
         dbDictionary1.SetAt(DictionaryName, (DBObject) dbDictionary2);
+        transaction.AddNewlyCreatedDBObject((DBObject) dbDictionary2, true);
         transaction.Commit();
       }
     }
@@ -91,6 +92,7 @@ namespace dictionaryTools
           // dictionary, leads here and sets a new dictionary under that name.
           dbDictionary2 = new DBDictionary();
           dbDictionary1.SetAt(DictionaryName, (DBObject) dbDictionary2);
+          transaction.AddNewlyCreatedDBObject((DBObject) dbDictionary2, true);
           Debug.WriteLine(ex.ToString());
         }
         try

@@ -277,7 +277,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         readonly TransactionManager manager;
         readonly Dictionary<DBObject, DBObject> snapshots = new Dictionary<DBObject, DBObject>();
         readonly List<DBObject> created = new List<DBObject>();
-        bool ended;
+        bool ended, aborted;
 
         internal Transaction(Database db, TransactionManager manager) { this.db = db; this.manager = manager; }
         public TransactionManager TransactionManager { get { return manager; } }
@@ -315,6 +315,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public virtual void Commit()
         {
+            // As in AutoCAD, an aborted transaction cannot be committed afterwards.
+            if (aborted) throw new Runtime.Exception(ErrorStatus.NotApplicable, "eNoActiveTransactions");
             if (ended) return;
             ended = true;
             var outer = manager.stack.Count > 1 ? manager.stack[manager.stack.Count - 2] : null;
@@ -335,7 +337,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public virtual void Abort()
         {
             if (ended) return;
-            ended = true;
+            ended = aborted = true;
             foreach (var kv in snapshots) { kv.Key.RestoreFrom(kv.Value); kv.Key.writeOpen = false; }
             foreach (var o in created) db.RemoveObject(o);
             manager.Ended(this);
