@@ -13,7 +13,7 @@ using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Colors;
 namespace LanleVel
 {
-    class ProjectSymbols
+    public class ProjectSymbols
     {
         [CommandMethod("thruViewGlass")]
         public static void thruViewGlass()
@@ -70,7 +70,7 @@ namespace LanleVel
                             ObjectIdCollection ids3 = GetAllObjectIdsInBlockDef(clonedBlockDef.ObjectId);
                             foreach (ObjectId id2 in ids3)
                             {
-                                Entity ent2 = (Entity)tr.GetObject(id2, OpenMode.ForRead);
+                                Entity ent2 = (Entity)tr.GetObject(id2, OpenMode.ForWrite);
                                 if (ent2.GetRXClass().DxfName == "INSERT")
                                 {
                                     DBObject obj2 = tr.GetObject(ent2.ObjectId, OpenMode.ForWrite);
@@ -91,7 +91,7 @@ namespace LanleVel
                                     ObjectIdCollection ids2 = GetAllObjectIdsInBlockDef(clonedBlockDefChild.ObjectId);
                                     foreach (ObjectId id3 in ids2)
                                     {
-                                        Entity ent3 = (Entity)tr.GetObject(id3, OpenMode.ForRead);
+                                        Entity ent3 = (Entity)tr.GetObject(id3, OpenMode.ForWrite);
                                         // Only non-INSERT entities of the nested copy get the
                                         // material; references nested deeper keep what they had.
                                         if (ent3.GetRXClass().DxfName != "INSERT") ent3.Material = "psClear";

@@ -8,6 +8,7 @@ using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Autodesk.AutoCAD.Runtime;
+using OpenMode = Autodesk.AutoCAD.DatabaseServices.OpenMode;
 // This line is not mandatory, but improves loading performances
 [assembly: CommandClass(typeof(replaceDE.replaceDE.ConvertDE))]
 namespace replaceDE.replaceDE
@@ -71,6 +72,7 @@ namespace replaceDE.replaceDE
 						// command again does not insert a second copy over them.
 						if (! String.Equals(BR.Layer, "Converted from Design Express"))
 						{
+							blockwidth = null;
 							Microsoft.VisualBasic.Collection CAtts = this.GetBlockAtts(CurrentItem);
 							foreach (ArrayList Att in CAtts)
 							{
@@ -93,9 +95,8 @@ namespace replaceDE.replaceDE
 								{
 									typename = Convert.ToString(Att[1]);
 									// The new block name is the last two characters of M1 followed
-									// by TYPE, so M1 must come before TYPE in the attribute order
-									// or blockwidth keeps the value from an earlier block, or is
-									// null on the first one.
+									// by TYPE, so M1 must come before TYPE in the attribute order;
+									// without it blockwidth is null and the error is counted below.
 									insertblockname = blockwidth.ToString() + typename.ToString();
 									insertionpoint = BR.Position;
 									blockrot = BR.Rotation;
@@ -123,10 +124,11 @@ namespace replaceDE.replaceDE
 						}
 					}
 				}
-				catch (Autodesk.AutoCAD.Runtime.Exception)
+				catch (System.Exception)
 				{
-					// A runtime error anywhere in one block name's references abandons the rest of
-					// that name's references and moves on to the next name; the count is never
+					// An error anywhere in one block name's references (a runtime error, or M1
+					// missing before TYPE) abandons the rest of that name's references and moves on
+					// to the next name, and the transaction is still committed; the count is never
 					// shown.
 					issues = issues + 1;
 				}
@@ -424,6 +426,7 @@ namespace replaceDE.replaceDE
 				{
 					BlockReference BR = (BlockReference) trans.GetObject(objID, OpenMode.ForRead);
 					AttributeCollection ACol = BR.AttributeCollection;
+					typenamefound = null;
 					foreach (ObjectId CurrentItem in ACol)
 					{
 						AttributeReference Att = (AttributeReference) trans.GetObject(CurrentItem, OpenMode.ForRead);
@@ -434,10 +437,8 @@ namespace replaceDE.replaceDE
 								break;
 						}
 					}
-					// typenamefound keeps its last value between blocks, so a selected block
-					// without a TYPE attribute repeats the previous block's type, and on the very
-					// first block adds null.
-					if (!SIFfile.Contains(typenamefound))
+					// A selected block without a TYPE attribute adds nothing.
+					if (typenamefound != null && !SIFfile.Contains(typenamefound))
 					{
 						SIFfile.Add(typenamefound);
 					}

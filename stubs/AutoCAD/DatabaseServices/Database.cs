@@ -187,6 +187,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (string.IsNullOrEmpty(value.name)) throw new Runtime.Exception(ErrorStatus.InvalidInput, "eInvalidInput");
             if (Has(value.name)) throw new Runtime.Exception(ErrorStatus.DuplicateRecordName, "eDuplicateRecordName");
             var id = db.AddObject(value, ObjectId);
+            // The new record stays open for write, as AutoCAD leaves it, until its transaction ends.
+            value.writeOpen = true;
             records.Add(id);
             return id;
         }
