@@ -522,6 +522,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             readonly Dictionary<string, List<DxfRec>> sections = new Dictionary<string, List<DxfRec>>();
             readonly List<KeyValuePair<string, DxfRec>> header = new List<KeyValuePair<string, DxfRec>>();
             readonly List<KeyValuePair<DBObject, long>> xdicts = new List<KeyValuePair<DBObject, long>>();
+            readonly List<KeyValuePair<Entity, long>> materials = new List<KeyValuePair<Entity, long>>();
             public readonly List<string> Skipped = new List<string>();
             BlockReference lastInsert;
 
@@ -612,6 +613,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 foreach (var rec in Sec("ENTITIES"))
                     EntityRec(rec, Obj(DxfHandle(rec.Raw(330))) as BlockTableRecord ?? (rec.I(67, 0) == 1 ? paper : null));
                 Objects(Sec("OBJECTS"));
+                foreach (var kv in materials)
+                    if (Obj(kv.Value) is Material m) kv.Key.materialId = m.ObjectId;
                 foreach (var kv in xdicts)
                     if (Obj(kv.Value) is DBDictionary d) { kv.Key.extDict = d.ObjectId; d.ownerId = kv.Key.ObjectId; }
                 Header();
@@ -751,6 +754,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 if (rec.Has(370)) e.lineWeight = (LineWeight)rec.I(370, -1);
                 e.linetypeScale = rec.D(48, 1);
                 e.visible = rec.I(60, 0) == 0;
+                // The material (OBJECTS, read last) is looked up once everything is read.
+                if (rec.Has(347)) materials.Add(new KeyValuePair<Entity, long>(e, DxfHandle(rec.Raw(347))));
             }
 
             Vector3d NormalOf(DxfRec rec) { var n = rec.P(210, new Point3d(0, 0, 1)); return new Vector3d(n.X, n.Y, n.Z); }
@@ -1112,6 +1117,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 if (e.lineWeight != LineWeight.ByLayer) I(370, (int)e.lineWeight);
                 if (e.linetypeScale != 1) D(48, e.linetypeScale);
                 if (!e.visible) I(60, 1);
+                if (e.materialId.IsValid) H(347, e.materialId.Target);
                 switch (e)
                 {
                     case DBText t:
