@@ -277,7 +277,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         readonly TransactionManager manager;
         readonly Dictionary<DBObject, DBObject> snapshots = new Dictionary<DBObject, DBObject>();
         readonly List<DBObject> created = new List<DBObject>();
-        bool ended;
+        bool ended, aborted;
 
         internal Transaction(Database db, TransactionManager manager) { this.db = db; this.manager = manager; }
         public TransactionManager TransactionManager { get { return manager; } }
@@ -315,6 +315,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public virtual void Commit()
         {
+            // As in AutoCAD, an aborted transaction cannot be committed afterwards.
+            if (aborted) throw new Runtime.Exception(ErrorStatus.NotApplicable, "eNoActiveTransactions");
             if (ended) return;
             ended = true;
             var outer = manager.stack.Count > 1 ? manager.stack[manager.stack.Count - 2] : null;
@@ -335,7 +337,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public virtual void Abort()
         {
             if (ended) return;
-            ended = true;
+            ended = aborted = true;
             foreach (var kv in snapshots) { kv.Key.RestoreFrom(kv.Value); kv.Key.writeOpen = false; }
             foreach (var o in created) db.RemoveObject(o);
             manager.Ended(this);
@@ -361,7 +363,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         TxtStyleXScale = 41, ViewWidth = 41, ViewportAspect = 41, TxtStylePSize = 42, ViewLensLength = 42, ViewFrontClip = 43,
         ViewBackClip = 44, ShapeXOffset = 44, ShapeYOffset = 45, ViewHeight = 45, ShapeScale = 46, PixelScale = 47, LinetypeScale = 48,
         DashLength = 49, MlineOffset = 49, LinetypeElement = 49, Angle = 50, ViewportSnapAngle = 50, ViewportTwist = 51, Visibility = 60,
-        LayerLinetype = 61, Color = 62, HasSubentities = 66, ViewportVisibility = 67, ViewportActive = 68, ViewportNumber = 69,
+        LayerLinetype = 61, Color = 62, HasSubentities = 66, AttributesFollow = 66, ViewportVisibility = 67, ViewportActive = 68, ViewportNumber = 69,
         Int16 = 70, ViewMode = 71, CircleSides = 72, ViewportZoom = 73, ViewportIcon = 74, ViewportSnap = 75, ViewportGrid = 76,
         ViewportSnapStyle = 77, ViewportSnapPair = 78, RegAppFlags = 71, TxtStyleFlags = 71, LinetypeAlign = 72, LinetypePdc = 73,
         Int32 = 90, Subclass = 100, EmbeddedObjectStart = 101, ControlString = 102, DimVarHandle = 105, UcsOrg = 110, UcsOrientationX = 111,
@@ -373,6 +375,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         GradientAngle = 460, GradientShift = 461, GradientTintVal = 462, GradientColVal = 463, GradientName = 470, Comment = 999,
         ExtendedDataAsciiString = 1000, ExtendedDataRegAppName = 1001, ExtendedDataControlString = 1002, ExtendedDataLayerName = 1003,
         ExtendedDataBinaryChunk = 1004, ExtendedDataHandle = 1005, ExtendedDataXCoordinate = 1010, ExtendedDataWorldXCoordinate = 1011,
+        ExtendedDataXCoord = 1010, ExtendedDataWorldXCoord = 1011,
         ExtendedDataWorldXDisp = 1012, ExtendedDataWorldXDir = 1013, ExtendedDataYCoordinate = 1020, ExtendedDataWorldYCoordinate = 1021,
         ExtendedDataWorldYDisp = 1022, ExtendedDataWorldYDir = 1023, ExtendedDataZCoordinate = 1030, ExtendedDataWorldZCoordinate = 1031,
         ExtendedDataWorldZDisp = 1032, ExtendedDataWorldZDir = 1033, ExtendedDataReal = 1040, ExtendedDataDist = 1041,
