@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.Geometry;
+using Path = System.IO.Path;
+using Autodesk.AutoCAD.Runtime;
+using Microsoft.Win32;
+using prideRa;
+using Xunit;
+using Acap = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace Tests.prideRa
+{
+    /// <summary>
+    /// prideRa's start (prideRaPrintCommands.Initialize, run when the host loaded the plug-ins) and its
+    /// stand-alone commands. Runs that need a fresh host process (the settings read once per process)
+    /// start bin/AcadHost.exe as a child.
+    /// </summary>
+    public class PrideRaTests
+    {
+        static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }
+
+        static string Dxf(string name, string sections)
+        {
+            var path = Path.Combine(Acad.Work, name);
+            File.WriteAllText(path, sections + "0\nEOF\n");
+            return path;
+        }
+
+        /// <summary>The copies of prideRa's system-variable handler attached to the application event.</summary>
+        static int ViewHandlers()
+        {
+            var d = (Delegate)typeof(Acap).GetField("SystemVariableChanged", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            return d == null ? 0 : d.GetInvocationList().Count(h => h.Method.DeclaringType == typeof(Methods) && h.Method.Name == "appSysVarChanged");
+        }
+
+        /// <summary>Starts the host program in a child process with the given environment settings and input.</summary>
+        static Process Host(string input, StringBuilder output, params string[] environment)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Acad.Bin, "AcadHost.exe") + "\"")
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = Acad.Work,
+            };
+            for (int i = 0; i < environment.Length; i += 2) info.EnvironmentVariables[environment[i]] = environment[i + 1];
+            var host = Process.Start(info);
+            host.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+            host.BeginOutputReadLine();
+            host.StandardInput.Write(input);
+            host.StandardInput.Close();
+            return host;
+        }
+
+        [Fact]
+        public void StartUpReadsTheSettingsListsTheCommandsAndSwitchesTheSymbolLayersWithTheView()
+        {
+            Assert.Contains("\n\taddSysVarAppEvent", Acad.StartupOutput);
+            Assert.DoesNotContain("DUPLICATE!", Acad.StartupOutput);
+            Assert.Equal("ACM", psCommon.Methods.psActiveEnterpriseCode);
+            Assert.Equal(1, ViewHandlers());
+
+            Acad.Run(Dxf("layers.dxf", "0\nSECTION\n2\nTABLES\n0\nLAYER\n2\nps2D\n70\n0\n62\n7\n0\nLAYER\n2\nps3D\n70\n1\n62\n7\n0\nENDSEC\n"), "");
+            Func<string> states = () =>
+            {
+                using (var t = Db.TransactionManager.StartOpenCloseTransaction())
+                {
+                    var lt = (LayerTable)t.GetObject(Db.LayerTableId, OpenMode.ForRead);
+                    return string.Join(" ", new[] { "ps2D", "ps3D" }.Select(n => n + (((LayerTableRecord)t.GetObject(lt[n], OpenMode.ForRead)).IsFrozen ? " frozen" : "")))
+                        + " ATTMODE " + Acap.GetSystemVariable("ATTMODE");
+                }
+            };
+            try
+            {
+                Acap.SetSystemVariable("VIEWDIR", new Point3d(1, -1, 1));
+                Assert.Equal("ps2D frozen ps3D ATTMODE 0", states());
+            }
+            finally { Acap.SetSystemVariable("VIEWDIR", new Point3d(0, 0, 1)); }
+            Assert.Equal("ps2D ps3D frozen ATTMODE 1", states());
+        }
+
+        [Fact]
+        public void StartUpWithAnIniFileMissingStopsAtItsMessage()
+        {
+            // No PSSymbolsActive.ini in the user's settings folder. The code shows a message box and then
+            // calls Environment.Exit(0); with no way here to press its OK, the run checks that the box is
+            // up, that the host stopped in prideRa's start (no command list, no prompt), then ends it.
+            var config = Path.Combine(Acad.Work, "emptyconfig");
+            Directory.CreateDirectory(config);
+            var output = new StringBuilder();
+            string windows = "";
+            bool ended;
+            using (var host = Host("", output, "XDG_CONFIG_HOME", config))
+            {
+                for (var end = DateTime.Now.AddSeconds(40); DateTime.Now < end && !host.HasExited && !windows.Contains("\"File does not exists\""); System.Threading.Thread.Sleep(500))
+                    using (var list = Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true }))
+                    {
+                        windows = list.StandardOutput.ReadToEnd();
+                        list.WaitForExit();
+                    }
+                ended = host.HasExited;
+                if (!ended) host.Kill();
+                host.WaitForExit();
+            }
+            Assert.False(ended);
+            Assert.Contains("\"File does not exists\"", windows);
+            Assert.DoesNotContain("\taddSysVarAppEvent", output.ToString());
+            Assert.DoesNotContain("Command:", output.ToString());
+        }
+    }
+}
