@@ -110,5 +110,36 @@ namespace Tests.prideRa
             Assert.DoesNotContain("\taddSysVarAppEvent", output.ToString());
             Assert.DoesNotContain("Command:", output.ToString());
         }
+            [Fact]
+        public void DevCommentsSetTheRegistryFlagThatAFreshHostReadsForItsExtraOutput()
+        {
+            const string key = @"HKEY_CURRENT_USER\Software\LanleVel, Inc.";
+            var kept = Registry.GetValue(key, "pmShowErrorMessages", null);
+            try
+            {
+                Acad.Run(null, "turnOnDevComments\n");
+                Assert.Equal("1", Registry.GetValue(key, "pmShowErrorMessages", null));
+                // The flag is read once per process, so a new host shows the extraction's trace.
+                var output = new StringBuilder();
+                using (var host = Host("testGetDxf\n", output)) Assert.True(host.WaitForExit(60000));
+                Assert.Contains("start of dxf file extracation from psm file - 01", output.ToString());
+                Acad.Run(null, "turnOffDevComments\n");
+                Assert.Equal("0", Registry.GetValue(key, "pmShowErrorMessages", null));
+            }
+            finally { if (kept != null) Registry.SetValue(key, "pmShowErrorMessages", kept); }
+        }
+
+        [Fact]
+        public void SysVarEventIsAddedOnceAndRemoved()
+        {
+            try
+            {
+                Acad.Run(null, "removeSysVarAppEvent\n");
+                Assert.Equal(0, ViewHandlers());
+                Acad.Run(null, "addSysVarAppEvent\naddSysVarAppEvent\n");
+                Assert.Equal(1, ViewHandlers());
+            }
+            finally { Methods.addSysVarAppEvent(); }
+        }
     }
 }
