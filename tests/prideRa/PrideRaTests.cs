@@ -141,5 +141,24 @@ namespace Tests.prideRa
             }
             finally { Methods.addSysVarAppEvent(); }
         }
+            [Fact]
+        public void OverrulesAreSwitchedOnAndOffAndOverrulingLastsWhileOneIsOn()
+        {
+            var output = Acad.Run(null, "GOO\nOOO\nSOO\n");
+            Assert.Contains("Grip overruling turned on.", output);
+            Assert.Contains("Object overruling turned on.", output);
+            Assert.Contains("Subentity overruling turned on.", output);
+            Assert.Same(GripVectorOverrule.theOverrule, Overrule.For<GripOverrule>(typeof(Line)).Single());
+            Assert.Same(TestObjectOverrule.theOverrule, Overrule.For<ObjectOverrule>(typeof(Line)).Single());
+            Assert.Same(TestSubentityOverrule.theOverrule, Overrule.For<SubentityOverrule>(typeof(Line)).Single());
+
+            output = Acad.Run(null, "GOO\nOOO\n");
+            Assert.Contains("Grip overruling turned off.", output);
+            Assert.Contains("Object overruling turned off.", output);
+            Assert.True(Overrule.Overruling);
+            Assert.Empty(Overrule.For<GripOverrule>(typeof(Line)));
+            Assert.Contains("Subentity overruling turned off.", Acad.Run(null, "SOO\n"));
+            Assert.False(Overrule.Overruling);
+        }
     }
 }
