@@ -160,5 +160,36 @@ namespace Tests.prideRa
             Assert.Contains("Subentity overruling turned off.", Acad.Run(null, "SOO\n"));
             Assert.False(Overrule.Overruling);
         }
+            [Fact]
+        public void ThruViewHidesTheSymbolUnderASeeThroughCopyAndRestorePutsItBack()
+        {
+            var dwg = Dxf("thruview.dxf", "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nCHR\n10\n0\n20\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n10\n21\n0\n"
+                + "0\nPOINT\n8\n0\n10\n5\n20\n5\n0\nATTDEF\n8\n0\n10\n0\n20\n1\n40\n0.5\n1\nX\n2\nTAG\n3\nTag\n0\nINSERT\n8\n0\n2\nSUB\n10\n1\n20\n1\n0\nENDBLK\n"
+                + "0\nBLOCK\n2\nSUB\n10\n0\n20\n0\n0\nCIRCLE\n8\n0\n10\n0\n20\n0\n40\n1\n0\nENDBLK\n0\nENDSEC\n"
+                + "0\nSECTION\n2\nENTITIES\n0\nINSERT\n5\n200\n8\n0\n2\nCHR\n10\n50\n20\n50\n50\n30\n0\nENDSEC\n");
+            Acad.Run(dwg, "thruView\n200\n*cancel*\n");
+            Assert.Equal("Realistic", Acap.GetSystemVariable("VSCURRENT").ToString(), true);
+            using (var t = Db.TransactionManager.StartOpenCloseTransaction())
+            {
+                Func<ObjectId, string> list = btr => string.Join(" ", ((BlockTableRecord)t.GetObject(btr, OpenMode.ForRead)).Cast<ObjectId>()
+                    .Select(id => (Entity)t.GetObject(id, OpenMode.ForRead))
+                    .Select(e => e is BlockReference r ? "INSERT " + r.Name + (r.Visible ? "" : " hidden") + " " + r.Position + " " + Math.Round(r.Rotation * 180 / Math.PI)
+                        : e.GetRXClass().DxfName + " " + e.Material));
+                var bt = (BlockTable)t.GetObject(Db.BlockTableId, OpenMode.ForRead);
+                Assert.Equal("INSERT CHR hidden (50,50,0) 30 INSERT CHR-PsWoAttsAndPnts (50,50,0) 30", list(bt[BlockTableRecord.ModelSpace]));
+                Assert.Equal("LINE psClear INSERT SUB-PsWoAttsAndPnts (1,1,0) 0", list(bt["CHR-PsWoAttsAndPnts"]));
+                Assert.Equal("CIRCLE psClear", list(bt["SUB-PsWoAttsAndPnts"]));
+                var material = (Material)t.GetObject(((DBDictionary)t.GetObject(Db.MaterialDictionaryId, OpenMode.ForRead)).GetAt("psClear"), OpenMode.ForRead);
+                Assert.Equal(0.1, material.Opacity.Percentage);
+            }
+            Acad.Run(dwg, "thruView\n200\n*cancel*\nthruView-Restore\n");
+            using (var t = Db.TransactionManager.StartOpenCloseTransaction())
+            {
+                var ms = (BlockTableRecord)t.GetObject(Db.CurrentSpaceId, OpenMode.ForRead);
+                var only = (BlockReference)t.GetObject(ms.Cast<ObjectId>().Single(), OpenMode.ForRead);
+                Assert.True(only.Visible);
+                Assert.Equal("CHR", only.Name);
+            }
+        }
     }
 }
