@@ -191,5 +191,52 @@ namespace Tests.prideRa
                 Assert.Equal("CHR", only.Name);
             }
         }
+            [Fact]
+        public void TestLinesWithinTakesContainedLinesAndOverlapsOfAtLeast36()
+        {
+            // Three walls, each a pair of lines 6 apart naming each other in their wall xdata: the second
+            // line lies within the first; overlaps along the wall of 40 and of 30.
+            Func<string, string, double, double, double, string> line = (handle, partner, y, x0, x1) =>
+                "0\nLINE\n5\n" + handle + "\n8\n0\n10\n" + x0 + "\n20\n" + y + "\n11\n" + x1 + "\n21\n" + y + "\n1001\npsDrawWall\n1005\n" + partner;
+            var dwg = Acad.Drawing("walls.dxf", line("1A0", "1A1", 0, 0, 100), line("1A1", "1A0", 6, 20, 80),
+                line("1B0", "1B1", 20, 0, 100), line("1B1", "1B0", 26, 60, 200), line("1C0", "1C1", 40, 0, 100), line("1C1", "1C0", 46, 70, 200));
+            var output = Acad.Run(dwg, "testLinesWithin\n1A0\ntestLinesWithin\n1B0\ntestLinesWithin\n1C0\n");
+            Assert.Equal("True True False", string.Join(" ", Regex.Matches(output, "True|False").Cast<Match>().Select(m => m.Value)));
+        }
+
+        [Fact]
+        public void TestGetDxfExtractsTheSymbolFromItsPackage()
+        {
+            // The code's fixed paths (C:\\Program Files\\...\\KTKSMT3.psm, C:\Temp\) are relative under Mono:
+            // they are looked up by those names in the working folder, and opened through MONO_IOMAP with /
+            // for \. The shell makes both forms (managed code here would have its names mapped too).
+            var work = Path.Combine(Acad.Work, "getdxf");
+            Directory.CreateDirectory(work);
+            var dxf = Path.Combine(work, "KWRR24243648L_3D.dxf");
+            File.WriteAllText(dxf, "0\nSECTION\n2\nENTITIES\n0\nENDSEC\n0\nEOF\n");
+            File.WriteAllText(Path.Combine(work, "setup.sh"), @"set -e
+7z a -t7z -bso0 -bsp0 KTKSMT3.psm KWRR24243648L_3D.dxf
+d='C:/Program Files/LanleVel/ProjectSymbols/Symbols'
+mkdir -p ""$d"" C:/Temp 'C:\Temp\'
+cp KTKSMT3.psm ""$d/""
+cp KTKSMT3.psm 'C:\\Program Files\\LanleVel\\ProjectSymbols\\Symbols\\KTKSMT3.psm'
+");
+            using (var shell = Process.Start(new ProcessStartInfo("bash", "setup.sh") { UseShellExecute = false, WorkingDirectory = work }))
+                shell.WaitForExit();
+            var old = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = work;
+            string output;
+            try { output = Acad.Run(null, "testGetDxf\n"); }
+            finally { Environment.CurrentDirectory = old; }
+            Assert.Contains("seconds:", output);
+            Assert.Equal(File.ReadAllText(dxf), File.ReadAllText(Path.Combine(work, "C:", "Temp", "KWRR24243648L_3D.dxf")));
+        }
+
+        [Fact]
+        public void SelptDragsTheTextJigToThePickedPoint()
+        {
+            Assert.Contains("Point selected: (3,4,0)", Acad.Run(null, "SELPT\n3,4\n"));
+            Assert.DoesNotContain("Point selected", Acad.Run(null, "SELPT\n*cancel*\n"));
+        }
     }
 }
