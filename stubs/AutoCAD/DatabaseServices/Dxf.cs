@@ -2,8 +2,9 @@
 // (ReadDwgFile, DxfIn, SaveAs, Wblock, Insert, WblockCloneObjects, DeepCloneObjects). The stand-in's
 // "DWG" files are ASCII DXF text, a subset: HEADER ($ACADVER, $HANDSEED, $CLAYER, ...), TABLES
 // (LTYPE, LAYER, STYLE, APPID, BLOCK_RECORD), BLOCKS, ENTITIES (LINE, CIRCLE, ARC, LWPOLYLINE, TEXT,
-// MTEXT, POINT, INSERT, ATTDEF, ATTRIB) and OBJECTS (DICTIONARY, XRECORD, MATERIAL), with XData and
-// extension dictionaries. Handles (group 5) are kept, so a drawing read back lists the same handles.
+// MTEXT, POINT, INSERT, ATTDEF, ATTRIB, HATCH with polyline loops) and OBJECTS (DICTIONARY, XRECORD,
+// MATERIAL), with XData and extension dictionaries. Handles (group 5) are kept, so a drawing read
+// back lists the same handles.
 // One reader (pairs of code/value lines) and one writer; anything else in a file is skipped.
 using System;
 using System.Collections;
@@ -793,6 +794,27 @@ namespace Autodesk.AutoCAD.DatabaseServices
                             if (have) pl.vertices.Add(v);
                             return pl;
                         }
+                    case "HATCH":
+                        {
+                            var h = new Hatch
+                            {
+                                patternName = rec.S(2, ""), associative = rec.I(71, 0) != 0, elevation = rec.D(30, 0),
+                                patternType = (HatchPatternType)rec.I(76, 1), Normal = NormalOf(rec)
+                            };
+                            Hatch.Loop l = null; var pts = new List<Point2d>(); var bs = new List<double>();
+                            Action close = () => { if (l != null) { l.Points = pts.ToArray(); l.Bulges = bs.ToArray(); h.loops.Add(l); } };
+                            for (int i = 0; i < rec.XStart && rec.G[i].Key != 75; i++)
+                            {
+                                var g = rec.G[i];
+                                if (g.Key == 92) { close(); l = new Hatch.Loop { Type = (HatchLoopTypes)(int)DxfNum(g.Value) }; pts.Clear(); bs.Clear(); }
+                                else if (l == null) continue;
+                                else if (g.Key == 10) { pts.Add(new Point2d(DxfNum(g.Value), 0)); bs.Add(0); }
+                                else if (g.Key == 20 && pts.Count > 0) pts[pts.Count - 1] = new Point2d(pts[pts.Count - 1].X, DxfNum(g.Value));
+                                else if (g.Key == 42 && bs.Count > 0) bs[bs.Count - 1] = DxfNum(g.Value);
+                            }
+                            close();
+                            return h;
+                        }
                     case "TEXT": { var t = new DBText(); Text(t, rec, 73); return t; }
                     case "ATTDEF":
                         {
@@ -1090,6 +1112,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     case DBPoint _: return "POINT";
                     case BlockReference _: return "INSERT";
                     case Viewport _: return "VIEWPORT";
+                    case Hatch _: return "HATCH";
                     default: return null;
                 }
             }
@@ -1161,6 +1184,18 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     case Viewport vp:
                         P(10, vp.centerPoint); D(40, vp.width); D(41, vp.height); D(12, vp.viewCenter.X); D(22, vp.viewCenter.Y);
                         V(16, vp.viewDirection); P(17, vp.viewTarget); D(45, vp.viewHeight); if (vp.twistAngle != 0) Deg(51, vp.twistAngle);
+                        break;
+                    case Hatch h:
+                        P(10, new Point3d(0, 0, h.elevation)); Normal(h.Normal); T(2, h.patternName);
+                        I(70, h.IsSolidFill ? 1 : 0); I(71, h.associative ? 1 : 0); I(91, h.loops.Count);
+                        foreach (var l in h.loops)
+                        {
+                            bool bulges = l.Bulges.Any(b => b != 0);
+                            I(92, (int)l.Type | (int)HatchLoopTypes.Polyline); I(72, bulges ? 1 : 0); I(73, 1); I(93, l.Points.Length);
+                            for (int k = 0; k < l.Points.Length; k++) { D(10, l.Points[k].X); D(20, l.Points[k].Y); if (bulges) D(42, l.Bulges[k]); }
+                            I(97, 0);
+                        }
+                        I(75, 0); I(76, (int)h.patternType);
                         break;
                     case BlockReference br:
                         if (br.attributes.Any(Live)) I(66, 1);
