@@ -138,10 +138,12 @@ namespace prideRa
         }
 
         /// <summary>
-        /// Add the system variable changed event.
+        /// Add the system variable changed event, once: a handler already attached is taken off
+        /// first.
         /// </summary>
         public static void addSysVarAppEvent()
         {
+            Application.SystemVariableChanged -= appSysVarChanged;
             Application.SystemVariableChanged += appSysVarChanged;
         }
 
@@ -161,7 +163,7 @@ namespace prideRa
             if (sysVarChEvtArgs.Name == "DBMOD")
             {
             }
-            else if (sysVarChEvtArgs.Name == "VIEWDIR" && (aCommon.Methods.isWorkSpace() || registry.isPsPlacementOption2D3D()))
+            else if (sysVarChEvtArgs.Name == "VIEWDIR" && (aCommon.Methods.isWorkSpace() || registry.isPsPlacementOption2D3D(null)))
             {
                 // Layers are switched only when the view mode is 0.
                 if (aCommon.SysVarsGet.getViewMode() == 0) managePs2dPs3dLayers();
@@ -2862,6 +2864,47 @@ namespace prideRa
             Application.ShowAlertDialog("The " + errorMessage + " is not a valid value.");
 
             return false;
+        }
+
+        /// <summary>
+        /// The angle display precision (AUPREC).
+        /// </summary>
+        public static int getAUPrec()
+        {
+            return Convert.ToInt32(Application.GetSystemVariable("AUPREC"));
+        }
+
+        /// <summary>
+        /// The angles of a full turn in whole degrees, 0 first, at 90 degree steps.
+        /// </summary>
+        public static int[] getAnglesAt90IncrementsInts() { return getAnglesAtIncrementsInts(90); }
+        public static int[] getAnglesAt45IncrementsInts() { return getAnglesAtIncrementsInts(45); }
+        public static int[] getAnglesAt30IncrementsInts() { return getAnglesAtIncrementsInts(30); }
+        public static int[] getAnglesAt15IncrementsInts() { return getAnglesAtIncrementsInts(15); }
+
+        private static int[] getAnglesAtIncrementsInts(int increment)
+        {
+            int[] angles = new int[360 / increment];
+            for (int i = 0; i < angles.Length; i++) angles[i] = i * increment;
+            return angles;
+        }
+
+        /// <summary>
+        /// Runs the command with the object given as its pickfirst selection. Error when the
+        /// command could not be run.
+        /// </summary>
+        public static PromptStatus RunCmd(Editor ed, string command, ObjectId id)
+        {
+            try
+            {
+                ed.SetImpliedSelection(new ObjectId[] { id });
+                ed.Command(command);
+                return PromptStatus.OK;
+            }
+            catch (System.Exception)
+            {
+                return PromptStatus.Error;
+            }
         }
     }
 }
