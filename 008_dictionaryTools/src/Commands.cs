@@ -294,7 +294,9 @@ namespace dictionaryTools
             ObjectId entId = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.GetEntity("Select:").ObjectId;
 
             FileInfo savedFile = null;
-            DirectoryInfo di = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache));
+            // Mono gives no Internet cache folder; the temporary folder serves there.
+            string cacheFolder = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache);
+            DirectoryInfo di = new DirectoryInfo(cacheFolder.Length > 0 ? cacheFolder : Path.GetTempPath());
             savedFile = Methods.WriteBinaryXData(entId, "file", di);
             Process.Start(savedFile.FullName);
         }
@@ -468,7 +470,9 @@ namespace dictionaryTools
             Document acDoc = Application.DocumentManager.MdiActiveDocument;
             ObjectId entId = acDoc.Editor.GetEntity("Select:").ObjectId;
 
-            DirectoryInfo di = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache));
+            // Mono gives no Internet cache folder; the temporary folder serves there.
+            string cacheFolder = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache);
+            DirectoryInfo di = new DirectoryInfo(cacheFolder.Length > 0 ? cacheFolder : Path.GetTempPath());
             FileInfo saveFile = Methods.WriteBinaryExtDictinoary(entId, "file", di);
             Process.Start(saveFile.FullName);
         }

@@ -136,6 +136,10 @@ namespace Tests.dictionaryTools
             Directory.CreateDirectory(folder);
             StoreSaveRead("xfile", "AddFileToSelected\n1F0\n", "SaveFileFromSelected\n1F0\n", new[] { OpenFile(sample) }, new[] { PickFolder(folder) });
             Assert.Equal(File.ReadAllBytes(sample), File.ReadAllBytes(Path.Combine(folder, "sample.bin")));
+            // ShowFileFromSelected writes the same file to the cache folder (the temporary folder under Mono) to open it.
+            File.Delete(Path.Combine(Path.GetTempPath(), "sample.bin"));
+            Acad.Run(Acad.Work + "/xfile-saved.dxf", "ShowFileFromSelected\n1F0\n");
+            Assert.Equal(File.ReadAllBytes(sample), File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "sample.bin")));
         }
 
         [Fact]
@@ -163,10 +167,10 @@ namespace Tests.dictionaryTools
             var sample = SampleFile("extsample.bin", 400);
             string debug = Debugged(() => StoreSaveRead("xdictfile", "AddExtDictionaryBinaryToSel\n1F1\n", "GetExtDictionarySel\n1F1\n", new[] { OpenFile(sample) }));
             Assert.Contains("->file\n     Autodesk.AutoCAD.DatabaseServices.ResultBuffer\tfile\n", debug);
-            // What ShowExtDictionaryFileSel writes out before it opens the file.
-            var folder = Directory.CreateDirectory(Path.Combine(Acad.Work, "fromExtDict"));
-            var written = global::dictionaryTools.Methods.WriteBinaryExtDictinoary(Id(0x1F1), "file", folder);
-            Assert.Equal(File.ReadAllBytes(sample), File.ReadAllBytes(written.FullName));
+            // ShowExtDictionaryFileSel writes the file to the cache folder (the temporary folder under Mono) to open it.
+            File.Delete(Path.Combine(Path.GetTempPath(), "extsample.bin"));
+            Acad.Run(Acad.Work + "/xdictfile-saved.dxf", "ShowExtDictionaryFileSel\n1F1\n");
+            Assert.Equal(File.ReadAllBytes(sample), File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "extsample.bin")));
         }
     }
 }
