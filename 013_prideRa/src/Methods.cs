@@ -694,9 +694,9 @@ namespace prideRa
         }
 
         /// <summary>
-        /// Lets the user select a Door LWPolyline object.
+        /// Lets the user select a Door polyline object (LWPolyline jamb or Polyline2d swing).
         /// </summary>
-        /// <returns>First Door LWPolyline object found.  If no doors, ObjectID.Null</returns>
+        /// <returns>First Door polyline object found.  If no doors, ObjectID.Null</returns>
         public static ObjectId getDoorLine()
         {
             return checkForDoorInSS(ssGetDoorPLine());
@@ -1464,7 +1464,7 @@ namespace prideRa
         /// </summary>
         public static void isWindowJamb()
         {
-            bool b = isWindowJamb(getWindowLine());
+            bool b = isWindowJamb(getWindowPLine());
             Application.ShowAlertDialog(((b) ? sY : sN) + "," + sLnSlctd + ((b) ? "" : sNot) + " a Window Jamb.");
         }
 
@@ -2773,7 +2773,7 @@ namespace prideRa
         }
 
         /// <summary>
-        /// Let the user select a single LwPolyLine object.  Validate that the object is a Door.
+        /// Let the user select a single LwPolyLine or Polyline2d object.  Validate that the object is a Door.
         /// </summary>
         /// <param name="prompt">String to prompt the user with.</param>
         /// <returns>SelectionSet of the user selection.</returns>
@@ -2784,7 +2784,7 @@ namespace prideRa
 
             do
             {
-                ss = selectionSetTools.Methods.ssGetSingleLwPolyline(prompt);
+                ss = selectionSetTools.Methods.ssGetSingleWithFilter(new[] { new TypedValue((int)DxfCode.Start, "LWPOLYLINE,POLYLINE") }, prompt);
 
                 valid = (ss != null && ss.GetObjectIds().Length > 0 && !isDoor(ss.GetObjectIds()[0]));
             } while (valid);

@@ -110,7 +110,7 @@ namespace prideRa
 
             // Zero sizes after the dialog mean no usable size was given, and the rest of the
             // command is skipped.
-            if ((doorWidth > 0 && doorHeight > 0) || (windowHeader > 0 && windowWidth > 0 && windowHeight > 0))
+            if (openingType.ToLower() == "door" ? (doorWidth > 0 && doorHeight > 0) : (windowHeader > 0 && windowWidth > 0 && windowHeight > 0))
             {
 
                 #region Grab layers
@@ -203,7 +203,7 @@ namespace prideRa
                                     openingWidth = windowWidth;
 
 
-                                if ((doorWidth > 0 && doorHeight > 0) || (windowHeader > 0 && windowWidth > 0 && windowHeight > 0))
+                                if (openingType.ToLower() == "door" ? (doorWidth > 0 && doorHeight > 0) : (windowHeader > 0 && windowWidth > 0 && windowHeight > 0))
                                 {
 
                                     // Both lines must be longer than the opening. All four
@@ -610,8 +610,8 @@ namespace prideRa
                                             backInFunc = Methods.errorOtherWallNotFound(idObjWallLine);
 
                                     }//end if wall lines are valid
-                                    else if (ent1.Length < doorWidth || ent2.Length < doorWidth)
-                                        n.alert("The wall line selected or its associated other wall line is not long enough to fit the door size selected.");
+                                    else if (ent1.Length < openingWidth || ent2.Length < openingWidth)
+                                        n.alert($"The wall line selected or its associated other wall line is not long enough to fit the {openingType.ToLower()} size selected.");
                                     else if (ent1.StartPoint.Z != ent2.StartPoint.Z || ent1.EndPoint.Z != ent2.EndPoint.Z || ent1.StartPoint.Z != ent1.EndPoint.Z)
                                         n.alert("The wall line selected and its associated other wall line do not have the same Z value.");
 

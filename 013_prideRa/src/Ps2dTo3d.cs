@@ -146,21 +146,16 @@ namespace prideRa
                     }
                 }
                 
-                // Unites each solid with every other one. The pass runs over ordered pairs, so
-                // each pair is united twice, once in each direction.
+                // Unites every other solid into the first one; each solid left empty by the union
+                // is erased.
                 if (solidsToConvertToHoles.Count() > 0)
                 {
-                    for (int i = 0; i < solidsToConvertToHoles.Length; i++)
+                    Solid3d solid1 = (Solid3d)acTrans.GetObject(solidsToConvertToHoles[0], OpenMode.ForWrite);
+                    for (int j = 1; j < solidsToConvertToHoles.Length; j++)
                     {
-                        Solid3d solid1 = (Solid3d)acTrans.GetObject(solidsToConvertToHoles[i], OpenMode.ForWrite);
-                        for (int j = 0; j < solidsToConvertToHoles.Length; j++)
-                        {
-                            if (i != j)
-                            {
-                                Solid3d solid2 = (Solid3d)acTrans.GetObject(solidsToConvertToHoles[j], OpenMode.ForWrite);
-                                solid1.BooleanOperation(BooleanOperationType.BoolUnite, solid2);
-                            }
-                        }
+                        Solid3d solid2 = (Solid3d)acTrans.GetObject(solidsToConvertToHoles[j], OpenMode.ForWrite);
+                        solid1.BooleanOperation(BooleanOperationType.BoolUnite, solid2);
+                        solid2.Erase();
                     }
 
                 }

@@ -161,11 +161,11 @@ namespace prideRa
         // cancel button
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            // The Cancel button resets the wall sizes; FormClosed then also resets the window
-            // sizes, since apply is still false.
+            // The Cancel button resets the window sizes; FormClosed does the same, since apply is
+            // still false.
             Close();
-            Wall.wallWidth = 0.0;
-            Wall.wallHeight = 0.0;
+            OpeningDraw.windowWidth = 0.0;
+            OpeningDraw.windowHeight = 0.0;
         }
 
         // apply button

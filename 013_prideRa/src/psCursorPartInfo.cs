@@ -68,15 +68,13 @@ namespace prideRa {
 						}
 					} else if (Methods.isWindow(id)) {
 						tip = "Window ";
-						// The isDoorLR tests on the Line and Sill branches can never be reached
-						// when true, because the Jamb branch already takes any isDoorLR id.
-						if (Methods.isDoorLL(id) || Methods.isWindowGlass(id)) {
+						if (Methods.isWindowGlass(id)) {
 							tip = string.Format("{0}Glass", tip);
-						} else if (Methods.isDoorLR(id) || Methods.isWindowJamb(id)) {
+						} else if (Methods.isWindowJamb(id)) {
 							tip = string.Format("{0}Jamb", tip);
-						} else if (Methods.isDoorLR(id) || Methods.isWindowLine(id)) {
+						} else if (Methods.isWindowLine(id)) {
 							tip = string.Format("{0}Line", tip);
-						} else if (Methods.isDoorLR(id) || Methods.isWindowSill(id)) {
+						} else if (Methods.isWindowSill(id)) {
 							tip = string.Format("{0}Sill", tip);
 						}
 					} else if (DemountableWall.isDemountablePanel(id)) {
@@ -114,13 +112,14 @@ namespace prideRa {
 		}
 		//
 		public static void psCursorInfoOn() {
-			// The handler is attached only when the registry value "isItOn" is exactly "1".
-			// Calling this twice attaches it twice.
+			// The handler is attached only when the registry value "isItOn" is exactly "1", and
+			// only once however often this is called.
 			if (Common.Methods.readLast(
 				regFolder
 				, "isItOn") == "1"
 			) {
 				Editor ed = acApp.DocumentManager.MdiActiveDocument.Editor;
+				ed.PointMonitor -= new PointMonitorEventHandler(pointMonitor_PartInfo);
 				ed.PointMonitor += new PointMonitorEventHandler(pointMonitor_PartInfo);
 			}
 		}
