@@ -284,11 +284,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public void ExplodeToOwnerSpace()
         {
+            var originals = DefinitionEntities().ToList();
             var set = new DBObjectCollection();
             Explode(set);
             var owner = (BlockTableRecord)ownerId.Target;
             owner.writeOpen = true;
             foreach (Entity e in set) owner.AppendEntity(e);
+            // XData handles (1005) naming entities of the definition are translated to their copies, as a deep clone does.
+            var map = new Dictionary<string, string>();
+            for (int i = 0; i < originals.Count && i < set.Count; i++) map[originals[i].Handle.ToString()] = ((Entity)set[i]).Handle.ToString();
+            string to;
+            foreach (Entity e in set)
+                if (e.xdata != null)
+                    e.xdata = new ResultBuffer(e.xdata.AsArray().Select(v => v.TypeCode == (short)DxfCode.ExtendedDataHandle && map.TryGetValue(Convert.ToString(v.Value), out to) ? new TypedValue(v.TypeCode, to) : v).ToArray());
         }
         public void ResetBlock() { }
     }
