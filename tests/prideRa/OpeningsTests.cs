@@ -99,6 +99,25 @@ namespace Tests.PrideRa
         }
 
         [Fact]
+        public void PsDrawDoorsAsksForTheHeightWhenTheWallLinesDiffer()
+        {
+            Acad.Run(null, Walls, WallForm);
+            using (var t = Db.TransactionManager.StartTransaction())
+            {
+                var other = (Line)t.GetObject(Db.GetObjectId(false, new Handle(0x10), 0), OpenMode.ForWrite);
+                other.XData = new ResultBuffer(other.XData.AsArray().Select(v => v.TypeCode == 1040 ? new TypedValue(1040, 120.0) : v).ToArray());
+                t.Commit();
+            }
+
+            var output = Then("psDrawDoors\n" + Wall + "\n100,0\n", DoorForm,
+                f => { Acad.Find<ComboBox>(f, "cmbbxHeight").Text = "120"; Acad.Find<Button>(f, "btnApply").PerformClick(); });
+
+            Assert.Contains("Second selected wall height: 120", output);
+            Assert.Equal(new[] { 120.0, 120.0 }, Parts("psDrawWall", "wallOpeningJamb").Select(e => (double)X(e, "psDrawWall")[3]));
+            Assert.Equal(new[] { 120.0, 120.0 }, Parts("psDrawWall", "wallSegment").Where(e => L(e).StartPoint.X == 138).Select(e => (double)X(e, "psDrawWall")[3]));
+        }
+
+        [Fact]
         public void PsDrawWindowsDrawsJambsSillsAndGlass()
         {
             Acad.Run(null, Walls + "psDrawWindows\n" + Wall + "\n20,0\n", WallForm, WindowForm);
