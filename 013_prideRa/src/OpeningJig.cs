@@ -23,8 +23,9 @@ namespace prideRa {
         /// </summary>
         private static OpeningJig currentJig;
         private String insertionPointKeyword = "\nInsertion point";
-        private String swingKeyword = "Swing (Spacebar)";
-        private String cornerKeyword = "Change corner (Tab key)";
+        // Keyword names take only letters; the prompt shows the key hints.
+        private String swingKeyword = "Swing";
+        private String cornerKeyword = "Corner";
 
         private Document acActiveDoc;
         private Editor acActiveDocEd;
@@ -149,8 +150,8 @@ namespace prideRa {
                                     UserInputControls.GovernedByUCSDetect;
             ppo.AppendKeywordsToMessage = true;
             if (allowSwingChange)
-                ppo.Keywords.Add(swingKeyword);
-            ppo.Keywords.Add(cornerKeyword);
+                ppo.Keywords.Add(swingKeyword, swingKeyword, "Swing (Spacebar)");
+            ppo.Keywords.Add(cornerKeyword, cornerKeyword, "Change corner (Tab key)");
 
             PromptPointResult ppr = prompts.AcquirePoint(ppo);
 

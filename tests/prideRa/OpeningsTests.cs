@@ -48,7 +48,7 @@ namespace Tests.PrideRa
         /// <summary>The wall with a door at x=100..138 (after the given number of Swing keywords) and a window at x=20..68.</summary>
         static string WallWithDoorAndWindow(int swings = 0)
         {
-            return Acad.Run(null, Walls + "psDrawDoors\n" + Wall + "\n" + string.Concat(Enumerable.Repeat("Swing (Spacebar)\n", swings))
+            return Acad.Run(null, Walls + "psDrawDoors\n" + Wall + "\n" + string.Concat(Enumerable.Repeat("Swing\n", swings))
                 + "100,0\npsDrawWindows\n" + Wall + "\n20,0\n", WallForm, DoorForm, WindowForm);
         }
 
