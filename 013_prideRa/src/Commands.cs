@@ -225,11 +225,13 @@ namespace prideRa
         }
         /// <summary>
         /// Session context lets the command run outside a single document's command context, for
-        /// example while documents are being switched.
+        /// example while documents are being switched. Writes there need the document locked.
+        /// UsePickSet hands it the preselected symbol.
         /// </summary>
-        [CommandMethod("optionView", CommandFlags.Session)]
+        [CommandMethod("optionView", CommandFlags.Session | CommandFlags.UsePickSet)]
         public void optionView()
         {
+            using (Application.DocumentManager.MdiActiveDocument.LockDocument())
             OptionView.optionViewMethod();
         }
         [CommandMethod("wsppn")]
@@ -246,7 +248,7 @@ namespace prideRa
         /// <summary>
         /// This runs in session context for the same reason as optionView.
         /// </summary>
-        [CommandMethod("psAttributeModifier", CommandFlags.Session)]
+        [CommandMethod("psAttributeModifier", CommandFlags.Session | CommandFlags.UsePickSet)]
         public void psAttributeModifier()
         {
             PsAttributeModifier.psAttributeModifierMethod();
@@ -498,9 +500,7 @@ namespace prideRa
         public void SetBlkAttributes()
         {
 
-            // This uses the cached globals, so the prompt and transaction go to the document
-            // captured at first initialization.
-            if (acActiveDoc == null)
+            // The globals are refreshed, so the prompt and transaction go to the active document.
             {
                 initializeGlobals();
             }

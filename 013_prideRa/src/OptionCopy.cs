@@ -66,6 +66,7 @@ namespace prideRa
         {
 
             OptionCopy.psToCopy = psToCopy;
+            applyToSelectedParts = null;
             psSymbol[] allBlocks = getPsSymbolMethods.getAllPsBlockReferencesInModelSpace_Lite(false);
             // The value lists are gathered before the form opens, presumably so the form can offer
             // them as choices.
@@ -111,14 +112,14 @@ namespace prideRa
                         {
                             psSymbol psThisSym = thisPartsToCopyTo[i];
 
-                            //get regex expressions from the apply values
-                            Regex partNumberRegex = new Regex(applyPn, RegexOptions.IgnoreCase);
-                            Regex catalogCodeRegex = new Regex(applyCatalogCode, RegexOptions.IgnoreCase);
-                            Regex tag1Regex = new Regex(applyTag1, RegexOptions.IgnoreCase);
-                            Regex tag2Regex = new Regex(applyTag2, RegexOptions.IgnoreCase);
-                            Regex tag3Regex = new Regex(applyTag3, RegexOptions.IgnoreCase);
-                            Regex tag4Regex = new Regex(applyTag4, RegexOptions.IgnoreCase);
-                            Regex tag5Regex = new Regex(applyTag5, RegexOptions.IgnoreCase);
+                            //get regex expressions from the apply values (wildcards, whole value)
+                            Regex partNumberRegex = wildcard(applyPn);
+                            Regex catalogCodeRegex = wildcard(applyCatalogCode);
+                            Regex tag1Regex = wildcard(applyTag1);
+                            Regex tag2Regex = wildcard(applyTag2);
+                            Regex tag3Regex = wildcard(applyTag3);
+                            Regex tag4Regex = wildcard(applyTag4);
+                            Regex tag5Regex = wildcard(applyTag5);
 
                             //then compare that expression aginst the part number
                             bool partNumberBoolean = chkBxPartNumberToValue == 1 && partNumberRegex.IsMatch(psThisSym.partNumber) || chkBxPartNumberToValue == 0;
@@ -146,6 +147,10 @@ namespace prideRa
             } while (keepGoing);
 
         }
+        /// <summary>
+        /// The form's filters are wildcards: * any text, ? one character, matched against the whole value.
+        /// </summary>
+        static Regex wildcard(string filter) { return new Regex("^" + Regex.Escape(filter).Replace("\\*", ".*").Replace("\\?", ".") + "$", RegexOptions.IgnoreCase); }
         public static void clearRegistry()
         {
             Microsoft.Win32.RegistryKey psFolder = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(regFolder);

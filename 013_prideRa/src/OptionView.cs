@@ -69,6 +69,8 @@ namespace prideRa
             currentITextValues = new string[6];
             currentRotation = null;
             currentScale = null;
+            newTagValues = new string[5];
+            newITextValues = new string[6];
 
             updateTags = false;
             updateIText = false;
@@ -216,12 +218,11 @@ namespace prideRa
                                             }
 
                                             BlockMoveJig blockMoveJig = new BlockMoveJig(tr, insRef, insRef.Position, attObjIdsAndPoints);
-                                            // The transaction is committed whatever the drag
-                                            // result, so changes the jig made to insRef during the
-                                            // drag are committed even on a cancelled drag.
+                                            // Only a completed drag is committed; a cancelled one
+                                            // is aborted, which undoes the jig's moves.
                                             PromptResult pr = ed.Drag(blockMoveJig);
 
-                                            tr.Commit();
+                                            if (pr.Status == PromptStatus.OK) tr.Commit();
                                         }
 
                                         if (dev) MessageBox.Show("Move option completed.",

@@ -19,6 +19,7 @@ namespace prideRa
             // one symbol below.
             PromptSelectionResult selRes = ed.SelectImplied();
             psAcCommon.psSymbol symbol;
+            pss = null;
 
             if (selRes.Status == PromptStatus.OK)
             {
@@ -52,7 +53,8 @@ namespace prideRa
             else
             {
                 symbol = psAcCommon.getPsSymbolMethods.selectPsSymbol("Select ProjectSymbol to modify");
-                pss = psAcCommon.getpsSymbolHITMethods.getAllSpecificPsBlockReferencesInModelSpaceCollection(symbol.partNumber);
+                // Esc gives no symbol, and then no dialog.
+                if (symbol != null) pss = psAcCommon.getpsSymbolHITMethods.getAllSpecificPsBlockReferencesInModelSpaceCollection(symbol.partNumber);
             }
 
             // The dialog opens only when at least one matching reference was found.

@@ -24,7 +24,7 @@ namespace prideRa
             this.Text = OptionCopy.title;
 
             if (OptionCopy.psToCopy != null && valid.str(OptionCopy.psToCopy.partNumber)) { txtbxPartNumberFrom.Text = OptionCopy.psToCopy.partNumber; }
-            if (OptionCopy.psToCopy != null && valid.str(OptionCopy.psToCopy.catalogCode)) { txtBxCatalogCodeFrom.Text = OptionCopy.psToCopy.catalogCode + " (" + OptionCopy.psToCopy.catalogCode + ")"; }
+            if (OptionCopy.psToCopy != null && valid.str(OptionCopy.psToCopy.catalogCode)) { txtBxCatalogCodeFrom.Text = OptionCopy.psToCopy.catalogCode + " (" + OptionCopy.psToCopy.catalogName + ")"; }
             else if (OptionCopy.psToCopy.catalogCode != null) { txtBxCatalogCodeFrom.Text = OptionCopy.psToCopy.catalogCode; }
             if (OptionCopy.psToCopy.options != null) { txtBxOptionCodesFrom.Text = OptionCopy.psToCopy.options; }
 

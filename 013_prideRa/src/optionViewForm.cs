@@ -920,21 +920,20 @@ namespace prideRa
         Common.valid.notNull(OptionView.currentTagValues[4]))
       {
         //this code ensures the tags remain in the input fields if the form is recreated.
-        if (Common.valid.notNull(OptionView.currentTagValues[0])) addTagRow(OptionView.currentTagValues[0]);
-        if (Common.valid.notNull(OptionView.currentTagValues[1])) addTagRow(OptionView.currentTagValues[1]);
-        if (Common.valid.notNull(OptionView.currentTagValues[2])) addTagRow(OptionView.currentTagValues[2]);
-        if (Common.valid.notNull(OptionView.currentTagValues[3])) addTagRow(OptionView.currentTagValues[3]);
-        if (Common.valid.notNull(OptionView.currentTagValues[4])) addTagRow(OptionView.currentTagValues[4]);
+        addTagRow(OptionView.currentTagValues[0]);
+        addTagRow(OptionView.currentTagValues[1]);
+        addTagRow(OptionView.currentTagValues[2]);
+        addTagRow(OptionView.currentTagValues[3]);
+        addTagRow(OptionView.currentTagValues[4]);
       }
       else
       {
-        // Only non-empty tags get a row, so the rows are packed. Tag row i lines up with tag i+1
-        // only while every earlier tag is set.
-        if (Common.valid.notNull(OptionView.ps.tag1)) addTagRow(OptionView.ps.tag1);
-        if (Common.valid.notNull(OptionView.ps.tag2)) addTagRow(OptionView.ps.tag2);
-        if (Common.valid.notNull(OptionView.ps.tag3)) addTagRow(OptionView.ps.tag3);
-        if (Common.valid.notNull(OptionView.ps.tag4)) addTagRow(OptionView.ps.tag4);
-        if (Common.valid.notNull(OptionView.ps.tag5)) addTagRow(OptionView.ps.tag5);
+        // All five tag rows are always added, even empty ones, so tag row i lines up with tag i+1.
+        addTagRow(OptionView.ps.tag1);
+        addTagRow(OptionView.ps.tag2);
+        addTagRow(OptionView.ps.tag3);
+        addTagRow(OptionView.ps.tag4);
+        addTagRow(OptionView.ps.tag5);
       }
 
       //populate the iText bottom right

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.ApplicationServices.Core;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -22,6 +24,21 @@ namespace prideRa
         private TrackBar trckBrTextWidthFactor;
         private GroupBox grpBxTextHeight;
         private Button btnApply;
+
+        /// <summary>
+        /// The att.ini tags of each kind in the tree, by node Name: the sliders change only the
+        /// attributes of the selected kind.
+        /// </summary>
+        static readonly Dictionary<string, string[]> kindTags = new Dictionary<string, string[]> {
+            { "Part Number", psAcCommon.Methods.attDefsPartNum }, { "Part Description", psAcCommon.Methods.attDefsDescrip },
+            { "Enterprise Code", psAcCommon.Methods.attDefsEnterpriseCode }, { "Catalog Code", psAcCommon.Methods.attDefsCatalogCode },
+            { "Quantity", psAcCommon.Methods.attDefsQty }, { "Options", psAcCommon.Methods.attDefsOptions }, { "Description", psAcCommon.Methods.attDefsDescrip },
+            { "Tag 1", psAcCommon.Methods.attDefsTag1 }, { "Tag 2", psAcCommon.Methods.attDefsTag2 }, { "Tag 3", psAcCommon.Methods.attDefsTag3 },
+            { "Tag 4", psAcCommon.Methods.attDefsTag4 }, { "Tag 5", psAcCommon.Methods.attDefsTag5 },
+            { "iText 1", psAcCommon.Methods.attDefsIText }, { "iText 2", psAcCommon.Methods.attDefsIText2 }, { "iText 3", psAcCommon.Methods.attDefsIText3 },
+            { "iText 4", psAcCommon.Methods.attDefsIText4 }, { "iText 5", psAcCommon.Methods.attDefsIText5 }, { "iText 6", psAcCommon.Methods.attDefsIText6 },
+            { "Conn 1", psAcCommon.Methods.attDefsConn1 }, { "Conn 2", psAcCommon.Methods.attDefsConn2 },
+            { "Conn 3", psAcCommon.Methods.attDefsConn3 }, { "Conn 4", psAcCommon.Methods.attDefsConn4 } };
 
         public psAttributeModifierForm()
         {
@@ -635,13 +652,13 @@ namespace prideRa
             }
             else
             {
-                // Here the slider works in whole units with no scaling. The range is widened on
-                // both sides by the gap between the first and second entries. Example: {2, 3, 5}
-                // gives Minimum 1, Maximum 6 and Value 3.
+                // Here too the slider works in quarter units. The range is widened on both sides
+                // by the gap between the first and second entries. Example: {2, 3, 5} gives
+                // Minimum 4, Maximum 24 and Value 12.
                 maxDelta = (textHeights[1] - textHeights[0]);
-                trckBrTextHeight.Minimum = Convert.ToInt16(textHeights[0] - maxDelta);
-                trckBrTextHeight.Maximum = Convert.ToInt16(textHeights[2] + maxDelta);
-                trckBrTextHeight.Value = Convert.ToInt16(textHeights[1]);
+                trckBrTextHeight.Minimum = Convert.ToInt16((textHeights[0] - maxDelta) * 4);
+                trckBrTextHeight.Maximum = Convert.ToInt16((textHeights[2] + maxDelta) * 4);
+                trckBrTextHeight.Value = Convert.ToInt16(textHeights[1] * 4);
             }
 
             if (textWidthFactors[0] == textWidthFactors[1] && textWidthFactors[0] == textWidthFactors[2])
@@ -652,24 +669,23 @@ namespace prideRa
                 trckBrTextWidthFactor.Maximum = 44;
                 trckBrTextWidthFactor.LargeChange = 2;
                 trckBrTextWidthFactor.SmallChange = 1;
-                // The width factor is rounded to an integer before being multiplied by 20, so 1.0
-                // and 1.2 both become 20. TrackBar.Value must lie between Minimum and Maximum or
-                // the setter throws.
-                trckBrTextWidthFactor.Value = Convert.ToInt16(textWidthFactors[1]) * (4 * 5);
+                // In fortieths, as trackBar1_Scroll reads it back: 1.0 becomes 40. TrackBar.Value
+                // must lie between Minimum and Maximum or the setter throws.
+                trckBrTextWidthFactor.Value = Convert.ToInt16(textWidthFactors[1] * 40);
             }
             else
             {
-                // Same widening as for heights, also in unscaled whole units.
+                // Same widening as for heights, in fortieths.
                 maxDelta = textWidthFactors[1] - textWidthFactors[0];
-                trckBrTextWidthFactor.Minimum = Convert.ToInt16(textWidthFactors[0] - maxDelta);
-                trckBrTextWidthFactor.Maximum = Convert.ToInt16(textWidthFactors[2] + maxDelta);
-                trckBrTextWidthFactor.Value = Convert.ToInt16(textWidthFactors[1]);
+                trckBrTextWidthFactor.Minimum = Convert.ToInt16((textWidthFactors[0] - maxDelta) * 40);
+                trckBrTextWidthFactor.Maximum = Convert.ToInt16((textWidthFactors[2] + maxDelta) * 40);
+                trckBrTextWidthFactor.Value = Convert.ToInt16(textWidthFactors[1] * 40);
             }
         }
 
         /// <summary>
-        /// Applies the height slider to every visible attribute reference of every symbol in
-        /// PsAttributeModifier.pss and commits at once. Each Scroll event is its own transaction,
+        /// Applies the height slider to the visible attributes of the kind selected in the tree, on
+        /// every symbol in PsAttributeModifier.pss, and commits at once. Each Scroll event is its own transaction,
         /// so every step while dragging is written to the drawing.
         /// </summary>
         private void trckBrSizer_Scroll(object sender, EventArgs e)
@@ -697,7 +713,7 @@ namespace prideRa
                                 (AttributeReference) tr.GetObject(er.AttributeCollection[j], OpenMode.ForRead);
                             // A slider value of zero is never written, so a height of 0 cannot be
                             // set here. Invisible attributes are left untouched.
-                            if (attRef != null && !attRef.Invisible && trckBrTextHeight.Value > 0)
+                            if (attRef != null && !attRef.Invisible && trckBrTextHeight.Value > 0 && kindTags[trVwPsAttributes.SelectedNode.Name].Contains(attRef.Tag))
                             {
                                 attRef.UpgradeOpen();
                                 // Converts quarter units back to drawing units, e.g. 9 gives 2.25.
@@ -742,7 +758,7 @@ namespace prideRa
                         {
                             var attRef =
                                 (AttributeReference) tr.GetObject(er.AttributeCollection[j], OpenMode.ForRead);
-                            if (attRef != null && !attRef.Invisible && trckBrTextWidthFactor.Value > 0)
+                            if (attRef != null && !attRef.Invisible && trckBrTextWidthFactor.Value > 0 && kindTags[trVwPsAttributes.SelectedNode.Name].Contains(attRef.Tag))
                             {
                                 attRef.UpgradeOpen();
                                 // Slider units are fortieths, e.g. 30 gives a width factor of

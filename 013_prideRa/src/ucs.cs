@@ -638,7 +638,7 @@ namespace prideRa
                     }
                 }                
             }
-            else psAcCommon.Methods.noPsExitMessageBox("LanleVel Ps User Text");
+            else psAcCommon.Methods.noPsExitMessageBox(title);
         }
     }
 }

@@ -125,11 +125,12 @@ namespace AcadHost
                 var flags = c.Method.GetCustomAttributes<CommandMethodAttribute>().Select(a => a.Flags).FirstOrDefault();
                 if (doc != null && !c.Lisp && (flags & (CommandFlags.UsePickSet | CommandFlags.Redraw)) == 0) doc.Editor.SetImpliedSelection(new ObjectId[0]);
                 var args = c.Method.GetParameters().Length == 1 ? new object[] { new ResultBuffer() } : new object[0];
+                StandIn.SessionCommand = (flags & CommandFlags.Session) != 0;
                 var result = c.Method.Invoke(target, args);
                 if (c.Lisp) StandIn.WriteLine("\n" + LispText(result));
             }
             catch (System.Exception e) { StandIn.WriteLine("\n" + Unwrap(e)); }
-            finally { if (doc != null) doc.CommandInProgress = ""; }
+            finally { if (doc != null) doc.CommandInProgress = ""; StandIn.SessionCommand = false; }
         }
 
         static string LispText(object result)

@@ -300,6 +300,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal void OpenForWrite(DBObject o)
         {
+            StandIn.AssertLocked(db);
             if (!snapshots.ContainsKey(o) && !created.Contains(o))
             {
                 // An enclosing transaction that already holds a snapshot keeps the older state.
