@@ -220,12 +220,6 @@ namespace AcadHost
                         return true;
                     }
                 case "QSAVE": doc.Database.SaveAs(doc.Name, DwgVersion.Current); return true;
-                case "UNDO":
-                    {
-                        var o = Ask("Enter the number of operations to undo or [Auto/Control/BEgin/End/Mark/Back] <1>: ");
-                        StandIn.WriteLine("\nUNDO " + (o ?? "") + " (the stand-in keeps no undo history)");
-                        return true;
-                    }
                 case "VSCURRENT":
                     {
                         var o = Ask("Enter an option [2dwireframe/Wireframe/Hidden/Realistic/Conceptual/Shaded/shaded with Edges/shades of Gray/SKetchy/X-ray/Other] <" + StandIn.GetVar("VSCURRENT") + ">: ");

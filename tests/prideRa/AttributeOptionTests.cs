@@ -225,6 +225,20 @@ namespace Tests.PrideRa
         }
 
         [Fact]
+        public void PsAttributeModifierResetUndoesTheSliderChanges()
+        {
+            var output = Acad.Run(Drawing(), "psAttributeModifier\n300\n", Click("btnCancel", f =>
+            {
+                var tree = Acad.Find<TreeView>(f, "trVwPsAttributes");
+                tree.SelectedNode = tree.Nodes["Part Number"];
+                Acad.Find<TrackBar>(f, "trckBrTextHeight").Value = 8;
+                Scroll(f, "trckBrSizer_Scroll");
+            }));
+            Assert.Contains("UNDO Back", output);
+            Assert.Equal(1.0, Read(0x320, (t, b) => Atts(t, b)[0].Height));
+        }
+
+        [Fact]
         public void PsAttributeModifierEndsQuietlyOnEsc()
         {
             var output = Acad.Run(Drawing(), "psAttributeModifier\n*cancel*\n");

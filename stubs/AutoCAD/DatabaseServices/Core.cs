@@ -331,6 +331,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             {
                 foreach (var o in snapshots.Keys.Concat(created)) { o.writeOpen = false; o.RaiseModified(); }
                 db.Modified();
+                StandIn.Committed(db, snapshots, created);
             }
             manager.Ended(this);
         }
