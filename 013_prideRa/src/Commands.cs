@@ -501,9 +501,7 @@ namespace prideRa
         {
 
             // The globals are refreshed, so the prompt and transaction go to the active document.
-            {
-                initializeGlobals();
-            }
+            initializeGlobals();
             PromptEntityOptions entityOptions =
             new PromptEntityOptions("\nSelect a block reference:");
             entityOptions.SetRejectMessage("\nInvalid selection...");
