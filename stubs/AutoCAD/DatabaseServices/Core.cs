@@ -300,6 +300,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         internal void OpenForWrite(DBObject o)
         {
+            StandIn.AssertLocked(db);
             if (!snapshots.ContainsKey(o) && !created.Contains(o))
             {
                 // An enclosing transaction that already holds a snapshot keeps the older state.
@@ -330,6 +331,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             {
                 foreach (var o in snapshots.Keys.Concat(created)) { o.writeOpen = false; o.RaiseModified(); }
                 db.Modified();
+                StandIn.Committed(db, snapshots, created);
             }
             manager.Ended(this);
         }
