@@ -14,7 +14,7 @@ using prideRa;
 using Xunit;
 using Acap = Autodesk.AutoCAD.ApplicationServices.Application;
 
-namespace Tests.prideRa
+namespace Tests.PrideRa
 {
     /// <summary>
     /// prideRa's start (prideRaPrintCommands.Initialize, run when the host loaded the plug-ins) and its
