@@ -1064,9 +1064,11 @@ namespace prideRa
         public static void getWallWidth()
         {
             ObjectId id = getWallLine();
+            if (id.IsNull) return;
             Document acDoc = Application.DocumentManager.MdiActiveDocument;
             Database acCurDb = acDoc.Database;
             ObjectId id2 = aCommon.Methods.objectIDFromHandle(acCurDb, getOtherWallLineHandle(id));
+            if (id2.IsNull) { aCommon.Methods.pln("Wall width not found."); return; }
 
             // The document is locked so lines can be read from outside a command context.
             DocumentLock acLckDoc = Application.DocumentManager.MdiActiveDocument.LockDocument();

@@ -181,8 +181,6 @@ namespace prideRa
             if (sReturn != null)
             {
                 wallJustification = Convert.ToInt16(sReturn);
-                // This check reads wallEndCap, so it tests the end cap value that is still stored
-                // from earlier, not the justification just read.
                 if (!isValidWallJustificationValue())
                     wallJustification = defaultWallJustificationValue();
             }
@@ -196,8 +194,6 @@ namespace prideRa
             if (sReturn != null)
             {
                 wallEndCap = Convert.ToInt16(sReturn);
-                // This check reads wallJustification, so the end cap value read here is kept or
-                // reset according to the justification, not its own range.
                 if (!isValidWallEndCapValue())
                     wallEndCap = defaultWallEndCapValue();
             }
@@ -215,8 +211,7 @@ namespace prideRa
                     wallIntersections = true;
                 else
                     wallIntersections = false;
-                // This check reads wallEndCap, so an out-of-range end cap value resets the
-                // intersection flag to its default here.
+                // An out-of-range justification resets the intersection flag to its default here.
                 if (!isValidWallJustificationValue())
                     wallIntersections = defaultWallIntersectionValue();
             }
@@ -230,8 +225,8 @@ namespace prideRa
             if (sReturn != null)
             {
                 wallPickSize = Convert.ToInt16(sReturn);
-                // This check reads wallJustification, so the pick size falls back to the end cap
-                // default of 2 whenever the justification is outside 0..2.
+                // Checked with the end cap validator: the pick size falls back to the end cap
+                // default of 2 only when the end cap value is outside 0..4.
                 if (!isValidWallEndCapValue())
                     wallPickSize = defaultWallEndCapValue();
             }
@@ -1172,7 +1167,7 @@ namespace prideRa
                             acTrans.AddNewlyCreatedDBObject(newLine, true);
                             // The new piece carries the same partner handle as the original line,
                             // so both pieces point to the same other side.
-                            applyWallXData(xDataWallSeg, Methods.getOtherWallLineHandle(w.ObjectId), wallHeight, newLine.ObjectId);
+                            applyWallXData(xDataWallSeg, Methods.getOtherWallLineHandle(w.ObjectId), Methods.getWallHeight(w.ObjectId), newLine.ObjectId);
                         }
                     }
                     else
@@ -1186,7 +1181,7 @@ namespace prideRa
                                 (BlockTableRecord)acTrans.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
                             curSpace.AppendEntity(newLine);
                             acTrans.AddNewlyCreatedDBObject(newLine, true);
-                            applyWallXData(xDataWallSeg, Methods.getOtherWallLineHandle(w.ObjectId), wallHeight, newLine.ObjectId);
+                            applyWallXData(xDataWallSeg, Methods.getOtherWallLineHandle(w.ObjectId), Methods.getWallHeight(w.ObjectId), newLine.ObjectId);
                         }
                     }
                 }
@@ -1224,23 +1219,23 @@ namespace prideRa
             return true;
         }
         /// <summary>
-        /// Used to determine if the registry entry "{regFolder}wallJustification" is acceptable.
+        /// Used to determine if the registry entry "{regFolder)"wallEndCap" is acceptable.
         /// </summary>
         public static bool isValidWallEndCapValue()
         {
-            // Reads wallJustification, not wallEndCap, and accepts only 0, 1 or 2.
-            if (wallJustification < 0 || wallJustification > 2)
+            // Accepts 0 through 4, the range the end cap branches in WallMethod test (1 and 3/4
+            // cap the start, 2 and 3/4 cap the end).
+            if (wallEndCap < 0 || wallEndCap > 4)
                 return false;
             return true;
         }
         /// <summary>
-        /// Used to determine if the registry entry "{regFolder)"wallEndCap" is acceptable.
+        /// Used to determine if the registry entry "{regFolder}wallJustification" is acceptable.
         /// </summary>
         public static bool isValidWallJustificationValue()
         {
-            // Reads wallEndCap, not wallJustification, and accepts 0 through 4, the range the end
-            // cap branches in WallMethod test (1 and 3/4 cap the start, 2 and 3/4 cap the end).
-            if (wallEndCap < 0 || wallEndCap > 4)
+            // Accepts only 0, 1 or 2.
+            if (wallJustification < 0 || wallJustification > 2)
                 return false;
             return true;
         }

@@ -476,7 +476,7 @@ namespace prideRa
         {
             Wall.wallIntersections = chkbxBreak.Checked;
             Wall.wallPickSize = trkBrPickSize.Value;
-            Common.Methods.saveLast(Wall.regFolder, chkbxBreak.Name, Wall.wallIntersections.ToString());
+            Common.Methods.saveLast(Wall.regFolder, chkbxBreak.Name, Wall.wallIntersections ? "1" : "0");
             Common.Methods.saveLast(Wall.regFolder, trkBrPickSize.Name, Wall.wallPickSize.ToString());
         }
         private void saveWallJusification()
