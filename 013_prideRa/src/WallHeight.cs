@@ -102,10 +102,8 @@ public static double WallHeightMethod(ObjectId selectedWallId, ObjectId otherWal
 						// pair stays linked both ways.
 						if(selectedWallLine != null && otherWallLine != null && res > 0)
 						{
-							Wall.applyWallXData(Wall.xDataWallSeg, selectedWallLine.Handle.ToString(),
-                        		res, otherWallLine.ObjectId);
-							Wall.applyWallXData(Wall.xDataWallSeg, otherWallLine.Handle.ToString(),
-                        		res, selectedWallLine.ObjectId);
+							applyWallHeight(otherWallLine, selectedWallLine, res);
+							applyWallHeight(selectedWallLine, otherWallLine, res);
 						}
 						// Commit runs even on cancel; the lines were only read in that case, so
 						// nothing changes.
@@ -115,6 +113,23 @@ public static double WallHeightMethod(ObjectId selectedWallId, ObjectId otherWal
 			}
 			return res;
 		}// WallHeightMethod()
+
+		/// <summary>
+		/// Writes the new wall height and the other line's handle, keeping a jamb line's title and
+		/// its door or window heights.
+		/// </summary>
+		static void applyWallHeight(Line wallLine, Line otherWallLine, double height)
+		{
+			ResultBuffer rb = dictionaryTools.Methods.GetXData(wallLine.ObjectId, Commands.psDrawWallsSoftwareName);
+			TypedValue[] tv = rb == null ? new TypedValue[0] : rb.AsArray();
+			string title = tv.Length > 1 ? tv[1].Value.ToString() : Wall.xDataWallSeg;
+			if (title == Wall.xDataWallOpeningJamb && tv.Length > 4)
+				Wall.applyWallXData(title, otherWallLine.Handle.ToString(), height, (double)tv[4].Value, wallLine.ObjectId);
+			else if (title == Wall.xDataWallWindowJamb && tv.Length > 5)
+				Wall.applyWallXData(title, otherWallLine.Handle.ToString(), height, (double)tv[4].Value, (double)tv[5].Value, wallLine.ObjectId);
+			else
+				Wall.applyWallXData(Wall.xDataWallSeg, otherWallLine.Handle.ToString(), height, wallLine.ObjectId);
+		}
 	} //class WallHeight
 	/// <summary>
 	/// Builds the two side lines of one wall segment, trimmed to the neighbouring walls' lines when

@@ -232,7 +232,7 @@ namespace prideRa
                         // Stored in the shared field, because the overload below reads the point
                         // from there and not from a parameter.
                         insidePoint = pres.Value;
-                        wallTrimL(idsParallel, true);
+                        idsW = wallTrimL(idsParallel, true);
                     }
                 }
             }
@@ -589,7 +589,8 @@ namespace prideRa
                     {
                         PromptPointOptions pMidPointOptions = new PromptPointOptions(pickInsidePointPrompt);
                         PromptPointResult pres = doc.Editor.GetPoint(pMidPointOptions);
-                        if (pres.Status == PromptStatus.OK) insidePoint = pres.Value;
+                        if (pres.Status != PromptStatus.OK) return;
+                        insidePoint = pres.Value;
                         Line l0 = (Line)tr.GetObject(idsParallel[0], OpenMode.ForRead);
                         Line l1 = (Line)tr.GetObject(idsParallel[1], OpenMode.ForRead);
                         Line l2 = (Line)tr.GetObject(idsParallel[2], OpenMode.ForRead);
