@@ -1827,8 +1827,9 @@ namespace prideRa
             
             cmbbxHeight.Items.AddRange(strOut);
 
-            // 132 is selected whenever it is in the list; otherwise the first entry is selected.
-            if (vals.Contains(132))
+            // The first height passed in (the wall's own) is selected; without one, 132 when it is
+            // in the list, otherwise the first entry.
+            if (vals.Contains(132) && (passedWallHeights == null || !passedWallHeights.Any(h => h > 0)))
                 cmbbxHeight.SelectedIndex = Array.IndexOf(vals, 132.0);
             else
                 cmbbxHeight.SelectedIndex = 0;
