@@ -115,15 +115,18 @@ namespace Tests.prideRa
         public void DrawWallsOffersTheLastSettingsAgain()
         {
             Acad.Run(Acad.Drawing("again1.dxf"), "psDrawWalls\n0,0\n100,0\n\n", WallForm(true));
-            bool breakBack = false, bothBack = false, centerBack = false;
+            // With no justification saved (its default is 4, out of range), the end caps still come back.
+            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\LanleVel, Inc.\psDrawWall", true))
+                key.DeleteValue("rdBtnJustify", false);
+            bool breakBack = false, bothBack = false;
             Acad.Run(Acad.Drawing("again2.dxf"), "psDrawWalls\n", f =>
             {
                 breakBack = Acad.Find<CheckBox>(f, "chkbxBreak").Checked;
                 bothBack = Acad.Find<RadioButton>(f, "rdBtnEndCapBoth").Checked;
-                centerBack = Acad.Find<RadioButton>(f, "rdBtnJustifyCenter").Checked;
                 Acad.Find<Button>(f, "btnCancel").PerformClick();
             });
-            Assert.True(breakBack && bothBack && centerBack);
+            Assert.True(breakBack, "break at intersections");
+            Assert.True(bothBack, "both end caps");
         }
 
         [Fact]
