@@ -1925,8 +1925,8 @@ namespace prideRa
                             {
                                 // Each line gets the other line's handle, so either line leads to
                                 // its partner through getOtherWallLineHandle.
-                                Wall.applyWallXData(Wall.xDataWallSeg, wl01.Handle.ToString(), wH, wl02.ObjectId);
-                                Wall.applyWallXData(Wall.xDataWallSeg, wl02.Handle.ToString(), wH, wl01.ObjectId);
+                                WallHeight.applyWallHeight(wl02, wl01, wH);
+                                WallHeight.applyWallHeight(wl01, wl02, wH);
                                 wl01.Unhighlight();
                                 
                                 acTrans.Commit();

@@ -118,7 +118,7 @@ public static double WallHeightMethod(ObjectId selectedWallId, ObjectId otherWal
 		/// Writes the new wall height and the other line's handle, keeping a jamb line's title and
 		/// its door or window heights.
 		/// </summary>
-		static void applyWallHeight(Line wallLine, Line otherWallLine, double height)
+		public static void applyWallHeight(Line wallLine, Line otherWallLine, double height)
 		{
 			ResultBuffer rb = dictionaryTools.Methods.GetXData(wallLine.ObjectId, Commands.psDrawWallsSoftwareName);
 			TypedValue[] tv = rb == null ? new TypedValue[0] : rb.AsArray();
