@@ -250,7 +250,7 @@ namespace prideRa
             DialogResult dResultSettings = showForm();
             // Any result other than OK from the opening form ends the command before a point is
             // asked for.
-            if (dResultSettings != DialogResult.OK) { return; }
+            if (dResultSettings != DialogResult.OK) { DistanceInput.bDistanceInputForm = false; return; }
             PromptPointOptions cursorPointOptions = new PromptPointOptions("Enter wall start point: ");
             cursorPointOptions.Keywords.Add(settingsString());
             cursorPointOptions.Keywords.Add(justificationString());

@@ -21,8 +21,7 @@ namespace prideRa
         private static string pickInsidePointPrompt = "Enter a point on the INSIDE of the perpendicular corner to trim: ";
         /// <summary>
         /// Shared between calls. It is set by the L prompt and read later by the L trim overload
-        /// and by the Y and closed L commands. If the prompt is cancelled, it keeps the point from
-        /// the previous command.
+        /// and by the Y and closed L commands. If the prompt is cancelled, the command stops.
         /// </summary>
         public static Point3d insidePoint;
         /// <summary>
