@@ -1064,9 +1064,11 @@ namespace prideRa
         public static void getWallWidth()
         {
             ObjectId id = getWallLine();
+            if (id.IsNull) return;
             Document acDoc = Application.DocumentManager.MdiActiveDocument;
             Database acCurDb = acDoc.Database;
             ObjectId id2 = aCommon.Methods.objectIDFromHandle(acCurDb, getOtherWallLineHandle(id));
+            if (id2.IsNull) { aCommon.Methods.pln("Wall width not found."); return; }
 
             // The document is locked so lines can be read from outside a command context.
             DocumentLock acLckDoc = Application.DocumentManager.MdiActiveDocument.LockDocument();
@@ -1825,8 +1827,9 @@ namespace prideRa
             
             cmbbxHeight.Items.AddRange(strOut);
 
-            // 132 is selected whenever it is in the list; otherwise the first entry is selected.
-            if (vals.Contains(132))
+            // The first height passed in (the wall's own) is selected; without one, 132 when it is
+            // in the list, otherwise the first entry.
+            if (vals.Contains(132) && (passedWallHeights == null || !passedWallHeights.Any(h => h > 0)))
                 cmbbxHeight.SelectedIndex = Array.IndexOf(vals, 132.0);
             else
                 cmbbxHeight.SelectedIndex = 0;
@@ -1922,8 +1925,8 @@ namespace prideRa
                             {
                                 // Each line gets the other line's handle, so either line leads to
                                 // its partner through getOtherWallLineHandle.
-                                Wall.applyWallXData(Wall.xDataWallSeg, wl01.Handle.ToString(), wH, wl02.ObjectId);
-                                Wall.applyWallXData(Wall.xDataWallSeg, wl02.Handle.ToString(), wH, wl01.ObjectId);
+                                WallHeight.applyWallHeight(wl02, wl01, wH);
+                                WallHeight.applyWallHeight(wl01, wl02, wH);
                                 wl01.Unhighlight();
                                 
                                 acTrans.Commit();

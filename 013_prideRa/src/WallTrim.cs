@@ -21,8 +21,7 @@ namespace prideRa
         private static string pickInsidePointPrompt = "Enter a point on the INSIDE of the perpendicular corner to trim: ";
         /// <summary>
         /// Shared between calls. It is set by the L prompt and read later by the L trim overload
-        /// and by the Y and closed L commands. If the prompt is cancelled, it keeps the point from
-        /// the previous command.
+        /// and by the Y and closed L commands. If the prompt is cancelled, the command stops.
         /// </summary>
         public static Point3d insidePoint;
         /// <summary>
@@ -232,7 +231,7 @@ namespace prideRa
                         // Stored in the shared field, because the overload below reads the point
                         // from there and not from a parameter.
                         insidePoint = pres.Value;
-                        wallTrimL(idsParallel, true);
+                        idsW = wallTrimL(idsParallel, true);
                     }
                 }
             }
@@ -589,7 +588,8 @@ namespace prideRa
                     {
                         PromptPointOptions pMidPointOptions = new PromptPointOptions(pickInsidePointPrompt);
                         PromptPointResult pres = doc.Editor.GetPoint(pMidPointOptions);
-                        if (pres.Status == PromptStatus.OK) insidePoint = pres.Value;
+                        if (pres.Status != PromptStatus.OK) return;
+                        insidePoint = pres.Value;
                         Line l0 = (Line)tr.GetObject(idsParallel[0], OpenMode.ForRead);
                         Line l1 = (Line)tr.GetObject(idsParallel[1], OpenMode.ForRead);
                         Line l2 = (Line)tr.GetObject(idsParallel[2], OpenMode.ForRead);
