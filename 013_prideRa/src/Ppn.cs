@@ -69,7 +69,8 @@ namespace prideRa
                             // values.
                             ppnAtts[2] = name;
                             ppnAtts[3] = pnBlockName;
-                            insertPn.repeat = true;
+                            // An exploded placement is placed once, so its reference comes back to be exploded.
+                            insertPn.repeat = !explodeIt;
                             insertPn.skipInserting = false;
                             insertPn.skipRotating = false;
                             ObjectId blkRefId = insertPn.insertPnGuts("2D3D", string.Format("pb_{0}",name),null, ppnAtts, false);

@@ -47,6 +47,8 @@ namespace prideRa
                             insertPn.repeat = false;
                             insertPn.skipInserting = false;
                             insertPn.skipRotating = false;
+                            insertPn.hideBlock = false;
+                            insertPn.crossRefValues = null;
                             ObjectId newProjectSymbol = insertPn.insertPnMethod(false);
                             // A null id from the insert ends the loop; this is how the user stops
                             // placing copies.

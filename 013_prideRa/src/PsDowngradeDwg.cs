@@ -18,7 +18,7 @@ namespace prideRa
     public static void psDowngradeDwgMethod()
     {
       ObjectIdCollection acObjIdColl = dev ? 
-                                       psAcCommon.Selection.ssGetPsInsertsOrAll("Select ProjectSymbols to upgrade: ") : //dev = with selection
+                                       psAcCommon.Selection.ssGetPsInsertsOrAll("Select ProjectSymbols to downgrade: ") : //dev = with selection
                                        psAcCommon.Selection.ssGetAllPsInserts();
 
       // An empty set opens no transaction and changes nothing.
@@ -62,13 +62,12 @@ namespace prideRa
                 if (layerTools.Methods.existLayer(newLayerName))
                   acBlkRef2.Layer = newLayerName;
 
-                psAcCommon.Methods.setAttributeValues(acTrans, acBlkRef2, acPsSymbol);
-
-                // Append and register before the dictionary data is copied onto the reference.
-                acBlkTblRec.AppendEntity(acBlkRef2);
+                // Append (to the original's space) and register before the attributes are added and filled.
+                ((BlockTableRecord)acTrans.GetObject(acBlkRef.OwnerId, OpenMode.ForWrite)).AppendEntity(acBlkRef2);
                 acTrans.AddNewlyCreatedDBObject(acBlkRef2, true);
                 acBlkRef2.UpgradeOpen();
                 Methods.getDictionaryAttributeInformation(acTrans, acBlkTblRec2, acBlkRef2);
+                psAcCommon.Methods.setAttributeValues(acTrans, acBlkRef2, acPsSymbol);
 
                 // Erased only once the replacement is in place.
                 acBlkRef.UpgradeOpen();

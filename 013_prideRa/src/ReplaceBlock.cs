@@ -18,13 +18,12 @@ using System.IO;
 namespace prideRa {
 	public class ReplaceBlock {
 
+		public static string softwareName = "psReplaceBlock";
 		/// <summary>
 		/// regFolder is built from softwareName during static initialization, and static fields
-		/// initialize in textual order, so softwareName is still null here and the key ends with a
-		/// trailing backslash.
+		/// initialize in textual order, so softwareName comes first.
 		/// </summary>
 		public static string regFolder = @"Software\" + psCommon.Methods.companyName + @"\" + softwareName;
-		public static string softwareName = "psReplaceBlock";
 
 		public static psSymbol psSelected = null;
 		public static psSymbol psReplaceWith = null;
@@ -156,7 +155,8 @@ namespace prideRa {
 
 								BlockTableRecord btr = (BlockTableRecord)acTrans.GetObject(lo.BlockTableRecordId, OpenMode.ForRead);
 
-								foreach (ObjectId id in btr) {
+								// A snapshot: the replacements appended to btr are not visited (and replaced) again.
+								foreach (ObjectId id in btr.Cast<ObjectId>().ToArray()) {
 									psSymbol ps = psAcCommon.getPsSymbolMethods.getPsSymbol(id
                                         , acCurDb);
 

@@ -158,7 +158,7 @@ namespace prideRa
                     // for a block name to be built.
                     if (!String.IsNullOrEmpty(crossRefValues[2]) && !String.IsNullOrEmpty(crossRefValues[3]))
                     {
-                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[2], crossRefValues[3]);
+                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[1]);
                         if (!String.IsNullOrEmpty(blockName))
                         {
 
@@ -227,7 +227,7 @@ namespace prideRa
 
                     if (!String.IsNullOrEmpty(crossRefValues[2]) && !String.IsNullOrEmpty(crossRefValues[3]))
                     {
-                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[2], crossRefValues[3]);
+                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[1]);
                         if (!String.IsNullOrEmpty(blockName)) brPnId = insertPnGuts(psPlacementOptionsValue, blockName, psEnterpriseCode, crossRefValues, updateBlockDefinition);
                     }
                 }
@@ -704,9 +704,9 @@ namespace prideRa
                             {
                                 RotateJig myjig = new RotateJig(benteins, rotateJig1BasePoint, rot, ucsPE);
                                 PromptResult rotateJig = ed.Drag(myjig);
+                                myjig.Cleanup();
                                 if (rotateJig.Status == PromptStatus.OK)
                                 {
-                                    myjig.Cleanup();
                                     myjig.GetEntity().Dispose();
                                 }
                                 if (dev) ed.WriteMessage(String.Format("\n **** End Rotate Jig 2D ****"));

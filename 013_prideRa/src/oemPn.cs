@@ -17,10 +17,11 @@ namespace prideRa
         public static void oemPnMethod()
         {
                 psCursorPartInfo.psCursorInfoOff();
-                // Both values are cleared first, so insertion below runs only when the form sets
+                // The values are cleared first, so insertion below runs only when the form sets
                 // them again.
                 insertPn.fPartNum = null;
                 insertPn.fCatalogCode = null;
+                insertPn.crossRefValues = null;
                 oemPnForm oemPnForm1 = new oemPnForm();
 
                 oemPnForm1.Text = "Enter " + psCommon.Methods.getPsActiveEnterpriseName() + " Part Number";

@@ -233,14 +233,13 @@ namespace prideRa
 			// through this handler.
 			this.Hide();
 
-			psSymbol newPsSymbol = psAcCommon.getPsSymbolMethods.selectPsSymbol("Select block insert to replace with: ");
+			psSymbol newPsSymbol = psAcCommon.getPsSymbolMethods.selectPsSymbol("Select block insert to replace: ");
 			if (newPsSymbol != null && !newPsSymbol.id.IsNull && valid.str(newPsSymbol.blockName))
 			{
 				psSelected = newPsSymbol;
 				// The list for the "this drawing" tab holds every part number in model space
-				// except the one being replaced; it is sized one smaller than
-				// thisAllProjectSymbols on the assumption that exactly one entry matches.
-				thisAllBlockReferencesNames = new string[thisAllProjectSymbols.Count() - 1];
+				// except the one being replaced.
+				thisAllBlockReferencesNames = new string[thisAllProjectSymbols.Count(ps => psSelected.partNumber != ps.partNumber)];
 				int count = 0;
 				for (int i = 0; i < thisAllProjectSymbols.Count(); i++)
 					if (psSelected.partNumber != thisAllProjectSymbols[i].partNumber)
@@ -353,7 +352,7 @@ namespace prideRa
 						{
 							psDifferent = newPsSymbol;
 							psReplaceWith = psDifferent;
-							updatePictureBox(differentDb, pctBxReplaceWithPreview, psDifferent);
+							psDifferent.previewIcon = updatePictureBox(differentDb, pctBxReplaceWithPreview, psDifferent);
 							labelReplaceWith(psDifferent);
 						}
 						else
@@ -667,10 +666,10 @@ namespace prideRa
 				aCommon.Methods.runBlockIconCommand(ps.blockName);
 				using (Transaction tr = localDb.TransactionManager.StartTransaction())
 				{
-					// The cast assumes ps.id refers to a block reference in localDb; the id is
-					// opened read-only and the transaction is committed without changes.
-					BlockReference br = (BlockReference)tr.GetObject(ps.id, OpenMode.ForRead);
-					if (br != null)
+					// ps.id is opened only in its own database (a symbol of another drawing holds an id
+					// of the side database it was listed from); the icon is read by block name.
+					BlockReference br = ps.id.Database == localDb ? (BlockReference)tr.GetObject(ps.id, OpenMode.ForRead) : null;
+					if (br != null || ps.id.Database != localDb)
 					{
 						ObjectId blockId = blockTools.Methods.getBlockTableRecordId(ps.blockName, localDb);
 						if (blockId != ObjectId.Null)
