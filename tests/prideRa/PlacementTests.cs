@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.AutoCAD;
+using Autodesk.AutoCAD.DatabaseServices;
+using prideRa;
+using Xunit;
+using Acap = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace Tests.PrideRaPlacement
+{
+    // 013's symbol placement commands on the data that data/setup.sh put in place (enterprise ACM active).
+    public class PlacementTests
+    {
+        static string Def(string tag, string value) { return "0\nATTDEF\n8\n0\n10\n0\n20\n0\n40\n1\n1\n" + value + "\n2\n" + tag + "\n3\n" + tag; }
+        const string Line = "0\nLINE\n8\n0\n10\n0\n20\n0\n11\n1\n21\n0";
+
+        static string Block(string name, params string[] content)
+        {
+            return string.Join("\n", new[] { "0\nBLOCK\n2\n" + name + "\n10\n0\n20\n0" }.Concat(content).Concat(new[] { "0\nENDBLK" }));
+        }
+
+        /// <summary>An insert of block at handle h, point x,0, with the given TAG=value attributes (handles h+1 ...).</summary>
+        static string Insert(int h, string block, int x, params string[] attributes)
+        {
+            return string.Join("\n", new[] { "0\nINSERT\n5\n" + h.ToString("X") + "\n8\n0\n66\n1\n2\n" + block + "\n10\n" + x + "\n20\n0" }
+                .Concat(attributes.Select((a, i) => "0\nATTRIB\n5\n" + (h + 1 + i).ToString("X") + "\n8\n0\n10\n" + x + "\n20\n0\n40\n1\n1\n"
+                    + a.Substring(a.IndexOf('=') + 1) + "\n2\n" + a.Substring(0, a.IndexOf('='))))
+                .Concat(new[] { "0\nSEQEND\n5\n" + (h + 1 + attributes.Length).ToString("X") + "\n8\n0" }));
+        }
+
+        static string[] Atts(string pn, string catalog, string tag)
+        {
+            return new[] { "PARTNUM=" + pn, "ENTERPRISE=ACM", "MFG=" + catalog, "TAG1=" + tag };
+        }
+
+        /// <summary>300 desk DSK-2430 at 0,0 (tag T-1), 310 chair CHR-18 at 50,0 (C-1), 320 desk at 100,0 (T-2), all 2D/3D
+        /// containers; the plain 2D blocks DSK2430 and DSK2430-3 (wsppn's pair) are defined too.</summary>
+        static string Drawing(string name = "symbols.dxf")
+        {
+            string[] defs = { Line, Def("PARTNUM", "DSK-2430"), Def("ENTERPRISE", "ACM"), Def("MFG", "A01"), Def("TAG1", "") };
+            return Acad.Drawing(name,
+                "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
+                Block("DSK2430", defs), Block("DSK2430-3", Line), Block("ACM_A01_DSK-2430", defs),
+                Block("ACM_A02_CHR-18", Line, Def("PARTNUM", "CHR-18"), Def("ENTERPRISE", "ACM"), Def("MFG", "A02"), Def("TAG1", "")),
+                "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
+                Insert(0x300, "ACM_A01_DSK-2430", 0, Atts("DSK-2430", "A01", "T-1")),
+                Insert(0x310, "ACM_A02_CHR-18", 50, Atts("CHR-18", "A02", "C-1")),
+                Insert(0x320, "ACM_A01_DSK-2430", 100, Atts("DSK-2430", "A01", "T-2")));
+        }
+
+        static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }
+
+        class Ref
+        {
+            public string Name, Layer; public double X, Y, Degrees; public Dictionary<string, string> Att;
+        }
+
+        /// <summary>The block references of model space.</summary>
+        static List<Ref> Refs()
+        {
+            using (var t = Db.TransactionManager.StartOpenCloseTransaction())
+            {
+                var ms = (BlockTableRecord)t.GetObject(((BlockTable)t.GetObject(Db.BlockTableId, OpenMode.ForRead))[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+                return ms.Cast<ObjectId>().Select(id => t.GetObject(id, OpenMode.ForRead)).OfType<BlockReference>().Select(b => new Ref
+                {
+                    Name = b.Name, Layer = b.Layer, X = b.Position.X, Y = b.Position.Y, Degrees = Math.Round(b.Rotation * 180 / Math.PI, 6),
+                    Att = b.AttributeCollection.Cast<ObjectId>().Select(a => (AttributeReference)t.GetObject(a, OpenMode.ForRead))
+                        .ToDictionary(a => a.Tag, a => a.TextString)
+                }).ToList();
+            }
+        }
+
+        /// <summary>The names of the block references in the block definition.</summary>
+        static List<string> Contents(string block)
+        {
+            using (var t = Db.TransactionManager.StartOpenCloseTransaction())
+            {
+                var btr = (BlockTableRecord)t.GetObject(((BlockTable)t.GetObject(Db.BlockTableId, OpenMode.ForRead))[block], OpenMode.ForRead);
+                return btr.Cast<ObjectId>().Select(id => t.GetObject(id, OpenMode.ForRead)).OfType<BlockReference>().Select(b => b.Name).ToList();
+            }
+        }
+
+        /// <summary>Opens the drawing (null: a new one), then runs the call with the typed input, answering its forms.</summary>
+        static string Call(string drawing, string input, Action call, params Action<Form>[] answers)
+        {
+            Acad.Run(drawing, "");
+            var output = new StringWriter();
+            StandIn.Output = output;
+            StandIn.Input = new StringReader(input);
+            Acad.Answer(call, answers);
+            return output.ToString();
+        }
+
+        static Action<Form> PartNumber(string pn)
+        {
+            return f => { Acad.Find<ComboBox>(f, "cmboxPartNumber").Text = pn; Acad.Find<Button>(f, "btnOK").PerformClick(); };
+        }
+
+        [Theory]
+        [InlineData("catalogReader")]
+        [InlineData("oemPn")]
+        public void LicenceCheckRefuses(string command)
+        {
+            string message = null;
+            Acad.Run(null, command + "\n", f => { message = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string; f.Close(); });
+            Assert.Contains("please enter a new code", message);
+            Assert.Empty(Refs());
+        }
+
+        [Fact]
+        public void OemPnPlacesThePartTyped()
+        {
+            // A new drawing: the container is made from the .psm packages; placed at 5,5 turned 30 degrees, then Esc.
+            Call(null, "5,5\n30\n", OemPn.oemPnMethod, PartNumber("DSK-2430"));
+            var placed = Refs().Single();
+            Assert.Equal("ACM_A01_DSK-2430", placed.Name);
+            Assert.Equal(new[] { 5.0, 5.0, 30.0 }, new[] { placed.X, placed.Y, placed.Degrees });
+            // The container holds the 2D and the 3D symbol out of the .psm packages (data/'s symbols carry no attributes).
+            Assert.Equal(new[] { "DSK2430", "DSK2430_3D" }, Contents("ACM_A01_DSK-2430").Select(n => n.Substring(0, Math.Min(n.Length, 10))));
+        }
+
+        [Fact]
+        public void OemPnUnknownPartPlacesNothing()
+        {
+            string seen = null;
+            Call(null, "5,5\n0\n", OemPn.oemPnMethod,
+                f => { PartNumber("NOPE-1")(f); seen = f.Visible ? "open" : "closed"; Acad.Find<Button>(f, "btnCancel").PerformClick(); });
+            Assert.Equal("open", seen);
+            Assert.Empty(Refs());
+        }
+
+        [Fact]
+        public void CatalogReaderWithoutABrowserPlacesNothing()
+        {
+            // The catalog stand-in has no browser: with no part number it asks the caller to choose one.
+            Call(null, "5,5\n0\n", CatalogReader.catalogReaderMethod);
+            Assert.Empty(Refs());
+        }
+
+        [Fact]
+        public void PsCopyRotatePlacesACopyWithTheSourcesAttributes()
+        {
+            Acad.Run(Drawing(), "psCopyRotate\n310\n20,30\n90\n");
+            var copy = Refs().Single(r => r.Y == 30);
+            Assert.Equal("ACM_A02_CHR-18", copy.Name);
+            Assert.Equal(new[] { 20.0, 90.0 }, new[] { copy.X, copy.Degrees });
+            Assert.Equal("C-1", copy.Att["TAG1"]);
+            Assert.Equal("A02", copy.Att["MFG"]);
+            Assert.Equal(4, Refs().Count);
+        }
+
+        [Fact]
+        public void PsMoveRotateMovesAndTurnsTheSymbol()
+        {
+            Acad.Run(Drawing(), "psMoveRotate\n310\n20,30\n90\n");
+            var moved = Refs().Single(r => r.Name == "ACM_A02_CHR-18");
+            Assert.Equal(new[] { 20.0, 30.0, 90.0 }, new[] { moved.X, moved.Y, moved.Degrees });
+            Assert.Equal(3, Refs().Count);
+        }
+
+        [Fact]
+        public void PsMoveRotateEscAtTheMoveLeavesTheSymbol()
+        {
+            Acad.Run(Drawing(), "psMoveRotate\n310\n*cancel*\n");
+            var kept = Refs().Single(r => r.Name == "ACM_A02_CHR-18");
+            Assert.Equal(new[] { 50.0, 0.0, 0.0 }, new[] { kept.X, kept.Y, kept.Degrees });
+        }
+    }
+}
