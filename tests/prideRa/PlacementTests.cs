@@ -124,12 +124,24 @@ namespace Tests.PrideRaPlacement
         }
 
         [Fact]
-        public void OemPnUnknownPartPlacesNothing()
+        public void OemPnUnknownPartIsReportedAndPlacesNothing()
         {
-            string seen = null;
+            Form pn = null;
+            string message = null;
             Call(null, "5,5\n0\n", OemPn.oemPnMethod,
-                f => { PartNumber("NOPE-1")(f); seen = f.Visible ? "open" : "closed"; Acad.Find<Button>(f, "btnCancel").PerformClick(); });
-            Assert.Equal("open", seen);
+                f =>
+                {
+                    pn = f;
+                    Acad.Find<ComboBox>(f, "cmboxPartNumber").Text = "NOPE-1";
+                    f.BeginInvoke((Action)(() => Acad.Find<Button>(f, "btnOK").PerformClick()));
+                },
+                m =>
+                {
+                    message = m.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(m) as string;
+                    m.Close();
+                    pn.BeginInvoke((Action)(() => Acad.Find<Button>(pn, "btnCancel").PerformClick()));
+                });
+            Assert.StartsWith("Part Number NOPE-1 was not found in", message);
             Assert.Empty(Refs());
         }
 
