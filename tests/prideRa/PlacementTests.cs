@@ -181,5 +181,127 @@ namespace Tests.PrideRaPlacement
             var kept = Refs().Single(r => r.Name == "ACM_A02_CHR-18");
             Assert.Equal(new[] { 50.0, 0.0, 0.0 }, new[] { kept.X, kept.Y, kept.Degrees });
         }
+
+        [Fact]
+        public void WsppnPlacesThe2D3DBlockOfASymbolPair()
+        {
+            try
+            {
+                Acad.Run(Drawing(), "PRODUCT\nProjectWorkspace\nwsppn\nDSK2430\nNo\n5,5\n0\n");
+                var placed = Refs().Single(r => r.Name == "pb_DSK2430");
+                Assert.Equal(new[] { 5.0, 5.0 }, new[] { placed.X, placed.Y });
+                Assert.Equal(new[] { "DSK2430", "DSK2430-3" }, Contents("pb_DSK2430"));
+                // The catalog code goes to the catalog attribute, not the enterprise code.
+                Assert.Equal("A01", placed.Att["MFG"]);
+                Assert.Equal("ACM", placed.Att["ENTERPRISE"]);
+            }
+            finally { StandIn.SetVar("PRODUCT", "AutoCAD"); }
+        }
+
+        [Fact]
+        public void WsppnExplodesThePlacedBlock()
+        {
+            try
+            {
+                Acad.Run(Drawing(), "PRODUCT\nProjectWorkspace\nwsppn\nDSK2430\n\n5,5\n0\n");
+                Assert.DoesNotContain(Refs(), r => r.Name == "pb_DSK2430");
+                Assert.Contains(Refs(), r => r.Name == "DSK2430-3" && r.X == 5 && r.Y == 5);
+            }
+            finally { StandIn.SetVar("PRODUCT", "AutoCAD"); }
+        }
+
+        [Fact]
+        public void WsppnOutsideTheWorkspaceEditionDoesNothing()
+        {
+            Acad.Run(Drawing(), "wsppn\nDSK2430\nNo\n5,5\n0\n");
+            Assert.Equal(3, Refs().Count);
+        }
+
+        [Fact]
+        public void PsUpgradeDwgTurnsOldSymbolsIntoContainers()
+        {
+            string[] defs = { Line, Def("PARTNUM", ""), Def("ENTERPRISE", ""), Def("MFG", ""), Def("TAG1", "") };
+            string old = Acad.Drawing("old.dxf", "0\nENDSEC\n0\nSECTION\n2\nBLOCKS", Block("DSK2430", defs), "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
+                Insert(0x400, "DSK2430", 30, Atts("DSK-2430", "A01", "U-1")));
+            Acad.Run(old, "psUpgradeDwg\n400\n\n");
+            var upgraded = Refs().Single();
+            Assert.Equal("ACM_A01_DSK-2430", upgraded.Name);
+            Assert.Equal(new[] { 30.0, 0.0 }, new[] { upgraded.X, upgraded.Y });
+        }
+
+        [Fact]
+        public void PsDowngradeDwgKeepsTheAttributes()
+        {
+            Acad.Run(Drawing(), "psDowngradeDwg\n");
+            var desks = Refs().Where(r => r.Name == "DSK2430").OrderBy(r => r.X).ToList();
+            Assert.Equal(new[] { 0.0, 100.0 }, desks.Select(r => r.X));
+            Assert.Equal(new[] { "T-1", "T-2" }, desks.Select(r => r.Att["TAG1"]));
+            Assert.All(desks, r => Assert.Equal("ps2D", r.Layer));
+            Assert.DoesNotContain(Refs(), r => r.Name == "ACM_A01_DSK-2430");
+        }
+
+        [Fact]
+        public void ReplaceBlockReplacesWithASymbolOfThisDrawing()
+        {
+            Acad.Run(Drawing(), "replaceBlock\n300\n", f =>
+            {
+                Acad.Find<Button>(f, "btnSelect").PerformClick();
+                Acad.Find<TabControl>(f, "tbCntrl").SelectedIndex = 1;
+                Acad.Find<RadioButton>(f, "rdBtnThisBlockList").Checked = true;
+                var list = Acad.Find<ListBox>(f, "lstbxThis");
+                list.SelectedIndex = list.Items.IndexOf("CHR-18");
+                Acad.Find<Button>(f, "btnApplyAll").PerformClick();
+            });
+            var refs = Refs();
+            Assert.Equal(3, refs.Count);
+            Assert.Equal(new[] { 0.0, 50.0, 100.0 }, refs.Where(r => r.Name == "ACM_A02_CHR-18").Select(r => r.X).OrderBy(x => x));
+            Assert.Equal("CHR-18", refs.Single(r => r.X == 100).Att["PARTNUM"]);
+        }
+
+        [Fact]
+        public void PsmDxfExtractsASymbol()
+        {
+            string dxf = Path.Combine(Path.GetTempPath(), "DSK2430_3D.dxf");
+            try
+            {
+                string output = Acad.Run(null, "psmDxf\nDACM3\nDSK2430_3D\n");
+                Assert.Contains("Extracted: " + dxf, output);
+                Assert.Contains("ENTITIES", File.ReadAllText(dxf));
+                Assert.Contains("could not be extracted", Acad.Run(null, "psmDxf\nDACM3\nNOPE\n"));
+            }
+            finally { File.Delete(dxf); }
+        }
+
+        [Fact]
+        public void DeleteDxfsEmptiesTheTempFolder()
+        {
+            // Run in a host of its own, whose temp folder is a folder of this test (other runs share /tmp).
+            string temp = Path.Combine(Acad.Work, "temp");
+            Directory.CreateDirectory(temp);
+            File.WriteAllText(Path.Combine(temp, "a.dxf"), "0\nEOF\n");
+            File.WriteAllText(Path.Combine(temp, "b.txt"), "");
+            var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(Acad.Bin, "AcadHost.exe") + "\"")
+            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+            start.EnvironmentVariables["TMPDIR"] = temp;
+            using (var host = System.Diagnostics.Process.Start(start))
+            {
+                host.StandardInput.Write("deleteDxfs\n");
+                host.StandardInput.Close();
+                string output = host.StandardOutput.ReadToEnd();
+                host.WaitForExit();
+                Assert.Contains("Complete", output);
+            }
+            Assert.Equal(new[] { "b.txt" }, Directory.GetFiles(temp).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void TestTGinsertInsertsATypicalDrawing()
+        {
+            string typical = Acad.Drawing("typical.dxf", Line);
+            string output = Acad.Run(null, "testTGinsert\n" + typical + "\n3,4\n");
+            var placed = Refs().Single();
+            Assert.Equal(new object[] { "typical", 3.0, 4.0 }, new object[] { placed.Name, placed.X, placed.Y });
+            Assert.Contains("Typical typical inserted", output);
+        }
     }
 }
