@@ -29,7 +29,10 @@ namespace prideRa
             string dxfFileName = prDxf.StringResult;
             if (!dxfFileName.ToLower().EndsWith(".dxf")) dxfFileName += ".dxf";
 
-            FileInfo dxf = psCommon.sevenZip.extractDxfFromPsmToFolder(psmFile, dxfFileName, Path.GetTempPath());
+            // The 7-Zip library throws ArgumentOutOfRangeException for a name the package does not hold.
+            FileInfo dxf = null;
+            try { dxf = psCommon.sevenZip.extractDxfFromPsmToFolder(psmFile, dxfFileName, Path.GetTempPath()); }
+            catch (System.ArgumentOutOfRangeException) { }
 
             if (dxf != null && dxf.Exists) aCommon.Methods.pln(string.Format("Extracted: {0}", dxf.FullName));
             else aCommon.Methods.pln(string.Format("{0} could not be extracted from {1}.", dxfFileName, psmFile));

@@ -38,13 +38,13 @@ namespace Tests.PrideRaPlacement
         }
 
         /// <summary>300 desk DSK-2430 at 0,0 (tag T-1), 310 chair CHR-18 at 50,0 (C-1), 320 desk at 100,0 (T-2), all 2D/3D
-        /// containers; the plain 2D blocks DSK2430 and DSK2430-3 (wsppn's pair) are defined too.</summary>
+        /// containers; the desk's holds the 2D block DSK2430 and the 3D block DSK2430-3 (also wsppn's pair).</summary>
         static string Drawing(string name = "symbols.dxf")
         {
             string[] defs = { Line, Def("PARTNUM", "DSK-2430"), Def("ENTERPRISE", "ACM"), Def("MFG", "A01"), Def("TAG1", "") };
             return Acad.Drawing(name,
                 "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
-                Block("DSK2430", defs), Block("DSK2430-3", Line), Block("ACM_A01_DSK-2430", defs),
+                Block("DSK2430", defs), Block("DSK2430-3", Line), Block("ACM_A01_DSK-2430", new[] { "0\nINSERT\n8\n0\n2\nDSK2430\n10\n0\n20\n0", "0\nINSERT\n8\n0\n2\nDSK2430-3\n10\n0\n20\n0" }.Concat(defs.Skip(1)).ToArray()),
                 Block("ACM_A02_CHR-18", Line, Def("PARTNUM", "CHR-18"), Def("ENTERPRISE", "ACM"), Def("MFG", "A02"), Def("TAG1", "")),
                 "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
                 Insert(0x300, "ACM_A01_DSK-2430", 0, Atts("DSK-2430", "A01", "T-1")),
