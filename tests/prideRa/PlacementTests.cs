@@ -166,6 +166,23 @@ namespace Tests.PrideRaPlacement
         }
 
         [Fact]
+        public void PsCopyRotateLooksUpEachPickedPart()
+        {
+            // The chair is copied first; the desk copied next is a desk, not the chair's cross-reference again.
+            Acad.Run(Drawing(), "psCopyRotate\n310\n20,30\n0\n*cancel*\npsCopyRotate\n300\n20,60\n0\n");
+            Assert.Equal("ACM_A01_DSK-2430", Refs().Single(r => r.Y == 60).Name);
+        }
+
+        [Fact]
+        public void EscAtTheRotationTakesTheJigsKeyFilterOff()
+        {
+            Call(null, "5,5\n*cancel*\n", OemPn.oemPnMethod, PartNumber("DSK-2430"));
+            Assert.Single(Refs());
+            var filters = (System.Collections.IEnumerable)typeof(Application).GetField("message_filters", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            Assert.DoesNotContain(filters.Cast<object>(), f => f.GetType().FullName.StartsWith("prideRa.RotateJig"));
+        }
+
+        [Fact]
         public void PsMoveRotateMovesAndTurnsTheSymbol()
         {
             Acad.Run(Drawing(), "psMoveRotate\n310\n20,30\n90\n");
