@@ -240,7 +240,10 @@ namespace Tests.PrideRaPlacement
             string[] defs = { Line, Def("PARTNUM", ""), Def("ENTERPRISE", ""), Def("MFG", ""), Def("TAG1", "") };
             string old = Acad.Drawing("old.dxf", "0\nENDSEC\n0\nSECTION\n2\nBLOCKS", Block("DSK2430", defs), "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
                 Insert(0x400, "DSK2430", 30, Atts("DSK-2430", "A01", "U-1")));
-            Acad.Run(old, "psUpgradeDwg\n400\n\n");
+            // It zooms to the drawing (ZOOM All); the view is put back for the tests that follow.
+            object center = StandIn.GetVar("VIEWCTR"), size = StandIn.GetVar("VIEWSIZE");
+            try { Acad.Run(old, "psUpgradeDwg\n400\n\n"); }
+            finally { StandIn.SetVar("VIEWCTR", center); StandIn.SetVar("VIEWSIZE", size); }
             var upgraded = Refs().Single();
             Assert.Equal("ACM_A01_DSK-2430", upgraded.Name);
             Assert.Equal(new[] { 30.0, 0.0 }, new[] { upgraded.X, upgraded.Y });
