@@ -72,6 +72,7 @@ namespace prideRa
                                             insertPn.skipInserting = true;
                                             insertPn.skipRotating = true;
                                             insertPn.insertPnMethod(idOld, ssOld, false);
+                                            insertPn.t1 = insertPn.t2 = insertPn.t3 = insertPn.t4 = insertPn.t5 = null; // not carried into later placements
                                             // The old reference is erased only after a new symbol
                                             // id was produced, so a failed insert leaves the
                                             // original in place.

@@ -617,7 +617,7 @@ namespace prideRa
                             cache["ORTHOMODE"] = 0;
                             cache["POLARMODE"] = 0;
                             object value = Core.Application.GetSystemVariable("AUTOSNAP");
-                            if (Convert.ToInt16(value) != 23) Core.Application.SetSystemVariable("AUTOSNAP", 23);
+                            if (Convert.ToInt16(value) != 23) cache["AUTOSNAP"] = 23;
 
                             value = Core.Application.GetSystemVariable("ORTHOMODE");
                             if (Convert.ToInt16(value) != 0) Core.Application.SetSystemVariable("ORTHOMODE", 0);

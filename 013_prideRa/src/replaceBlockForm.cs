@@ -197,7 +197,7 @@ namespace prideRa
 			string[] comboBoxValues = Methods.runPartNumber(this.cmboxPartNumber);
 			if (comboBoxValues != null)
 			{
-				insertPn.fCatalogCode   = comboBoxValues[0];
+				insertPn.fCatalogCode   = comboBoxValues[4];
 				insertPn.fPartNum       = comboBoxValues[1];
 				insertPn.fOptions       = comboBoxValues[5];
 				// The search needs a part number, catalog code and options, no "*" in the part

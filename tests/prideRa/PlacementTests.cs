@@ -115,7 +115,9 @@ namespace Tests.PrideRaPlacement
         public void OemPnPlacesThePartTyped()
         {
             // A new drawing: the container is made from the .psm packages; placed at 5,5 turned 30 degrees, then Esc.
+            object autosnap = StandIn.GetVar("AUTOSNAP");
             Call(null, "5,5\n30\n", OemPn.oemPnMethod, PartNumber("DSK-2430"));
+            Assert.Equal(autosnap, StandIn.GetVar("AUTOSNAP")); // the jigs' snap setting is put back
             var placed = Refs().Single();
             Assert.Equal("ACM_A01_DSK-2430", placed.Name);
             Assert.Equal(new[] { 5.0, 5.0, 30.0 }, new[] { placed.X, placed.Y, placed.Degrees });
@@ -247,6 +249,15 @@ namespace Tests.PrideRaPlacement
             var upgraded = Refs().Single();
             Assert.Equal("ACM_A01_DSK-2430", upgraded.Name);
             Assert.Equal(new[] { 30.0, 0.0 }, new[] { upgraded.X, upgraded.Y });
+        }
+
+        [Fact]
+        public void UpgradedTagsAreNotCarriedIntoLaterPlacements()
+        {
+            PsUpgradeDwgTurnsOldSymbolsIntoContainers();
+            try { Acad.Run(Drawing(), "PRODUCT\nProjectWorkspace\nwsppn\nDSK2430\nNo\n5,5\n0\n"); }
+            finally { StandIn.SetVar("PRODUCT", "AutoCAD"); }
+            Assert.Equal("", Refs().Single(r => r.Name == "pb_DSK2430").Att["TAG1"]);
         }
 
         [Fact]
