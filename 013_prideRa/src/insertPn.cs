@@ -158,7 +158,7 @@ namespace prideRa
                     // for a block name to be built.
                     if (!String.IsNullOrEmpty(crossRefValues[2]) && !String.IsNullOrEmpty(crossRefValues[3]))
                     {
-                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[2], crossRefValues[3]);
+                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[1]);
                         if (!String.IsNullOrEmpty(blockName))
                         {
 
@@ -227,7 +227,7 @@ namespace prideRa
 
                     if (!String.IsNullOrEmpty(crossRefValues[2]) && !String.IsNullOrEmpty(crossRefValues[3]))
                     {
-                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[2], crossRefValues[3]);
+                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[1]);
                         if (!String.IsNullOrEmpty(blockName)) brPnId = insertPnGuts(psPlacementOptionsValue, blockName, psEnterpriseCode, crossRefValues, updateBlockDefinition);
                     }
                 }
@@ -617,7 +617,7 @@ namespace prideRa
                             cache["ORTHOMODE"] = 0;
                             cache["POLARMODE"] = 0;
                             object value = Core.Application.GetSystemVariable("AUTOSNAP");
-                            if (Convert.ToInt16(value) != 23) Core.Application.SetSystemVariable("AUTOSNAP", 23);
+                            if (Convert.ToInt16(value) != 23) cache["AUTOSNAP"] = 23;
 
                             value = Core.Application.GetSystemVariable("ORTHOMODE");
                             if (Convert.ToInt16(value) != 0) Core.Application.SetSystemVariable("ORTHOMODE", 0);
@@ -704,9 +704,9 @@ namespace prideRa
                             {
                                 RotateJig myjig = new RotateJig(benteins, rotateJig1BasePoint, rot, ucsPE);
                                 PromptResult rotateJig = ed.Drag(myjig);
+                                myjig.Cleanup();
                                 if (rotateJig.Status == PromptStatus.OK)
                                 {
-                                    myjig.Cleanup();
                                     myjig.GetEntity().Dispose();
                                 }
                                 if (dev) ed.WriteMessage(String.Format("\n **** End Rotate Jig 2D ****"));
