@@ -9,7 +9,7 @@ using Autodesk.AutoCAD.Geometry;
 using Xunit;
 using Acap = Autodesk.AutoCAD.ApplicationServices.Application;
 
-namespace Tests.prideRa
+namespace Tests.PrideRa
 {
     /// <summary>The 013 wall commands: psDrawWalls, psDemountableWall, the psWallTrim* joins, heights, widths and finders.</summary>
     public class WallTests
