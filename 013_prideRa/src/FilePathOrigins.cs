@@ -116,7 +116,7 @@ namespace prideRa
                 }
 
                 //Update
-                if (fodDwgFile.valid) dwgFile = fodDwgFile;
+                if (fodDwgFile.fileOrigin != null && fodDwgFile.fileOrigin.Exists) dwgFile = fodDwgFile;
                 else dwgFile = null;
 
                 if (sifFiles.Count > 0) this.sifFiles = sifFiles;

@@ -89,7 +89,7 @@ namespace prideRa
             {
                 layerTools.Methods.modifyLayer(layerName, clr, this.ltr, "");
             }
-            this.Close();
+            DialogResult = DialogResult.OK;
         }
 
 

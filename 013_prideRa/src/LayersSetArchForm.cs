@@ -264,12 +264,8 @@ namespace prideRa {
         }
 
         private void LayersSetArchForm_FormClosed(object sender, FormClosedEventArgs e) {
-            // Closing without OK also resets OpeningDraw's door height and width to 0.
             if (!apply) {
                 Close();
-                // reset to defaults
-                OpeningDraw.doorHeight = 0;
-                OpeningDraw.doorWidth = 0;
             }
         }
 
@@ -331,7 +327,7 @@ namespace prideRa {
 
         /// <summary>
         /// If any colour part is null, the colour already on the row is kept and then compared with
-        /// the layer. Red (ACI 1) is used only when the row has no colour at all.
+        /// the layer. The layer's own colour is used when the row has no colour at all.
         /// </summary>
         public static void setColor(layerUC uc, LayerTableRecord ltr, string colorMethod, string colorIndex, string colorR, string colorG, string colorB) {
             if ((colorMethod != null) && (colorIndex != null) && (colorR != null) && (colorG != null) && (colorB != null))
@@ -364,7 +360,7 @@ namespace prideRa {
                 }
 
             } else
-                uc.clr = Color.FromColorIndex(ColorMethod.ByAci, (short)1); // the default red
+                uc.clr = ltr.Color; // no saved colour: the layer's own
             if (uc.clr != null)
                 aForms.setButtonColorText(uc.btnColor, uc.clr);
         }
@@ -466,7 +462,7 @@ namespace prideRa {
             ltr = layerTools.Methods.getLayer(uc.cmbBxLayerName.Text);
             if (ltr != null) {
                 Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-                DocumentLock docLock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+                using (DocumentLock docLock = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument())
                 using (Transaction docTrans = doc.TransactionManager.StartTransaction()) {
                     LayerTableRecord ltr4 = (LayerTableRecord)docTrans.GetObject(ltr.ObjectId, OpenMode.ForWrite);
                     if (ltr4 != null) {

@@ -93,7 +93,7 @@ namespace prideRa
                                                 //Refresh just in case
                                                 FileInfo fileDestinationFI = new FileInfo(fpo.dwgFile.fileDestination.FullName);
                                                 if (!fileDestinationFI.Exists)
-                                                    fpo.dwgFile.fileOrigin.CopyTo(fpo.dwgFile.fileDestination.FullName);
+                                                { fileDestinationFI.Directory.Create(); fpo.dwgFile.fileOrigin.CopyTo(fpo.dwgFile.fileDestination.FullName); }
                                             }
                                         }
                                     }
@@ -116,7 +116,7 @@ namespace prideRa
                 //Refresh just in case
                 FileInfo fileDestinationFI = new FileInfo(filesList[i].fileDestination.FullName);
                 if (!fileDestinationFI.Exists)
-                    filesList[i].fileOrigin.CopyTo(filesList[i].fileDestination.FullName);
+                { fileDestinationFI.Directory.Create(); filesList[i].fileOrigin.CopyTo(filesList[i].fileDestination.FullName); }
             }
         }
     }

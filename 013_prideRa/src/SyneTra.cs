@@ -24,12 +24,8 @@ namespace prideRa
     /// </summary>
     public class SyneTra
     {
-        /// <summary>
-        /// Static initializers run in text order, so softwareName is still null when this
-        /// concatenation runs and the path ends with "\".
-        /// </summary>
-        public static string regFolder = string.Concat(@"Software\", psCommon.Methods.companyName, @"\", softwareName);
         public static string softwareName = "syneTra";
+        public static string regFolder = string.Concat(@"Software\", psCommon.Methods.companyName, @"\", softwareName);
 
         /// <summary>
         /// Set by syneTraForm; a null or invalid name after OK means nothing is packaged.
@@ -146,13 +142,12 @@ namespace prideRa
                                             string prjFolderCopyPath = string.Format("{0}\\{1}", dirInfPsZipCopy.FullName, prjFolders[i].Name);
 
                                             // Any existing copy of the folder is removed first so
-                                            // stale files are not packaged; the recreate after
-                                            // Delete only runs if the folder still exists.
+                                            // stale files are not packaged.
                                             if (!Directory.Exists(prjFolderCopyPath)) { Directory.CreateDirectory(prjFolderCopyPath); }
                                             else
                                             {
                                                 Directory.Delete(prjFolderCopyPath, true);
-                                                if (Directory.Exists(prjFolderCopyPath)) { Directory.CreateDirectory(prjFolderCopyPath); }
+                                                if (!Directory.Exists(prjFolderCopyPath)) { Directory.CreateDirectory(prjFolderCopyPath); }
                                             }
 
                                             // The copy's folder name is just the source folder

@@ -76,9 +76,9 @@ namespace prideRa
         private void btnDrawing_Click(object sender, System.EventArgs e)
         {
             // btnDrawing is also the form's CancelButton, so Escape triggers this click and picks
-            // the drawing linetype.
+            // the drawing linetype (the caller keeps it on any result but OK).
             applyDrawingLinetype = true;
-            DialogResult = DialogResult.OK;
+            DialogResult = DialogResult.Cancel;
         }
     }
 }

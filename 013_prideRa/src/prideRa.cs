@@ -226,12 +226,12 @@ namespace prideRa
 
         /// <summary>
         /// btnDrawing is the form's CancelButton, so pressing Escape also runs this handler and
-        /// chooses the drawing colour.
+        /// chooses the drawing colour (the caller keeps the drawing's colour on any result but OK).
         /// </summary>
         private void btnDrawing_Click(object sender, EventArgs e)
         {
             chooseLayerColor.applyDrawingColor = true;
-            DialogResult = System.Windows.Forms.DialogResult.OK;
+            DialogResult = System.Windows.Forms.DialogResult.Cancel;
         }
 
         private void chkBxApplyToAll_CheckedChanged(object sender, EventArgs e)
