@@ -6,9 +6,9 @@ namespace Common {
     /// Quick validity checks, usable as extension methods (s.str()) or plainly (valid.str(s)).
     /// </summary>
     public static class valid {
-        /// <summary>True when the string holds something other than white space.</summary>
+        /// <summary>True when the string is neither null nor empty (psUnZipFiles reads a lone tab as a string).</summary>
         public static bool str(this string s) {
-            return !string.IsNullOrWhiteSpace(s);
+            return !string.IsNullOrEmpty(s);
         }
 
         /// <summary>True when the string is neither null nor empty (white space counts as set).</summary>

@@ -89,6 +89,7 @@ namespace Autodesk.AutoCAD
                     using (var t = db.TransactionManager.StartOpenCloseTransaction())
                         value = ((DatabaseServices.SymbolTableRecord)t.GetObject(db.Clayer, DatabaseServices.OpenMode.ForRead)).Name;
                     return true;
+                case "DWGTITLED": value = (short)(doc != null && Path.IsPathRooted(doc.Name) && File.Exists(doc.Name) ? 1 : 0); return true;
                 case "DWGNAME": value = doc == null ? "Drawing1.dwg" : Path.GetFileName(doc.Name); return true;
                 case "DWGPREFIX":
                     value = doc == null ? "" : Path.GetDirectoryName(Path.GetFullPath(doc.Name)) + Path.DirectorySeparatorChar; return true;
