@@ -82,35 +82,44 @@ namespace Tests.PrideRa
             Assert.Equal("ps2D ps3D frozen ATTMODE 1", states());
         }
 
-        [Fact]
-        public void StartUpWithAnIniFileMissingStopsAtItsMessage()
+        static string X(string tool, string args)
         {
-            // No PSSymbolsActive.ini in the user's settings folder. The code shows a message box and then
-            // calls Environment.Exit(0); with no way here to press its OK, the run checks that the box is
-            // up, that the host stopped in prideRa's start (no command list, no prompt), then ends it.
+            using (var p = Process.Start(new ProcessStartInfo(tool, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
+            {
+                var text = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return text.Trim();
+            }
+        }
+
+        [Fact]
+        public void StartUpWithAnIniFileMissingShowsItsMessageThenEnds()
+        {
+            // No PSSymbolsActive.ini in the user's settings folder: the code shows its message box, and
+            // once OK is pressed (xdotool, as a person would) it ends the program with Environment.Exit(0).
             var config = Path.Combine(Acad.Work, "emptyconfig");
             Directory.CreateDirectory(config);
             var output = new StringBuilder();
-            string windows = "";
-            bool ended;
+            string window = "";
             using (var host = Host("", output, "XDG_CONFIG_HOME", config))
             {
-                for (var end = DateTime.Now.AddSeconds(40); DateTime.Now < end && !host.HasExited && !windows.Contains("\"File does not exists\""); System.Threading.Thread.Sleep(500))
-                    using (var list = Process.Start(new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true }))
-                    {
-                        windows = list.StandardOutput.ReadToEnd();
-                        list.WaitForExit();
-                    }
-                ended = host.HasExited;
+                for (var end = DateTime.Now.AddSeconds(40); DateTime.Now < end && !host.HasExited && window.Length == 0; System.Threading.Thread.Sleep(500))
+                    window = X("xdotool", "search --name \"File does not exists\"").Split('\n')[0];
+                Assert.NotEqual("", window);
+                Assert.DoesNotContain("\taddSysVarAppEvent", output.ToString());
+                System.Threading.Thread.Sleep(1000);
+                X("xdotool", "windowfocus " + window);
+                System.Threading.Thread.Sleep(500);
+                X("xdotool", "key Return");
+                bool ended = host.WaitForExit(20000);
                 if (!ended) host.Kill();
-                host.WaitForExit();
+                Assert.True(ended);
+                Assert.Equal(0, host.ExitCode);
             }
-            Assert.False(ended);
-            Assert.Contains("\"File does not exists\"", windows);
-            Assert.DoesNotContain("\taddSysVarAppEvent", output.ToString());
             Assert.DoesNotContain("Command:", output.ToString());
         }
-            [Fact]
+
+        [Fact]
         public void DevCommentsSetTheRegistryFlagThatAFreshHostReadsForItsExtraOutput()
         {
             const string key = @"HKEY_CURRENT_USER\Software\LanleVel, Inc.";
