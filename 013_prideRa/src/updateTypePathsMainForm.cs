@@ -57,6 +57,8 @@ namespace prideRa
             using (updateTypePathsIndividualForm form = new updateTypePathsIndividualForm(item.Text, item.SubItems[1].Text))
             {
                 form.StartPosition = FormStartPosition.CenterParent;
+                // The form closes with Hide; a hidden modal form ends its dialog (Mono needs it said).
+                form.VisibleChanged += delegate { if (!form.Visible) form.DialogResult = DialogResult.OK; };
                 form.ShowDialog(this);
             }
             if (updateTypePathsIndividualForm.newPath != null) item.SubItems[1].Text = updateTypePathsIndividualForm.newPath;

@@ -262,5 +262,27 @@ namespace Tests.PrideRa
             Assert.Equal("C:\\old\\desk.typ", listed);
             Assert.Contains("There are 0 attributes with the tag name: TYPE.", Acad.Run(null, "updateTypePaths\n"));
         }
+
+        [Fact]
+        public void UpdateTypePathsChangeRewritesTheTypeAttributesFolder()
+        {
+            string drawing = Acad.Drawing("types2.dxf",
+                "0\nENDSEC\n0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nT\n10\n0\n20\n0\n0\nATTDEF\n8\n0\n10\n0\n20\n0\n40\n1\n1\nx\n2\nTYPE\n3\nTYPE\n0\nENDBLK",
+                "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
+                "0\nINSERT\n5\n300\n8\n0\n66\n1\n2\nT\n10\n0\n20\n0\n0\nATTRIB\n5\n301\n8\n0\n10\n0\n20\n0\n40\n1\n1\nC:\\old\\desk.typ\n2\nTYPE\n0\nSEQEND\n5\n302\n8\n0");
+            string folder = Directory.CreateDirectory(Path.Combine(Acad.Work, "newtypes")).FullName;
+            Acad.Run(drawing, "updateTypePaths\n", f =>
+            {
+                Acad.Find<ListView>(f, "lstVwPaths").Items[0].Selected = true;
+                Later(f, () => { Acad.Find<Button>(f, "btnChange").PerformClick(); Acad.Find<Button>(f, "btnApply").PerformClick(); });
+            }, one =>
+            {
+                Acad.Find<TextBox>(one, "txtBxNewPath").Text = folder;
+                Later(one, () => { Acad.Find<Button>(one, "btnNewPathBrowse").PerformClick(); Acad.Find<Button>(one, "btnOK").PerformClick(); });
+            }, browse => browse.DialogResult = DialogResult.OK);
+            using (var t = Db.TransactionManager.StartOpenCloseTransaction())
+                Assert.Equal(folder + "\\desk.typ", ((AttributeReference)t.GetObject(
+                    ModelSpace<BlockReference>().Single().AttributeCollection.Cast<ObjectId>().Single(), OpenMode.ForRead)).TextString);
+        }
     }
 }
