@@ -73,6 +73,22 @@ namespace Tests.PrideRa
         }
 
         [Fact]
+        public void SetLayersCopyToAllGivesEveryRowTheChosenRowsLayer()
+        {
+            Acad.Run(null, "psSetLayersClearRegistry\npsSetLayers\n", f =>
+                Later(f, () => { Acad.Find<Button>(f, "btnCopyToAll").PerformClick(); Acad.Find<Button>(f, "btnApply").PerformClick(); }),
+                copy =>
+                {
+                    var from = Acad.Find<ComboBox>(copy, "cmbBxFrom");
+                    from.SelectedIndex = LayersSetArchForm.allUCs.ToList().FindIndex(uc => uc.Name == "wallLinesUC");
+                    Acad.Find<Button>(copy, "btnApply").PerformClick();
+                });
+            Assert.Equal("ArWall", SetLayers("DoorJambsLinesLayerName"));
+            Assert.Equal("ArWall", SetLayers("WindowSillLinesLayerName"));
+            Acad.Run(null, "psSetLayersClearRegistry\n");
+        }
+
+        [Fact]
         public void SetLayersDrawingAnswerKeepsTheDrawingsColoursAndCancelKeepsTheDoorSize()
         {
             Acad.Run(null, "psSetLayersClearRegistry\npsSetLayers\n", f => Acad.Find<Button>(f, "btnCancel").PerformClick());
