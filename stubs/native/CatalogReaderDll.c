@@ -2,9 +2,61 @@
  * ChangeActiveMfg), written from its callers (psAcCommon CatalogReader, PriceLine, getPsSymbol). It
  * works on the plain data files: the active enterprise in PSPlaceA.ini, the installed enterprises in
  * PSSymbolsInstalled.ini and each enterprise's catalog <MfgSupportFiles>/<ENT>.cat (data/README.md).
- * The real library shows a catalog browser; the stand-in has none, so it answers only for a part
- * number it is given and otherwise asks its caller to choose one. */
+ * The real library shows a catalog browser; the stand-in's browser is the host's command line (the
+ * AutoCAD stand-in's StandIn class, reached through Mono's embedding API): it lists the catalog's parts
+ * and reads the part number typed. */
 #include "psdata.h"
+
+/* Mono's embedding API, exported by the mono program that loads this library. */
+extern void *mono_image_loaded(const char *name);
+extern void *mono_method_desc_new(const char *name, int include_namespace);
+extern void *mono_method_desc_search_in_image(void *desc, void *image);
+extern void mono_method_desc_free(void *desc);
+extern void *mono_runtime_invoke(void *method, void *obj, void **params, void **exc);
+extern void *mono_domain_get(void);
+extern void *mono_string_new(void *domain, const char *text);
+extern char *mono_string_to_utf8(void *string);
+extern void mono_free(void *p);
+
+/* Calls the host's StandIn.<method>, with the argument text unless it is NULL. Its string result (free
+ * it with mono_free), or NULL for none, no host or an exception. */
+static char *host(const char *method, const char *text)
+{
+    char name[128];
+    void *image = mono_image_loaded("AutoCAD"), *desc, *found, *args[1], *result, *exc = NULL;
+    if (!image) return NULL;
+    snprintf(name, sizeof name, "Autodesk.AutoCAD.StandIn:%s", method);
+    desc = mono_method_desc_new(name, 1);
+    found = mono_method_desc_search_in_image(desc, image);
+    mono_method_desc_free(desc);
+    if (!found) return NULL;
+    if (text) args[0] = mono_string_new(mono_domain_get(), text);
+    result = mono_runtime_invoke(found, NULL, text ? args : NULL, &exc);
+    return result && !exc ? mono_string_to_utf8(result) : NULL;
+}
+
+/* The browser: lists the parts of the enterprise's catalog and reads the part number typed into part.
+ * 0 when nothing was typed (Esc or no host). */
+static int browse(const char *enterprise, char *part, size_t size)
+{
+    char line[1024], text[1200], *field[8], *typed;
+    FILE *f = enterprise_file(NULL, enterprise, ".cat");
+    if (!f) return 0;
+    snprintf(text, sizeof text, "Catalog of %s:", enterprise);
+    host("WriteLine", text);
+    while (fgets(line, sizeof line, f))
+        if (split(line, field, 8) == 8 && strcmp(field[0], "PART") == 0) {
+            snprintf(text, sizeof text, "  %s  %s (catalog %s)", field[2], field[3], field[1]);
+            host("WriteLine", text);
+        }
+    fclose(f);
+    host("Write", "Part number: ");
+    if (!(typed = host("ReadLine", NULL))) return 0;
+    snprintf(part, size, "%s", typed);
+    mono_free(typed);
+    trim(part);
+    return *part != 0;
+}
 
 /* PSPlaceA.ini in Mono's ApplicationData folder ($XDG_CONFIG_HOME, else ~/.config). */
 static void placea_path(char *out, size_t size)
@@ -14,16 +66,17 @@ static void placea_path(char *out, size_t size)
     else snprintf(out, size, "%s/.config/LanleVel/PSPlaceA.ini", home ? home : "");
 }
 
-/* Writes PN= and MC= (the catalog code) of the part pP into the file pX. With no active enterprise (or
- * no catalog for it) it asks the caller to select one ("1" in chCallSelectMfg); with a part number that
- * is empty or not in the catalog, to select a part number ("1" in chCallSelectPartNum). Returns no
+/* Writes PN= and MC= (the catalog code) of the part pP, or of the part chosen in the browser when pP is
+ * empty, into the file pX. With no active enterprise (or no catalog for it) it asks the caller to select
+ * one ("1" in chCallSelectMfg); with no part chosen or one not in the catalog, to select a part number
+ * ("1" in chCallSelectPartNum). Returns no
  * window. nPID is an Int16 (32-bit) or a long (64-bit): both arrive in one register or stack slot. */
 void *CatalogReader(const char *pM, const char *pP, const char *pT1, const char *pT2, const char *pT3,
                     const char *pT4, const char *pT5, const char *pZ, const char *pX, const char *pY,
                     int bF, int bS, const char *pI, long long nPID, int bPO,
                     char *chCallSelectMfg, char *chCallSelectPartNum)
 {
-    char enterprise[256], placea[1024], line[1024], out[2048], *field[8];
+    char enterprise[256], placea[1024], line[1024], out[2048], chosen[256], *field[8];
     FILE *f;
 
     if (pM && *pM) snprintf(enterprise, sizeof enterprise, "%s", pM);
@@ -36,6 +89,7 @@ void *CatalogReader(const char *pM, const char *pP, const char *pT1, const char 
         return NULL;
     }
     fclose(f);
+    if (pP && !*pP && browse(enterprise, chosen, sizeof chosen)) pP = chosen;
     if (!find_part(NULL, enterprise, "", pP, line, sizeof line, field)) {
         if (chCallSelectPartNum) strcpy(chCallSelectPartNum, "1");
         return NULL;

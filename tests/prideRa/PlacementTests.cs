@@ -148,11 +148,18 @@ namespace Tests.PrideRaPlacement
         }
 
         [Fact]
-        public void CatalogReaderWithoutABrowserPlacesNothing()
+        public void CatalogReaderPlacesThePartChosenInTheBrowser()
         {
-            // The catalog stand-in has no browser: with no part number it asks the caller to choose one.
-            Call(null, "5,5\n0\n", CatalogReader.catalogReaderMethod);
+            // The catalog stand-in's browser lists the active enterprise's parts and reads the one typed; a part it
+            // doesn't hold places nothing, then the chair is placed at 5,5 and the repeated placement ended by Esc.
+            string output = Call(null, "NOPE-1\n", CatalogReader.catalogReaderMethod);
+            Assert.Contains("CHR-18  Task chair (catalog A02)", output);
+            Assert.Contains("oemPn command", output);
             Assert.Empty(Refs());
+            Call(null, "CHR-18\n5,5\n0\n", CatalogReader.catalogReaderMethod);
+            var placed = Refs().Single();
+            Assert.Equal("ACM_A02_CHR-18", placed.Name);
+            Assert.Equal(new[] { 5.0, 5.0 }, new[] { placed.X, placed.Y });
         }
 
         [Fact]
