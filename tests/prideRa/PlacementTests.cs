@@ -297,6 +297,30 @@ namespace Tests.PrideRaPlacement
         }
 
         [Fact]
+        public void ReplaceBlockReplacesWithASymbolOfAnotherDrawing()
+        {
+            string other = Acad.Drawing("other.dwg", "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
+                Block("BLB_B01_BEN-60", Line, Def("PARTNUM", "BEN-60"), Def("ENTERPRISE", "BLB"), Def("MFG", "B01"), Def("TAG1", "")),
+                "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
+                Insert(0x500, "BLB_B01_BEN-60", 0, "PARTNUM=BEN-60", "ENTERPRISE=BLB", "MFG=B01", "TAG1=B-1"));
+            Acad.Run(Drawing(), "replaceBlock\n300\n", f =>
+            {
+                Acad.Find<Button>(f, "btnSelect").PerformClick();
+                Acad.Find<TabControl>(f, "tbCntrl").SelectedIndex = 2;
+                // The file dialog returns, the other drawing's symbols listed, before Apply.
+                f.BeginInvoke((Action)(() => { Acad.Find<Button>(f, "btnDifferent").PerformClick(); Acad.Find<Button>(f, "btnApplyAll").PerformClick(); }));
+            }, open =>
+            {
+                open.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = other;
+                open.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+            });
+            var benches = Refs().Where(r => r.Name == "BLB_B01_BEN-60").ToList();
+            Assert.Equal(new[] { 0.0, 100.0 }, benches.Select(r => r.X).OrderBy(x => x));
+            Assert.All(benches, r => Assert.Equal("BEN-60", r.Att["PARTNUM"]));
+            Assert.Contains(Refs(), r => r.Name == "ACM_A02_CHR-18");
+        }
+
+        [Fact]
         public void PsmDxfExtractsASymbol()
         {
             string dxf = Path.Combine(Path.GetTempPath(), "DSK2430_3D.dxf");
