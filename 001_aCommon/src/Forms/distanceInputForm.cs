@@ -54,19 +54,11 @@ namespace aCommon.Forms
         {
             string distance = cmbDistance.Text.Trim();
             string angle = cmbAngle.Text.Trim();
+            string error = savedInputs.distanceError(distance);
 
-            if (distance.Length == 0)
+            if (error != null)
             {
-                showMessage("Enter a distance.", cmbDistance);
-                return;
-            }
-            try
-            {
-                Methods.DistanceStringTo(distance);
-            }
-            catch (FormatException)
-            {
-                showMessage(string.Format("\"{0}\" is not a distance.", distance), cmbDistance);
+                showMessage(error, cmbDistance);
                 return;
             }
             // The angle is read by the command line in the drawing's angle units, so only the

@@ -45,19 +45,11 @@ namespace aCommon.Forms
         private void btnOK_Click(object sender, EventArgs e)
         {
             string distance = cmbDistance.Text.Trim();
+            string error = savedInputs.distanceError(distance);
 
-            if (distance.Length == 0)
+            if (error != null)
             {
-                showMessage("Enter a distance.");
-                return;
-            }
-            try
-            {
-                Methods.DistanceStringTo(distance);
-            }
-            catch (FormatException)
-            {
-                showMessage(string.Format("\"{0}\" is not a distance.", distance));
+                showMessage(error);
                 return;
             }
 

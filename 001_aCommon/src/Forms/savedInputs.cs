@@ -5,7 +5,7 @@ using System.Linq;
 namespace aCommon.Forms
 {
     /// <summary>
-    /// The Distance Input dialogs' saved values: ';'-separated lists in the registry under
+    /// The Distance Input dialogs' distance check and saved values: ';'-separated lists in the registry under
     /// DistanceInput.regFolder, newest first, without duplicates or empty entries, at most
     /// maxSaved long.
     /// </summary>
@@ -28,6 +28,23 @@ namespace aCommon.Forms
                         list.Add(t);
                 }
             return list.Take(maxSaved).ToArray();
+        }
+
+        /// <summary>
+        /// The message for a distance entry that is empty or unreadable; null for a distance.
+        /// </summary>
+        internal static string distanceError(string distance)
+        {
+            if (distance.Length == 0) return "Enter a distance.";
+            try
+            {
+                Methods.DistanceStringTo(distance);
+            }
+            catch (FormatException)
+            {
+                return string.Format("\"{0}\" is not a distance.", distance);
+            }
+            return null;
         }
 
         /// <summary>
