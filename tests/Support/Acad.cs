@@ -95,6 +95,12 @@ namespace Tests
             Assert.True(queue.Count == 0, "a form that was to be answered did not open");
         }
 
+        /// <summary>The text of a message box (Mono's message box form keeps it in a private field).</summary>
+        public static string MessageText(Form box)
+        {
+            return box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(box) as string;
+        }
+
         public static T Find<T>(Control root, string name) where T : Control
         {
             var found = root.Controls.Find(name, true).OfType<T>().FirstOrDefault();

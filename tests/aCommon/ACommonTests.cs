@@ -118,7 +118,7 @@ namespace Tests.aCommon
             string text = null;
             Acad.Run(null, "aComm\n", f =>
             {
-                text = string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)) + "|" + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f);
+                text = string.Join("|", f.Controls.Cast<Control>().Select(c => c.Text)) + "|" + Acad.MessageText(f);
                 f.Close();
             });
             Assert.Contains("hello acommon", text);

@@ -121,7 +121,7 @@ namespace Tests.layerTools
             string text = null;
             Acad.Run(Drawing("current.dxf"), "testCurrentLayer\n", f =>
             {
-                text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) as string;
+                text = Acad.MessageText(f);
                 f.Close();
             });
             Assert.Equal("0", text);
@@ -168,7 +168,7 @@ namespace Tests.layerTools
             string text = null;
             var output = Acad.Run(Drawing("create.dxf"), "testCreateLayer\n\nWALLS\nNEW LAYER\n", f =>
             {
-                text = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f) as string;
+                text = Acad.MessageText(f);
                 f.Close();
             });
             Assert.Equal(3, output.Split(new[] { "Enter name of new layer to be created:" }, StringSplitOptions.None).Length - 1);

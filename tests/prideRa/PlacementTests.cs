@@ -106,7 +106,7 @@ namespace Tests.PrideRaPlacement
         public void LicenceCheckRefuses(string command)
         {
             string message = null;
-            Acad.Run(null, command + "\n", f => { message = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) as string; f.Close(); });
+            Acad.Run(null, command + "\n", f => { message = Acad.MessageText(f); f.Close(); });
             Assert.Contains("please enter a new code", message);
             Assert.Empty(Refs());
         }
@@ -139,7 +139,7 @@ namespace Tests.PrideRaPlacement
                 },
                 m =>
                 {
-                    message = m.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(m) as string;
+                    message = Acad.MessageText(m);
                     m.Close();
                     pn.BeginInvoke((Action)(() => Acad.Find<Button>(pn, "btnCancel").PerformClick()));
                 });

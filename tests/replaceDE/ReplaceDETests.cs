@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Xunit;
@@ -38,7 +37,7 @@ namespace Tests.replaceDE
         {
             return f =>
             {
-                texts.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f));
+                texts.Add(Acad.MessageText(f));
                 var press = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
                 if (press != null) press.PerformClick(); else f.Close();
             };
