@@ -37,6 +37,7 @@ namespace Tests
             StandIn.Input = new StringReader("");
             Host.Open(null);
             // No person answers the start-up: a message box that a plug-in's Initialize shows is closed.
+            var closed = new List<Form>();
             using (var timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
@@ -45,11 +46,13 @@ namespace Tests
                     {
                         output.Write("\n[closed at start-up: " + f.Text + "]");
                         f.Close();
+                        closed.Add(f);
                     }
                 };
                 timer.Start();
                 Host.LoadPlugins(Bin);
             }
+            closed.ForEach(f => f.Dispose());
             StartupOutput = output.ToString();
         }
 
@@ -69,15 +72,19 @@ namespace Tests
         /// Runs the action while a timer answers the forms it opens, in turn; the forms it leaves open
         /// (modeless) are answered after it returns, within ten seconds. An answer that opens another
         /// modal form clicks through BeginInvoke, since the timer does not tick inside its own handler.
+        /// The closed forms it saw are disposed here, while GDI+ still works: Mono finalizing them at exit can fail.
         /// </summary>
         public static void Answer(Action action, params Action<Form>[] answers)
         {
             var queue = new Queue<Action<Form>>(answers);
             var handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            var before = new HashSet<Form>(handled);
+            var seen = new HashSet<Form>();
             using (var timer = new Timer { Interval = 100 })
             {
                 timer.Tick += (s, e) =>
                 {
+                    seen.UnionWith(Application.OpenForms.Cast<Form>());
                     foreach (Form f in Application.OpenForms)
                         if (f.Visible && !handled.Contains(f) && queue.Count > 0)
                         {
@@ -92,6 +99,8 @@ namespace Tests
                     Application.DoEvents();
                 timer.Stop();
             }
+            foreach (var f in seen.Where(f => !before.Contains(f) && !f.Visible && !f.IsDisposed).ToList())
+                f.Dispose();
             Assert.True(queue.Count == 0, "a form that was to be answered did not open");
         }
 
