@@ -279,6 +279,7 @@ namespace prideRa {
                 ln = defaultLyrName;
             
             setLayerName(uc, ln);
+            ln = uc.cmbBxLayerName.Text; // the layer the row shows: a name the drawing lacks falls back to its first layer
             LayerTableRecord ltr = layers[Array.IndexOf(allLayerNames(), uc.cmbBxLayerName.Text)];
 
             // When two rows share a layer, the row processed later copies the colour already

@@ -109,6 +109,8 @@ namespace Tests.PrideRa
             Assert.Equal(3, Layer("ArWall").Color.ColorIndex);
             Assert.Equal(7, Layer("0").Color.ColorIndex);
             Assert.Equal("3", SetLayers("WallLinesColorIndex"));
+            // Rows whose remembered layers this drawing lacks show and share its first layer, and are saved too.
+            Assert.Equal("0", SetLayers("WindowSillLinesLayerName"));
         }
 
         [Fact]
