@@ -121,7 +121,8 @@ namespace Tests.PrideRaPlacement
             var placed = Refs().Single();
             Assert.Equal("ACM_A01_DSK-2430", placed.Name);
             Assert.Equal(new[] { 5.0, 5.0, 30.0 }, new[] { placed.X, placed.Y, placed.Degrees });
-            // The container holds the 2D and the 3D symbol out of the .psm packages (data/'s symbols carry no attributes).
+            // The container holds the 2D and the 3D symbol out of the .psm packages; the 2D symbol's attributes are filled.
+            Assert.Equal(new[] { "DSK-2430", "ACM", "A01", "" }, new[] { "PARTNUM", "ENTERPRISE", "MFG", "TAG1" }.Select(tag => placed.Att[tag]));
             Assert.Equal(new[] { "DSK2430", "DSK2430_3D" }, Contents("ACM_A01_DSK-2430").Select(n => n.Substring(0, Math.Min(n.Length, 10))));
         }
 
@@ -256,6 +257,7 @@ namespace Tests.PrideRaPlacement
             var upgraded = Refs().Single();
             Assert.Equal("ACM_A01_DSK-2430", upgraded.Name);
             Assert.Equal(new[] { 30.0, 0.0 }, new[] { upgraded.X, upgraded.Y });
+            Assert.Equal("U-1", upgraded.Att["TAG1"]);
         }
 
         [Fact]
