@@ -29,6 +29,7 @@ namespace AcadHost
         public static Document Open(string drawing)
         {
             StandIn.RunCommand = Execute;
+            StandIn.RunTransparent = Transparent;
             StandIn.RunBuiltIn = RunBuiltIn;
             var dm = Application.DocumentManager;
             return string.IsNullOrEmpty(drawing) ? dm.Add("acad.dwt") : dm.Open(drawing, false);
@@ -39,9 +40,20 @@ namespace AcadHost
         {
             if (loaded) return;
             loaded = true;
-            // The main customization file that MENUNAME names is loaded when AutoCAD starts.
+            // The main customization file that MENUNAME names is loaded when AutoCAD starts. The host has one of
+            // its own (in the stand-in's CUIx form), made when missing.
             var menu = Convert.ToString(StandIn.GetVar("MENUNAME"));
-            if (File.Exists(menu + ".cuix")) loadedMenus.Add(Path.GetFileName(menu));
+            if (menu.Length == 0) StandIn.SetVar("MENUNAME", menu = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AcadHost", "acad"));
+            if (!File.Exists(menu + ".cuix"))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(menu));
+                File.WriteAllText(menu + ".cuix",
+                    "<CustomizationSection><MenuGroup Name=\"ACAD\"><MacroGroup Name=\"ACAD\">" +
+                    "<MenuMacro Name=\"Osnap Menu\" Command=\"$P0=SNAP $p0=*\" Tag=\"ID_Osnap\"/></MacroGroup>" +
+                    "<ButtonGroup Name=\"Click\"/><ButtonGroup Name=\"Shift+Click\"/>" +
+                    "<ButtonGroup Name=\"Ctrl+Click\"><ButtonItem Macro=\"Osnap Menu\"/></ButtonGroup></MenuGroup></CustomizationSection>");
+            }
+            loadedMenus.Add(Path.GetFileName(menu));
             foreach (var file in Directory.GetFiles(folder, "*.dll").OrderBy(f => Path.GetFileName(f), StringComparer.Ordinal))
             {
                 Assembly asm;
@@ -108,9 +120,22 @@ namespace AcadHost
             else if (!RunBuiltIn(bare)) StandIn.WriteLine("\nUnknown command \"" + bare.ToUpperInvariant() + "\".  Press F1 for help.");
         }
 
-        static void Invoke(string name, Command c)
+        /// <summary>Runs a command typed as 'name at a prompt, inside the pending one; returns a LISP function's text result.</summary>
+        static string Transparent(string name)
+        {
+            Command c;
+            if (!commands.TryGetValue(name.Trim(), out c)) { Execute(name); return null; }
+            var rb = Invoke(name.Trim(), c) as ResultBuffer;
+            var values = rb == null ? new TypedValue[0] : rb.AsArray();
+            return values.Length == 1 && values[0].TypeCode == (short)LispDataType.Text ? (string)values[0].Value : null;
+        }
+
+        static object Invoke(string name, Command c)
         {
             var doc = Application.DocumentManager.MdiActiveDocument;
+            string pending = doc?.CommandInProgress;
+            bool session = StandIn.SessionCommand;
+            object result = null;
             try
             {
                 object target = null;
@@ -126,11 +151,12 @@ namespace AcadHost
                 if (doc != null && !c.Lisp && (flags & (CommandFlags.UsePickSet | CommandFlags.Redraw)) == 0) doc.Editor.SetImpliedSelection(new ObjectId[0]);
                 var args = c.Method.GetParameters().Length == 1 ? new object[] { new ResultBuffer() } : new object[0];
                 StandIn.SessionCommand = (flags & CommandFlags.Session) != 0;
-                var result = c.Method.Invoke(target, args);
+                result = c.Method.Invoke(target, args);
                 if (c.Lisp) StandIn.WriteLine("\n" + LispText(result));
             }
             catch (System.Exception e) { StandIn.WriteLine("\n" + Unwrap(e)); }
-            finally { if (doc != null) doc.CommandInProgress = ""; StandIn.SessionCommand = false; }
+            finally { if (doc != null) doc.CommandInProgress = pending ?? ""; StandIn.SessionCommand = session; }
+            return result;
         }
 
         static string LispText(object result)
@@ -159,7 +185,7 @@ namespace AcadHost
             {
                 RunPending();
                 StandIn.Write("\nCommand: ");
-                var line = StandIn.Input.ReadLine();
+                var line = StandIn.ReadTyped();
                 if (line == null) break;
                 Execute(line);
             }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Threading.Tasks;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.Geometry;
 using Path = System.IO.Path;
@@ -40,19 +41,49 @@ namespace Autodesk.AutoCAD
             foreach (var t in tokens) Pending.AddLast(t);
         }
 
-        /// <summary>Next input line, or null for Esc (end of input or *cancel*).</summary>
+        /// <summary>Set by the host: runs a command typed as 'name at a prompt inside the pending one; returns a LISP function's text result, or null.</summary>
+        public static Func<string, string> RunTransparent;
+
+        /// <summary>Next input line, or null for Esc (end of input or *cancel*). A typed 'name runs that command transparently; its text answers the prompt.</summary>
         public static string ReadLine()
         {
             string line;
             if (Pending.Count > 0) { line = Pending.First.Value; Pending.RemoveFirst(); }
             else
-            {
-                line = Input.ReadLine();
-                if (line == null) return null;
-                line = line.TrimEnd('\r');
-            }
+                while (true)
+                {
+                    line = ReadTyped();
+                    if (line == null) return null;
+                    if (!line.StartsWith("'") || RunTransparent == null) break;
+                    var answer = RunTransparent(line.Substring(1));
+                    if (answer != null) { line = answer; break; }
+                    Write("\nResuming " + Application.DocumentManager.MdiActiveDocument?.CommandInProgress + " command: ");
+                }
             if (line.Trim().Equals("*cancel*", StringComparison.OrdinalIgnoreCase)) return null;
             return line;
+        }
+
+        static Task<string> reading;
+        static TextReader readingFrom;
+        /// <summary>
+        /// The next typed line, or null at the end of input. While it is awaited the windows go on with their
+        /// events, as AutoCAD's do at a prompt. A line ">x,y" moves the cursor to that point: PointMonitor is
+        /// raised there and the tool tip that its handlers add is printed.
+        /// </summary>
+        public static string ReadTyped()
+        {
+            while (true)
+            {
+                if (reading == null || readingFrom != Input) { var from = readingFrom = Input; reading = Task.Run(() => from.ReadLine()); }
+                var read = reading;
+                if (!read.Wait(10)) { System.Windows.Forms.Application.DoEvents(); continue; }
+                reading = null;
+                var line = read.Result?.TrimEnd('\r');
+                Point3d p;
+                if (line == null || !line.StartsWith(">") || !EditorInput.Editor.TryPoint(line.Substring(1), out p)) return line;
+                var tip = Application.DocumentManager.MdiActiveDocument?.Editor.MonitorPoint(p);
+                if (!string.IsNullOrEmpty(tip)) WriteLine("\n" + tip);
+            }
         }
 
         // ---- system variables ----

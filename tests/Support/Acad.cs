@@ -24,13 +24,8 @@ namespace Tests
         static Acad()
         {
             Directory.CreateDirectory(Work);
-            // MENUNAME names the main customization file (without .cuix), as AutoCAD sets it.
+            // MENUNAME names the main customization file (without .cuix); the host makes it in the work folder.
             MenuFile = Path.Combine(Work, "acad.cuix");
-            File.WriteAllText(MenuFile,
-                "<CustomizationSection><MenuGroup Name=\"ACAD\"><MacroGroup Name=\"ACAD\">" +
-                "<MenuMacro Name=\"Osnap Menu\" Command=\"$P0=SNAP $p0=*\" Tag=\"ID_Osnap\"/></MacroGroup>" +
-                "<ButtonGroup Name=\"Click\"/><ButtonGroup Name=\"Shift+Click\"/>" +
-                "<ButtonGroup Name=\"Ctrl+Click\"><ButtonItem Macro=\"Osnap Menu\"/></ButtonGroup></MenuGroup></CustomizationSection>");
             StandIn.SetVar("MENUNAME", Path.Combine(Work, "acad"));
             var output = new StringWriter();
             StandIn.Output = output;

@@ -47,9 +47,14 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow) { return formToShow.ShowDialog(); }
         public static DialogResult ShowModalDialog(IWin32Window owner, Form formToShow, bool persistSizeAndPosition) { return formToShow.ShowDialog(); }
         public static DialogResult ShowModalDialog(IntPtr owner, Form formToShow, bool persistSizeAndPosition) { return formToShow.ShowDialog(); }
-        public static void ShowModelessDialog(Form formToShow) { formToShow.Show(); }
-        public static void ShowModelessDialog(IWin32Window owner, Form formToShow) { formToShow.Show(); }
-        public static void ShowModelessDialog(IntPtr owner, Form formToShow, bool persistSizeAndPosition) { formToShow.Show(); }
+        public static void ShowModelessDialog(Form formToShow) { ShowModelessDialog(IntPtr.Zero, formToShow, false); }
+        public static void ShowModelessDialog(IWin32Window owner, Form formToShow) { ShowModelessDialog(IntPtr.Zero, formToShow, false); }
+        /// <summary>Shows the form and lets it paint before the caller goes on, as AutoCAD's own window does at once.</summary>
+        public static void ShowModelessDialog(IntPtr owner, Form formToShow, bool persistSizeAndPosition)
+        {
+            formToShow.Show();
+            System.Windows.Forms.Application.DoEvents();
+        }
         public static void UpdateScreen() { }
     }
 

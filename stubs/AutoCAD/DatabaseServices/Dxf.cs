@@ -526,6 +526,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
             readonly List<KeyValuePair<Entity, long>> materials = new List<KeyValuePair<Entity, long>>();
             public readonly List<string> Skipped = new List<string>();
             BlockReference lastInsert;
+            Polyline2d lastPolyline;
 
             public DxfReader(Database db) { this.db = db; }
 
@@ -721,7 +722,14 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
             void EntityRec(DxfRec rec, BlockTableRecord owner)
             {
-                if (rec.Type == "SEQEND") { lastInsert = null; return; }
+                if (rec.Type == "SEQEND") { lastInsert = null; lastPolyline = null; return; }
+                if (rec.Type == "VERTEX")
+                {
+                    var v = rec.P(10, new Point3d(0, 0, 0));
+                    lastPolyline?.points.Add(new Point2d(v.X, v.Y));
+                    lastPolyline?.bulges.Add(rec.D(42, 0));
+                    return;
+                }
                 if (rec.Type == "ATTRIB")
                 {
                     if (lastInsert == null) return;
@@ -743,6 +751,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 owner.entities.Add(e.ObjectId);
                 Finish(e, rec);
                 if (e is BlockReference br && rec.I(66, 0) == 1) lastInsert = br;
+                lastPolyline = e as Polyline2d;
             }
 
             void Common(Entity e, DxfRec rec)
@@ -757,6 +766,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 e.visible = rec.I(60, 0) == 0;
                 // The material (OBJECTS, read last) is looked up once everything is read.
                 if (rec.Has(347)) materials.Add(new KeyValuePair<Entity, long>(e, DxfHandle(rec.Raw(347))));
+            }
+
+            /// <summary>The point whose X group is at i (Y and Z follow it); i moves to its Z.</summary>
+            static Point3d Triple(DxfRec rec, ref int i)
+            {
+                i += 2;
+                return new Point3d(DxfNum(rec.G[i - 2].Value), DxfNum(rec.G[i - 1].Value), DxfNum(rec.G[i].Value));
             }
 
             Vector3d NormalOf(DxfRec rec) { var n = rec.P(210, new Point3d(0, 0, 1)); return new Vector3d(n.X, n.Y, n.Z); }
@@ -848,6 +864,26 @@ namespace Autodesk.AutoCAD.DatabaseServices
                                 scale = new Scale3d(rec.D(41, 1), rec.D(42, 1), rec.D(43, 1)), rotation = rec.Rad(50, 0), blockName = name, Normal = NormalOf(rec)
                             };
                             return br;
+                        }
+                    case "POLYLINE":
+                        // Its vertices are the VERTEX records that follow (EntityRec).
+                        return new Polyline2d { closed = (rec.I(70, 0) & 1) != 0, elevation = rec.D(30, 0), startWidth = rec.D(40, 0), endWidth = rec.D(41, 0), Normal = NormalOf(rec) };
+                    case "3DSOLID":
+                        {
+                            var so = new Solid3d();
+                            for (int i = 0; i < rec.XStart; i++)
+                                if (rec.G[i].Key == 90) so.prisms.Add(new Solid3d.Prism());
+                                else if (rec.G[i].Key == 10) so.prisms[so.prisms.Count - 1].Outline.Add(Triple(rec, ref i));
+                                else if (rec.G[i].Key == 11) so.prisms[so.prisms.Count - 1].Extrusion = Triple(rec, ref i).GetAsVector();
+                            return so;
+                        }
+                    case "MESH":
+                        {
+                            var me = new SubDMesh { smoothLevel = rec.I(91, 0) };
+                            for (int i = 0; i < rec.XStart; i++)
+                                if (rec.G[i].Key == 10) me.vertices.Add(Triple(rec, ref i));
+                                else if (rec.G[i].Key == 90) me.faces.Add((int)DxfNum(rec.G[i].Value));
+                            return me;
                         }
                     case "VIEWPORT":
                         {
@@ -1114,6 +1150,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
                     case Arc _: return "ARC";
                     case Circle _: return "CIRCLE";
                     case Polyline _: return "LWPOLYLINE";
+                    case Polyline2d _: return "POLYLINE";
+                    case Solid3d _: return "3DSOLID";
+                    case SubDMesh _: return "MESH";
                     case DBPoint _: return "POINT";
                     case BlockReference _: return "INSERT";
                     case Viewport _: return "VIEWPORT";
@@ -1187,6 +1226,20 @@ namespace Autodesk.AutoCAD.DatabaseServices
                         Normal(pl.Normal);
                         break;
                     case DBPoint pt: P(10, pt.position); break;
+                    case Polyline2d p2:
+                        I(66, 1); P(10, new Point3d(0, 0, p2.elevation)); I(70, p2.closed ? 1 : 0);
+                        if (p2.startWidth != 0 || p2.endWidth != 0) { D(40, p2.startWidth); D(41, p2.endWidth); }
+                        Normal(p2.Normal);
+                        break;
+                    case Solid3d so:
+                        // The stand-in's own plain form: each prism's point count, outline and extrusion.
+                        foreach (var pr in so.prisms) { I(90, pr.Outline.Count); foreach (var q in pr.Outline) P(10, q); V(11, pr.Extrusion); }
+                        break;
+                    case SubDMesh me:
+                        I(71, 2); I(72, 0); I(91, me.smoothLevel); I(92, me.vertices.Count); foreach (var q in me.vertices) P(10, q);
+                        I(93, me.faces.Count); foreach (var f in me.faces) I(90, f);
+                        I(94, 0); I(95, 0);
+                        break;
                     case Viewport vp:
                         P(10, vp.centerPoint); D(40, vp.width); D(41, vp.height); D(12, vp.viewCenter.X); D(22, vp.viewCenter.Y);
                         V(16, vp.viewDirection); P(17, vp.viewTarget); D(45, vp.viewHeight); if (vp.twistAngle != 0) Deg(51, vp.twistAngle);
@@ -1218,6 +1271,15 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 {
                     foreach (var id in r.attributes.Where(Live)) WriteEntity((Entity)id.Target, paper);
                     G(0, "SEQEND"); H(330, r); T(8, e.Layer);
+                }
+                if (e is Polyline2d pv)
+                {
+                    for (int k = 0; k < pv.points.Count; k++)
+                    {
+                        G(0, "VERTEX"); T(8, e.Layer); P(10, new Point3d(pv.points[k].X, pv.points[k].Y, pv.elevation));
+                        if (pv.bulges[k] != 0) D(42, pv.bulges[k]);
+                    }
+                    G(0, "SEQEND"); H(330, pv); T(8, e.Layer);
                 }
             }
 

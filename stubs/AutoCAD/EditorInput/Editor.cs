@@ -44,15 +44,23 @@ namespace Autodesk.AutoCAD.EditorInput
         static string Ask(PromptOptions o) { StandIn.Write("\n" + o.FullMessage() + " "); return StandIn.ReadLine(); }
         static string Ask(string message) { StandIn.Write("\n" + message + " "); return StandIn.ReadLine(); }
 
+        /// <summary>A point "x,y[,z]" or "distance&lt;angle"; a leading @ makes it relative to the last point (LASTPOINT).</summary>
         internal static bool TryPoint(string s, out Point3d p)
         {
-            p = new Point3d(0, 0, 0);
-            var parts = s.Split(',');
-            if (parts.Length < 2 || parts.Length > 3) return false;
+            s = s.Trim();
+            p = s.StartsWith("@") ? (Point3d)StandIn.GetVar("LASTPOINT") : new Point3d(0, 0, 0);
+            var parts = s.TrimStart('@').Split(',');
+            var polar = s.TrimStart('@').Split('<');
             var v = new double[3];
+            if (polar.Length == 2 && TryNumber(polar[0], out v[0]) && TryNumber(polar[1], out v[1]))
+            {
+                p = p + new Vector3d(v[0] * Math.Cos(v[1] * Math.PI / 180), v[0] * Math.Sin(v[1] * Math.PI / 180), 0);
+                return true;
+            }
+            if (parts.Length < 2 || parts.Length > 3) return false;
             for (int i = 0; i < parts.Length; i++)
-                if (!double.TryParse(parts[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out v[i])) return false;
-            p = new Point3d(v[0], v[1], v[2]);
+                if (!TryNumber(parts[i], out v[i])) return false;
+            p = p + new Vector3d(v[0], v[1], v[2]);
             return true;
         }
         static bool TryNumber(string s, out double d) { return double.TryParse(s.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out d); }
@@ -105,7 +113,7 @@ namespace Autodesk.AutoCAD.EditorInput
                     continue;
                 }
                 Point3d p;
-                if (TryPoint(s, out p)) return new PromptPointResult(PromptStatus.OK, "", p);
+                if (TryPoint(s, out p)) { StandIn.SetVar("LASTPOINT", p); return new PromptPointResult(PromptStatus.OK, "", p); }
                 var k = o.Keywords.Match(s);
                 if (k != null) return new PromptPointResult(PromptStatus.Keyword, k.GlobalName, new Point3d(0, 0, 0));
                 if (o.AllowArbitraryInput) return new PromptPointResult(PromptStatus.Keyword, s, new Point3d(0, 0, 0));
@@ -339,7 +347,8 @@ namespace Autodesk.AutoCAD.EditorInput
             var prompts = new JigPrompts();
             var status = jig.Sample(prompts);
             if (prompts.Last == null) return new PromptResult(PromptStatus.Cancel, "");
-            if (prompts.Last.Status == PromptStatus.OK && status != SamplerStatus.Cancel) jig.Apply();
+            // A keyword's sample updates the jig too, so what it changed shows at once and the next point is sampled as such.
+            if ((prompts.Last.Status == PromptStatus.OK || prompts.Last.Status == PromptStatus.Keyword) && status != SamplerStatus.Cancel) jig.Apply();
             if (status == SamplerStatus.Cancel && prompts.Last.Status == PromptStatus.OK) return new PromptResult(PromptStatus.Cancel, "");
             return prompts.Last;
         }

@@ -100,7 +100,7 @@ namespace Autodesk.AutoCAD.EditorInput
             Point3d p;
             if (s == null) r = new PromptPointResult(PromptStatus.Cancel, "", new Point3d(0, 0, 0));
             else if (s.Trim().Length == 0) r = new PromptPointResult(PromptStatus.None, "", new Point3d(0, 0, 0));
-            else if (Editor.TryPoint(s, out p)) r = new PromptPointResult(PromptStatus.OK, "", p);
+            else if (Editor.TryPoint(s, out p)) { StandIn.SetVar("LASTPOINT", p); r = new PromptPointResult(PromptStatus.OK, "", p); }
             else
             {
                 var k = o.Keywords.Match(s);
