@@ -54,9 +54,14 @@ namespace Tests
         /// <summary>Opens the drawing (null: a new one), types the input lines, answers the forms in turn; returns what was printed.</summary>
         public static string Run(string drawing, string input, params Action<Form>[] answers)
         {
+            return Run(drawing, new StringReader(input), answers);
+        }
+
+        public static string Run(string drawing, TextReader input, params Action<Form>[] answers)
+        {
             var output = new StringWriter();
             StandIn.Output = output;
-            StandIn.Input = new StringReader(input);
+            StandIn.Input = input;
             StandIn.Pending.Clear();
             Host.Open(drawing);
             Answer(Host.Run, answers);
@@ -97,6 +102,24 @@ namespace Tests
             foreach (var f in seen.Where(f => !before.Contains(f) && !f.Visible && !f.IsDisposed).ToList())
                 f.Dispose();
             Assert.True(queue.Count == 0, "a form that was to be answered did not open");
+        }
+
+        /// <summary>Input that a person types while the host waits for it: each line when the test types it, the end when it is done.</summary>
+        public sealed class Typing : TextReader
+        {
+            readonly System.Collections.Concurrent.BlockingCollection<string> lines = new System.Collections.Concurrent.BlockingCollection<string>();
+            /// <summary>True when the host waited ten seconds for a line that never came.</summary>
+            public bool TimedOut { get; private set; }
+            public Typing(params string[] input) { Type(input); }
+            public void Type(params string[] input) { foreach (var line in input) lines.Add(line); }
+            public void Done() { lines.CompleteAdding(); }
+            public override string ReadLine()
+            {
+                string line;
+                if (lines.TryTake(out line, 10000)) return line;
+                TimedOut = !lines.IsCompleted;
+                return null;
+            }
         }
 
         /// <summary>The text of a message box (Mono's message box form keeps it in a private field).</summary>

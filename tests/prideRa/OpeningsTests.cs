@@ -81,7 +81,8 @@ namespace Tests.PrideRa
         [Fact]
         public void PsDrawDoorsCutsTheWallAndDrawsJambsAndSwing()
         {
-            Acad.Run(null, Walls + "psDrawDoors\n" + Wall + "\n100,0\n", WallForm, DoorForm);
+            // The Swing keyword first: the point that follows places the door, swung the next way.
+            Acad.Run(null, Walls + "psDrawDoors\n" + Wall + "\nSwing\n100,0\n", WallForm, DoorForm);
 
             var jambs = Parts("psDrawWall", "wallOpeningJamb").Select(L).OrderBy(l => l.StartPoint.X).ToList();
             Assert.Equal(new[] { 100.0, 138.0 }, jambs.Select(l => Math.Round(l.StartPoint.X, 6)));
@@ -94,7 +95,7 @@ namespace Tests.PrideRa
             Assert.Equal(after[1].Handle.ToString(), X(after[0], "psDrawWall")[2]);
             Assert.Equal(2, Parts("psDrawDoor", "DoorJamb").OfType<Polyline>().Count());
             Assert.Single(All().OfType<Polyline2d>());
-            Assert.Single(Parts("psDrawDoor", "DoorLL"));
+            Assert.Single(Parts("psDrawDoor", "DoorLR"));
             Assert.Empty(All().OfType<BlockReference>());
         }
 
@@ -168,6 +169,21 @@ namespace Tests.PrideRa
         }
 
         [Fact]
+        public void ASavedDrawingKeepsTheDoorLeafTheSolidAndTheMesh()
+        {
+            WallWithDoorAndWindow();
+            string saved = System.IO.Path.Combine(Acad.Work, "saved.dwg"), meshed = System.IO.Path.Combine(Acad.Work, "meshed.dwg");
+            Then("ps2dTo3d\nSAVEAS\n" + saved + "\n");
+
+            var output = Acad.Run(saved, "psIsDoorLL\n" + H("psDrawDoor", "DoorLL") + "\n*cancel*\npsSolidToMesh\nall\n\nSAVEAS\n" + meshed + "\n");
+            Assert.Contains("Yes, the line selected is a LowerLeft Door.", output);
+            Assert.Contains("1 solid(s) converted to meshes.", output);
+
+            Acad.Run(meshed, "");
+            Assert.Equal(6 * 8, All().OfType<SubDMesh>().Single().NumberOfVertices);
+        }
+
+        [Fact]
         public void PsSolidToMeshTurnsTheWallSolidIntoAMesh()
         {
             WallWithDoorAndWindow();
@@ -187,14 +203,13 @@ namespace Tests.PrideRa
         public void PsCursorInfoOnShowsThePartUnderTheCursorOnceAndOffHidesIt()
         {
             WallWithDoorAndWindow();
-            var ed = Acap.DocumentManager.MdiActiveDocument.Editor;
 
-            Then("psCursorInfoOn\npsCursorInfoOn\n");
-            Assert.Equal("Window Glass", ed.MonitorPoint(new Point3d(40, 3, 0)));
-            Assert.Equal("Wall Segment", ed.MonitorPoint(new Point3d(150, 0, 0)));
+            // The cursor moved over the window's glass, then over the wall.
+            Assert.EndsWith("Command: \nWindow Glass\n\nWall Segment\n\n", Then("psCursorInfoOn\npsCursorInfoOn\n>40,3\n>150,0\n"));
 
-            Assert.Contains("will not be displayed", Then("psCursorInfoOff\n"));
-            Assert.True(string.IsNullOrEmpty(ed.MonitorPoint(new Point3d(40, 3, 0))));
+            var output = Then("psCursorInfoOff\n>40,3\n");
+            Assert.Contains("will not be displayed", output);
+            Assert.DoesNotContain("Window Glass", output);
         }
 
         [Fact]

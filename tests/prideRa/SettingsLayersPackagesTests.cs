@@ -170,7 +170,9 @@ namespace Tests.PrideRa
             Common.Methods.saveLast(makeTypical.regFolder, "baseFolder", folder);
             Common.Methods.saveLast(makeTypical.regFolder, "explode", "0");
             string[] listed = null;
-            Acad.Run(null, "psMakeTypical\n", palette =>
+            // The palette is used while the host waits at its Command: prompt; the placements' points are typed then.
+            var typing = new Acad.Typing("psMakeTypical");
+            Acad.Run(null, typing, palette =>
             {
                 var tree = Acad.Find<TreeView>(palette, "trVwTypicals");
                 var uc = (makeTypicalUserControl)tree.Parent;
@@ -180,7 +182,7 @@ namespace Tests.PrideRa
                 {
                     listed = tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
                     tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "typ.dwg");
-                    StandIn.Input = new StringReader("5,5\n0\n*cancel*\n20,0\n0\n*cancel*\n");
+                    typing.Type("5,5", "0", "*cancel*", "20,0", "0", "*cancel*");
                     item("placeTypicalToolStripMenuItem").PerformClick();
                     item("explodeTypicalOnInsertToolStripMenuItem").PerformClick();
                     item("placeTypicalToolStripMenuItem").PerformClick();
@@ -190,12 +192,14 @@ namespace Tests.PrideRa
                         .Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, b.X + 2, b.Y + 2, 0) });
                     item("makeGroupToolStripMenuItem").PerformClick();
                     palette.Hide();
+                    typing.Done();
                 });
             }, group =>
             {
                 Acad.Find<TextBox>(group, "txtBxNewGroupName").Text = "Kitchens";
                 Acad.Find<Button>(group, "btnApply").PerformClick();
             });
+            Assert.False(typing.TimedOut, "the palette was not answered while the host waited");
             Assert.Contains("typ.dwg", listed);
             var refs = ModelSpace<BlockReference>();
             Assert.Single(refs);

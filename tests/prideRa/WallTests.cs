@@ -112,6 +112,20 @@ namespace Tests.PrideRa
         }
 
         [Fact]
+        public void DrawWallsTakesThePointOfTheDistanceAndAngleFormTypedTransparently()
+        {
+            var output = Acad.Run(Acad.Drawing("transparent.dxf"), "psDrawWalls\n0,0\n'distanceInput\n\n", WallForm(false), f =>
+            {
+                Acad.Find<ComboBox>(f, "cmbDistance").Text = "100";
+                Acad.Find<ComboBox>(f, "cmbAngle").Text = "90";
+                Acad.Find<Button>(f, "btnOK").PerformClick();
+            });
+            Assert.Contains("\"@100<90\"", output);
+            var walls = Lines().Values.Where(v => v.Contains("wallSegment")).OrderBy(v => v, StringComparer.Ordinal).ToList();
+            Assert.Equal(new[] { "-3,0 -3,100", "3,0 3,100" }, walls.Select(v => v.Substring(0, v.IndexOf(" wall"))));
+        }
+
+        [Fact]
         public void DrawWallsOffersTheLastSettingsAgain()
         {
             Acad.Run(Acad.Drawing("again1.dxf"), "psDrawWalls\n0,0\n100,0\n\n", WallForm(true));
