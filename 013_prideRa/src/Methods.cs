@@ -523,6 +523,8 @@ namespace prideRa
                 Plane plane = new Plane(new Point3d(0, 0, 0), Vector3d.ZAxis);
                 Point2d intPnt2d = intPnt.Convert2d(plane);
                 angle = (intPnt2d - line01.StartPoint.Convert2d(plane)).Angle;
+                // A direction a rounding short of a full turn is the direction 0.
+                if (2 * Math.PI - angle <= Tolerance.Global.EqualVector) angle = 0;
             }
 
             return angle;

@@ -172,20 +172,19 @@ namespace prideRa
                                 // pln is the world XY plane, so the angles here are measured in
                                 // plan view.
                                 double angleToNode = pt0.GetVectorTo(pt0_).AngleOnPlane(pln);
-                                // Either branch trims the same way. Each through-wall face keeps
-                                // the end nearer its pt0 or pt1 and is cut at that point. For
-                                // example, l0 from (0,0) to (10,0) with pt0 at (4,0) and pt0_ at
-                                // (6,0): the start is 4 from pt0 and 6 from pt0_, so the end moves
-                                // to pt0, leaving (0,0) to (4,0).
+                                // Either branch trims the same way. Each butting face moves its
+                                // end nearer the junction onto pt0 or pt1. For example, l0 from
+                                // (40,-30) to (40,-120) with pt0 at (40,0): the start is nearer,
+                                // so it moves, leaving (40,0) to (40,-120).
                                 if (l0.Angle == l0.StartPoint.GetVectorTo(pt0).AngleOnPlane(pln))
                                 {
-                                    if (l0.StartPoint.DistanceTo(pt0) > l0.StartPoint.DistanceTo(pt0_)) l0.StartPoint = pt0; else l0.EndPoint = pt0;
-                                    if (l1.StartPoint.DistanceTo(pt1) > l1.StartPoint.DistanceTo(pt1_)) l1.StartPoint = pt1; else l1.EndPoint = pt1;
+                                    if (l0.StartPoint.DistanceTo(pt0) < l0.EndPoint.DistanceTo(pt0)) l0.StartPoint = pt0; else l0.EndPoint = pt0;
+                                    if (l1.StartPoint.DistanceTo(pt1) < l1.EndPoint.DistanceTo(pt1)) l1.StartPoint = pt1; else l1.EndPoint = pt1;
                                 }
                                 else
                                 {
-                                    if (l0.StartPoint.DistanceTo(pt0) > l0.StartPoint.DistanceTo(pt0_)) l0.StartPoint = pt0; else l0.EndPoint = pt0;
-                                    if (l1.StartPoint.DistanceTo(pt1) > l1.StartPoint.DistanceTo(pt1_)) l1.StartPoint = pt1; else l1.EndPoint = pt1;
+                                    if (l0.StartPoint.DistanceTo(pt0) < l0.EndPoint.DistanceTo(pt0)) l0.StartPoint = pt0; else l0.EndPoint = pt0;
+                                    if (l1.StartPoint.DistanceTo(pt1) < l1.EndPoint.DistanceTo(pt1)) l1.StartPoint = pt1; else l1.EndPoint = pt1;
                                 }
                             }
                         }

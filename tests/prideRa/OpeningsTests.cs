@@ -100,6 +100,15 @@ namespace Tests.PrideRa
         }
 
         [Fact]
+        public void PsDrawDoorsGoesIntoAWallDrawnStraightUp()
+        {
+            var output = Acad.Run(null, "psDrawWalls\n0,0\n0,200\nEnd\npsDrawDoors\n10\n0,100\n", WallForm, DoorForm);
+
+            Assert.DoesNotContain("outside of the wall", output);
+            Assert.Equal(new[] { 100.0, 138.0 }, Parts("psDrawWall", "wallOpeningJamb").Select(e => Math.Round(L(e).StartPoint.Y, 6)).OrderBy(y => y));
+        }
+
+        [Fact]
         public void PsDrawDoorsAsksForTheHeightWhenTheWallLinesDiffer()
         {
             Acad.Run(null, Walls, WallForm);

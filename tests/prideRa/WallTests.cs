@@ -38,10 +38,10 @@ namespace Tests.PrideRa
             return Acad.Drawing(name, Wall("100", "101", P(10, 0, 100, 0), P(10, 6, 100, 6)).Concat(Wall("102", "103", P(0, 10, 0, 100), P(6, 10, 6, 100))).ToArray());
         }
 
-        /// <summary>Through wall 100/101 (y=0 and y=6, x -50..50) and wall 102/103 (x=0 and x=6, y -50..-10) coming up to it.</summary>
+        /// <summary>Through wall 100/101 (y=0 and y=6, x -50..50) and wall 102/103 (x=0 and x=6, y -50..-10) below it, 102 drawn towards it and 103 away.</summary>
         static string TDrawing(string name)
         {
-            return Acad.Drawing(name, Wall("100", "101", P(-50, 0, 50, 0), P(-50, 6, 50, 6)).Concat(Wall("102", "103", P(0, -50, 0, -10), P(6, -50, 6, -10))).ToArray());
+            return Acad.Drawing(name, Wall("100", "101", P(-50, 0, 50, 0), P(-50, 6, 50, 6)).Concat(Wall("102", "103", P(0, -50, 0, -10), P(6, -10, 6, -50))).ToArray());
         }
 
         /// <summary>Wall 100/101 (y 0 and 6, x 10..100), wall 102/103 below (x 0 and 6, y -100..-10) and 104/105 above (y 16..100).</summary>
@@ -195,7 +195,7 @@ namespace Tests.PrideRa
             Assert.Equal(4, lines.Count);
             Assert.StartsWith("-50,0 50,0 ", lines["100"]);
             Assert.StartsWith("0,-50 0,0 ", lines["102"]);
-            Assert.StartsWith("6,-50 6,0 ", lines["103"]);
+            Assert.StartsWith("6,0 6,-50 ", lines["103"]);
         }
 
         [Fact]
@@ -207,6 +207,7 @@ namespace Tests.PrideRa
             Assert.StartsWith("-50,0 0,0 ", lines["100"]);
             Assert.Contains("6,0 50,0 wallSegment 101 96", lines.Values);
             Assert.StartsWith("0,-50 0,0 ", lines["102"]);
+            Assert.StartsWith("6,0 6,-50 ", lines["103"]);
         }
 
         [Fact]
