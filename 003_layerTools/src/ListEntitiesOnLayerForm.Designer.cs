@@ -223,6 +223,7 @@ namespace layerTools
             // 
             this.rdBtnNothing.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
             this.rdBtnNothing.AutoSize = true;
+            this.rdBtnNothing.Checked = true;
             this.rdBtnNothing.Location = new System.Drawing.Point(0, 49);
             this.rdBtnNothing.Name = "rdBtnNothing";
             this.rdBtnNothing.Size = new System.Drawing.Size(119, 17);

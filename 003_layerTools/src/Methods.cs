@@ -334,7 +334,7 @@ using (Transaction tr = db.TransactionManager.StartTransaction()) {
             {
                 ObjectId[] entList = pResult.Value.GetObjectIds();
                 foreach (ObjectId objId in entList) {
-                    Entity en = (Entity)trans.GetObject(objId, OpenMode.ForWrite);
+                    Entity en = (Entity)trans.GetObject(objId, OpenMode.ForWrite, false, true);
                     if (!en.Visible)
                         en.Visible = true;
                 }
@@ -1350,7 +1350,7 @@ using (Transaction tr = db.TransactionManager.StartTransaction()) {
                 foreach (ObjectId id in btr)
                 {
                     Entity ent = (Entity)trans.GetObject(id,
-                      OpenMode.ForWrite);
+                      OpenMode.ForWrite, false, true);
                     // Only an exact, case-sensitive name match is moved. The target layer name
                     // must already exist in the drawing for the assignment to succeed.
                     if (ent.Layer == layerToBeMerged)

@@ -77,15 +77,16 @@ namespace Tests.layerTools
         }
 
         [Theory]
-        [InlineData("layersAllOn", "0, BASE|GRID, DOORS frozen, FRAME locked, NOTES, WALLS")]
-        [InlineData("layersAllOff", "0, BASE|GRID off, DOORS off frozen, FRAME off locked, NOTES off, WALLS off | 1F4 hidden")]
-        [InlineData("layersAllThaw", "0, BASE|GRID, DOORS, FRAME locked, NOTES, WALLS off")]
-        [InlineData("layersAllFreeze", "0, BASE|GRID frozen, DOORS frozen, FRAME frozen locked, NOTES frozen, WALLS off frozen | 1F4 hidden")]
-        [InlineData("layersAllFreezeXref", "0, BASE|GRID frozen, DOORS frozen, FRAME locked, NOTES, WALLS off | 1F4 hidden")]
+        [InlineData("layersAllOn", "0, BASE|GRID, DOORS frozen, FRAME locked, NOTES locked, WALLS")]
+        [InlineData("layersAllOff", "0, BASE|GRID off, DOORS off frozen, FRAME off locked, NOTES off locked, WALLS off | 1F4 hidden")]
+        [InlineData("layersAllThaw", "0, BASE|GRID, DOORS, FRAME locked, NOTES locked, WALLS off")]
+        [InlineData("layersAllFreeze", "0, BASE|GRID frozen, DOORS frozen, FRAME frozen locked, NOTES frozen locked, WALLS off frozen | 1F4 hidden")]
+        [InlineData("layersAllFreezeXref", "0, BASE|GRID frozen, DOORS frozen, FRAME locked, NOTES locked, WALLS off | 1F4 hidden")]
         [InlineData("layersAllUnlock", "0, BASE|GRID, DOORS frozen, FRAME, NOTES, WALLS off | 1F4 hidden")]
         public void LayersAllCommandsSetEveryLayerButTheCurrentOne(string command, string expected)
         {
-            Acad.Run(Drawing("states.dxf", "WALLS off", "DOORS frozen", "FRAME locked"), command + "\n");
+            // The circle on the locked NOTES layer does not stop the hidden line from being shown.
+            Acad.Run(Drawing("states.dxf", "WALLS off", "DOORS frozen", "FRAME locked", "NOTES locked"), command + "\n");
             Assert.Equal(expected, States());
         }
 
@@ -207,6 +208,15 @@ namespace Tests.layerTools
         }
 
         [Fact]
+        public void ListEntitiesOnLayerDoesNothingMoreUnlessAskedTo()
+        {
+            SetReg();
+            Acad.Run(Drawing("default.dxf"), "listEntitiesOnLayer\n", f => Acad.Find<Button>(f, "btnOK").PerformClick());
+            Assert.Equal(new[] { "1", "0" }, new[] { Reg("rdBtnNothing"), Reg("rdBtnErase") });
+            Assert.False(Get<Entity>(0x1F4).IsErased);
+        }
+
+        [Fact]
         public void ListEntitiesOnLayerSummarisesErasesPurgesAndKeepsTheSettings()
         {
             SetReg();
@@ -236,7 +246,7 @@ namespace Tests.layerTools
             SetReg("chkBxEntityCount", "1", "chkBxLayerOn", "1", "rdBtnNothing", "1", "previousSelected", "FRAME,");
             string selected = null, isolated = null, mergeTargets = null;
             bool mergeEnabled = false;
-            Acad.Run(Drawing("merge.dxf"), "listEntitiesOnLayer\n",
+            Acad.Run(Drawing("merge.dxf", "NOTES locked"), "listEntitiesOnLayer\n",
                 f =>
                 {
                     var list = Acad.Find<ListBox>(f, "lstBxLayers");
