@@ -98,13 +98,13 @@ namespace LanleVel
                                     }
 
                                     // The nested reference is replaced by one to its copy at the
-                                    // same position and rotation; scale is not carried over. The
-                                    // original child is then erased from the cloned definition,
+                                    // same position, rotation and scale. The original child is then erased from the cloned definition,
                                     // not from the source block.
                                     BlockReference acBlkRefChild=new  BlockReference(blChild.Position, clonedBlockDefChild.ObjectId);
                                     clonedBlockDef.AppendEntity (acBlkRefChild);
                                     tr.AddNewlyCreatedDBObject(acBlkRefChild, true);
                                     acBlkRefChild.Rotation = blChild.Rotation;
+                                    acBlkRefChild.ScaleFactors = blChild.ScaleFactors;
                                     // Erasing here changes the definition being walked, so ids3
                                     // was taken as a fixed list before the loop.
                                     blChild.Erase();
@@ -117,12 +117,13 @@ namespace LanleVel
 
                              BlockTableRecord clonedBlockDef0 = (BlockTableRecord)tr.GetObject(acBlkTbl[ cloneName], OpenMode.ForRead);
                              BlockTableRecord acBlkTblRec =(BlockTableRecord)tr.GetObject(db.CurrentSpaceId,OpenMode.ForWrite);
-                             // The new reference copies position and rotation only; scale factors
-                             // and layer of the original are not copied.
+                             // The new reference copies position, rotation and scale factors; the
+                             // layer of the original is not copied.
                              BlockReference acBlkRef = new BlockReference(blr.Position, clonedBlockDef0.ObjectId);
                              acBlkTblRec.AppendEntity(acBlkRef);
                              tr.AddNewlyCreatedDBObject(acBlkRef, true);
                              acBlkRef.Rotation = blr.Rotation;
+                             acBlkRef.ScaleFactors = blr.ScaleFactors;
 
                          }
                     }
@@ -232,9 +233,8 @@ namespace LanleVel
             BlockTableRecord originalBlockDef = (BlockTableRecord)tr.GetObject(blockToBeCloned.BlockTableRecord, OpenMode.ForRead);
             BlockTableRecord clonedBlockDef = new BlockTableRecord();
             clonedBlockDef.Name = cloneName;
-            // The copy keeps entity coordinates unchanged but uses origin 0,0,0, so a source block
-            // with a different base point is placed offset by that base point.
-            clonedBlockDef.Origin = new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0);
+            // The copy keeps entity coordinates and the source's base point.
+            clonedBlockDef.Origin = originalBlockDef.Origin;
             acBlkTbl.Add(clonedBlockDef);
             tr.AddNewlyCreatedDBObject(clonedBlockDef, true);
             ObjectIdCollection ids = new ObjectIdCollection();

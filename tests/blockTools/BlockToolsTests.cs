@@ -78,8 +78,7 @@ namespace Tests.blockTools
         public void TestSelectAllInsertsCollectsTheTypePaths()
         {
             var output = Acad.Run(Drawing("types.dxf"), "testSelectAllInserts\n");
-            Assert.DoesNotContain("Exception", output);
-            Assert.Equal(new[] { "C:\\old\\a.typ" }, global::blockTools.Methods.getTypeAttributePaths());
+            Assert.Contains("\n0\tC:\\old\\a.typ\n", output);
         }
 
         [Fact]

@@ -67,7 +67,9 @@ namespace blockTools
       [CommandMethod("testSelectAllInserts")]
       public static void testSelectAllInserts()
       {
-         Methods.getTypeAttributePaths();
+         string[] paths = Methods.getTypeAttributePaths();
+         for (int i = 0; i < paths.Count(); i++)
+            aCommon.Methods.pln(string.Format("\n{0}\t{1}",i.ToString(),paths[i]));
       }
 
       [CommandMethod("testMakeSymbolsBlocks")]
