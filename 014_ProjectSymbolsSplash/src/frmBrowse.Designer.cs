@@ -201,7 +201,6 @@ namespace ProjectSymbolsSplash
             // 
             // Button1
             // 
-            this._Button1.DialogResult = System.Windows.Forms.DialogResult.OK;
             this._Button1.Location = new Point(489, 168);
             this._Button1.Name = "Button1";
             this._Button1.Size = new Size(69, 23);

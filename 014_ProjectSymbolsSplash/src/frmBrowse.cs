@@ -145,9 +145,6 @@ namespace ProjectSymbolsSplash
             if(Operators.CompareString(txtCat.Text, "", false) == 0 | Operators.CompareString(txtSymCat.Text, "", false) == 0 | Operators.CompareString(txtSymMFG.Text, "", false) == 0 | Operators.CompareString(txtSymbols.Text, "", false) == 0)
             {
                 Interaction.MsgBox("Please fill in your paths.", MsgBoxStyle.OkOnly, null);
-                // Button1 carries DialogResult.OK, so the form would close after this handler;
-                // setting None keeps the dialog open until the paths are fixed.
-                this.DialogResult = DialogResult.None;
             }
             else if (System.IO.File.Exists(txtSymCat.Text + @"\PSSymbolsInstalled.ini"))
             {
@@ -155,10 +152,11 @@ namespace ProjectSymbolsSplash
                 // paths are saved without a check.
                 SavePaths();
                 Interaction.MsgBox("Please restart AutoCAD for changes to take effect.", MsgBoxStyle.Information, "ProjectSymbols for AutoCAD");
+                // Only a save closes the dialog; otherwise it stays open until the paths are fixed.
+                this.DialogResult = DialogResult.OK;
             }
             else
             {
-                this.DialogResult = DialogResult.None;
                 Interaction.MsgBox("PSSymbolsInstalled.ini not found", MsgBoxStyle.Exclamation, "ProjectSymbols for AutoCAD");
             }
         }

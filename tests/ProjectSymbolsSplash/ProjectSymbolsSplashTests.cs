@@ -101,18 +101,32 @@ namespace Tests.ProjectSymbolsSplash
         {
             var symbols = Install("01/01/2024", true);
             File.WriteAllText(SymbolsPointer, "[PSCatalogsInstalledINI]\r\nPath=" + Acad.Work + "\r\n");
-            string mfgDefault = null;
+            string mfgDefault = null, message = null;
+            Form browse = null;
             // No server runs: no connection counts as up to date, so only the no-symbols form opens.
+            // Save with an empty path first: the form stays open to be filled in.
             Acad.Run(null, "ABOUTPS\n",
                 f => f.BeginInvoke((Action)(() => Acad.Find<Button>(f, "btnBrowse").PerformClick())),
                 f =>
                 {
+                    browse = f;
                     mfgDefault = Acad.Find<TextBox>(f, "txtSymMFG").Text;
-                    Acad.Find<TextBox>(f, "txtSymCat").Text = symbols;
-                    Acad.Find<TextBox>(f, "txtSymMFG").Text = symbols + "/mfg";
+                    Acad.Find<TextBox>(f, "txtSymCat").Text = "";
                     f.BeginInvoke((Action)(() => Acad.Find<Button>(f, "Button1").PerformClick()));
                 },
+                box =>
+                {
+                    message = Acad.MessageText(box);
+                    box.Close();
+                    browse.BeginInvoke((Action)(() =>
+                    {
+                        Acad.Find<TextBox>(browse, "txtSymCat").Text = symbols;
+                        Acad.Find<TextBox>(browse, "txtSymMFG").Text = symbols + "/mfg";
+                        Acad.Find<Button>(browse, "Button1").PerformClick();
+                    }));
+                },
                 f => f.Close());
+            Assert.Equal("Please fill in your paths.", message);
             Assert.EndsWith("\\LanleVel\\Data\\MfgSupportFiles", mfgDefault);
             var ini = File.ReadAllText(SymbolsPointer);
             Assert.Contains("[PSCatalogsInstalledINI]\r\nPath=" + symbols + "\r\n", ini);
