@@ -5,7 +5,7 @@ using Autodesk.AutoCAD.Geometry;
 namespace aCommon
 {
     /// <summary>
-    /// Point helpers. Polar can also be called as an extension method: pt.Polar(angle, distance).
+    /// Point helpers. Polar and Convert2d can also be called as extension methods: pt.Polar(angle, distance).
     /// </summary>
     public static class GeomExt
     {
@@ -21,6 +21,22 @@ namespace aCommon
         public static Point3d Polar(this Point3d basePoint, double angle, double distance)
         {
             return new Point3d(basePoint.X + distance * Math.Cos(angle), basePoint.Y + distance * Math.Sin(angle), basePoint.Z);
+        }
+
+        /// <summary>
+        /// The 2D point at the distance from the base point along the angle (radians from the X axis).
+        /// </summary>
+        public static Point2d Polar(this Point2d basePoint, double angle, double distance)
+        {
+            return new Point2d(basePoint.X + distance * Math.Cos(angle), basePoint.Y + distance * Math.Sin(angle));
+        }
+
+        /// <summary>
+        /// X and Y of the point, Z dropped (its projection onto the world XY plane).
+        /// </summary>
+        public static Point2d Convert2d(this Point3d point)
+        {
+            return new Point2d(point.X, point.Y);
         }
 
         public static Point3d midPoint(Point3d point1, Point3d point2)

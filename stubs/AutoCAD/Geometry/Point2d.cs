@@ -39,10 +39,6 @@ namespace Autodesk.AutoCAD.Geometry
         public Point3d Convert3d(Vector3d normal, double elevation) =>
             Convert3d(new Plane(Point3d.Origin + normal.GetNormal() * elevation, normal));
 
-        /// <summary>The point at distance along angle (radians from the X axis).</summary>
-        public Point2d Polar(double angle, double distance) =>
-            new Point2d(X + distance * Math.Cos(angle), Y + distance * Math.Sin(angle));
-
         public double[] ToArray() => new[] { X, Y };
 
         public static Point2d operator +(Point2d p, Vector2d v) => new Point2d(p.X + v.X, p.Y + v.Y);

@@ -47,14 +47,6 @@ namespace Autodesk.AutoCAD.Geometry
             return new Point2d(d.DotProduct(cs.Xaxis), d.DotProduct(cs.Yaxis));
         }
 
-        /// <summary>X and Y, Z dropped (the projection onto the world XY plane).</summary>
-        public Point2d Convert2d() => new Point2d(X, Y);
-
-        /// <summary>The point at distance along angle (radians from the X axis, in the XY plane);
-        /// Z is kept.</summary>
-        public Point3d Polar(double angle, double distance) =>
-            new Point3d(X + distance * Math.Cos(angle), Y + distance * Math.Sin(angle), Z);
-
         public double[] ToArray() => new[] { X, Y, Z };
 
         public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
