@@ -22,7 +22,6 @@ namespace AcadHost
         static readonly List<string> loadedMenus = new List<string>();
         static bool loaded;
 
-        public static IEnumerable<string> CommandNames { get { return commands.Keys; } }
         public static IList<string> LoadedMenus { get { return loadedMenus; } }
 
         /// <summary>Opens a drawing (or a new empty one) as the active document.</summary>

@@ -104,8 +104,6 @@ namespace Autodesk.AutoCAD
             {"DYNMODE", (short)3}, {"SDI", (short)0}, {"NOMUTT", (short)0}, {"LWDISPLAY", (short)0}, {"PDMODE", (short)0}, {"POLARMODE", (short)0},
         };
 
-        /// <summary>Registers a system variable's default where the table has none.</summary>
-        public static void DefineVar(string name, object value) { if (!vars.ContainsKey(name)) vars[name] = value; }
         public static bool IsVar(string name) { return vars.ContainsKey(name) || Derived(name, out _); }
 
         static bool Derived(string name, out object value)

@@ -107,7 +107,6 @@ namespace Autodesk.AutoCAD.ApplicationServices
             var db = new Database(true, false);
             return dc.Add(new Document(db, dc.NextUntitled()));
         }
-        public static void CloseAndDiscard(this Document doc) { Application.DocumentManager.Remove(doc); }
     }
 
     public sealed partial class Document : DisposableWrapper

@@ -57,8 +57,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (index.TryGetValue(value.Key, out i)) pairs[i] = value;
             else { index[value.Key] = pairs.Count; pairs.Add(value); }
         }
-        /// <summary>True when the pair's key has been mapped.</summary>
-        public bool Lookup(IdPair value) { return index.ContainsKey(value.Key); }
         internal bool TryGet(ObjectId key, out ObjectId value)
         {
             int i;
@@ -84,7 +82,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             DxfWriteFile(fileName, version, -1);
             Filename = Path.GetFullPath(fileName);
         }
-        public void DxfOut(string fileName, int precision, DwgVersion dwgVersion) { DxfWriteFile(fileName, dwgVersion, precision); }
 
         void DxfReadFile(string fileName, string logFilename)
         {

@@ -19,7 +19,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3dCollection VertexArray { get; } = new Point3dCollection();
         /// <summary>Each face as its vertex count followed by its vertex indices.</summary>
         public Int32Collection FaceArray { get; } = new Int32Collection();
-        public int SmoothLevel { get; set; }
     }
 
     public partial class SubDMesh : Entity
@@ -32,11 +31,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public Point3dCollection Vertices { get { var c = new Point3dCollection(); foreach (var p in vertices) c.Add(p); return c; } }
         public int NumberOfVertices { get { return vertices.Count; } }
-        public int NumberOfFaces
-        {
-            get { int n = 0; for (int i = 0; i < faces.Count; i += faces[i] + 1) n++; return n; }
-        }
-        public int SmoothLevel { get { return smoothLevel; } }
 
         public void SetSubDMesh(Point3dCollection vertexArray, Int32Collection indexArray, int smoothLevel)
         {

@@ -22,8 +22,6 @@ namespace Autodesk.AutoCAD.EditorInput
 
         public Document Document { get { return doc; } }
         public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
-        public bool IsQuiescent { get { return true; } }
-        public bool IsDragging { get { return false; } }
         public event PointMonitorEventHandler PointMonitor;
 
         /// <summary>Stand-in only: the host's point monitor path — raises PointMonitor for a point, returns the tooltip text.</summary>
@@ -120,7 +118,6 @@ namespace Autodesk.AutoCAD.EditorInput
                 StandIn.Write("\nPoint or option keyword required.");
             }
         }
-        public PromptPointResult GetCorner(PromptCornerOptions o) { return GetPoint(new PromptPointOptions(o.Message)); }
 
         PromptDoubleResult GetNumber(PromptOptions o, bool allowNone, bool useDefault, double def, bool allowZero, bool allowNegative, bool fromPoint, Point3d basePoint, bool angle)
         {
@@ -301,7 +298,6 @@ namespace Autodesk.AutoCAD.EditorInput
             var pts = polygon.Cast<Point3d>().ToList();
             return Result(SpaceEntities().Where(id => Filters.Crosses((Entity)id.Target, pts)).Where(i => Filters.Match(i, filter)));
         }
-        public PromptSelectionResult SelectAtPoint(Point3d point) { return Result(EntitiesAt(point)); }
 
         public PromptSelectionResult GetSelection() { return GetSelection(new PromptSelectionOptions(), null); }
         public PromptSelectionResult GetSelection(SelectionFilter filter) { return GetSelection(new PromptSelectionOptions(), filter); }

@@ -81,12 +81,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public JigPromptAngleOptions(string message) : base(message) { }
         public double DefaultValue { get; set; }
     }
-    public partial class JigPromptDistanceOptions : JigPromptGeometryOptions
-    {
-        public JigPromptDistanceOptions() { }
-        public JigPromptDistanceOptions(string message) : base(message) { }
-        public double DefaultValue { get; set; }
-    }
 
     public partial class JigPrompts
     {
@@ -133,7 +127,6 @@ namespace Autodesk.AutoCAD.EditorInput
             return r;
         }
         public PromptDoubleResult AcquireAngle(JigPromptAngleOptions o) { return AcquireNumber(o, true, o.DefaultValue); }
-        public PromptDoubleResult AcquireDistance(JigPromptDistanceOptions o) { return AcquireNumber(o, false, o.DefaultValue); }
     }
 
     [Flags]
