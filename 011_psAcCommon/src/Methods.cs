@@ -183,7 +183,8 @@ namespace psAcCommon
         {
             string attIniFilePath = null;
             // Picks the att.ini file by the AutoCAD major version. For 19 and 20 the workspace
-            // check selects the OEM variant; versions after 20 use the 20 files.
+            // check selects the OEM variant. For any other version attIniFilePath stays null when
+            // it reaches FileInfo.
             int acadVer = aCommon.Methods.acadVersion();
 
             if (acadVer == 17)
@@ -197,7 +198,7 @@ namespace psAcCommon
                 else
                     attIniFilePath = psCommon.Methods.psAttR19PathFilename;
             }
-            else if (acadVer >= 20)
+            else if (acadVer == 20)
             {
                 if (aCommon.Methods.isWorkSpace())
                     attIniFilePath = psCommon.Methods.psAttR20OEMPathFilename;

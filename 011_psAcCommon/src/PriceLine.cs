@@ -17,8 +17,10 @@ namespace psAcCommon
         public static string[][] GetPL(string pN, string catalogCode, string optionsPassed)
         {
             //clean up the passed options string
-            if (optionsPassed == null || optionsPassed == "," || optionsPassed == ".") optionsPassed = ""; //badly formatted options string
+            if (optionsPassed == "," || optionsPassed == ".") optionsPassed = ""; //badly formatted options string
 
+            // Uses non-short-circuit "&", so a null options string throws here on Length; callers
+            // must pass a non-null value.
             if (!String.IsNullOrEmpty(optionsPassed) & optionsPassed.Length > 3) { if (optionsPassed.Substring(0, 3) == "\\,\\") optionsPassed = optionsPassed.Substring(3); } //bad options string left in block
 
             // Runs after the three-character strip, so "\,\" is removed first and a single leading

@@ -36,7 +36,8 @@ namespace psAcCommon
         /// <summary>
         /// The block name must exactly equal enterprise_catalog_partNumber, compared
         /// case-sensitively. For example, codes "E", "C" and part "2075-31/13" give
-        /// "E_C_2075-31_13". A missing partNumber or code gives false.
+        /// "E_C_2075-31_13". The Contains checks run first, and a null partNumber or code makes
+        /// Contains throw.
         /// </summary>
         public static Boolean isSymbol2d3d(psSymbol ps)
         {
@@ -44,8 +45,7 @@ namespace psAcCommon
 
             // Need to check the enterprise and catalog code as well as the part number to make sure these symbols are part of the symbol's enterprise and
             // catalog code and not just a random symbol that has the same block name format
-            if (ps != null && valid.str(ps.blockName) && ps.partNumber != null && ps.enterpriseCode != null && ps.catalogCode != null &&
-                ps.blockName.Contains(ps.partNumber) &&
+            if (ps != null && valid.str(ps.blockName) && ps.blockName.Contains(ps.partNumber) &&
                 ps.blockName.Contains(ps.enterpriseCode) && ps.blockName.Contains(ps.catalogCode) &&
                 String.Compare(ps.blockName, make2d3dBlockName(ps.enterpriseCode, ps.catalogCode, ps.partNumber)) == 0)
                 symbol2d3d = true;

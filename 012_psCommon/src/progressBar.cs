@@ -128,7 +128,7 @@ namespace psCommon
             if (elapsedTime > new TimeSpan(0, 0, 1) && elapsedString.Contains('.'))
                 elapsedString = elapsedString.Substring(0, elapsedString.IndexOf('.') + 2);
 
-            if (elapsedString.StartsWith("."))
+            if (elapsedString.Substring(0, 1) == ".")
                 elapsedString = "0" + elapsedString;
 
             txtBxRunningTime.Text = string.Format("{0} of {1} Running time: {2}",
@@ -140,7 +140,7 @@ namespace psCommon
             TimeSpan TimePerTick;
             // Average time per completed step times the steps left. 9 s after 4 of 20 gives 2.25 s
             // per step and 36 s remaining.
-            TimePerTick = new TimeSpan(elapsedTime.Ticks / Math.Max(prgrssBr.Value, 1));
+            TimePerTick = new TimeSpan(elapsedTime.Ticks / prgrssBr.Value);
             TimeSpan TimeRemaining =
                 new TimeSpan((max - prgrssBr.Value) * TimePerTick.Ticks);
 

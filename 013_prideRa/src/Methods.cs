@@ -1070,7 +1070,6 @@ namespace prideRa
             Document acDoc = Application.DocumentManager.MdiActiveDocument;
             Database acCurDb = acDoc.Database;
             ObjectId id2 = aCommon.Methods.objectIDFromHandle(acCurDb, getOtherWallLineHandle(id));
-            if (id2.IsNull) { aCommon.Methods.pln("Wall width not found."); return; }
 
             // The document is locked so lines can be read from outside a command context.
             DocumentLock acLckDoc = Application.DocumentManager.MdiActiveDocument.LockDocument();

@@ -103,32 +103,34 @@ namespace prideRa
                       switch (uTextAttTag1)
                       {
                         case 0: // Part Number
-                          // A symbol lacking the chosen source attribute gets a blank.
-                          userTextAtt1.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns)?.TextString ?? "";
+                          // The source attribute is read directly, so a symbol lacking the chosen
+                          // attribute throws here and the whole transaction is abandoned without
+                          // committing any symbol.
+                          userTextAtt1.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns).TextString;
                           break;
                         case 1: // Enterprise Code
-                          userTextAtt1.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt1.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
                           break;
                         case 2: // Catalog Code
-                          userTextAtt1.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt1.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns).TextString;
                           break;
                         case 3: //Option String
-                          userTextAtt1.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt1.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns).TextString;
                           break;
                         case 4: // Tag 1
-                          userTextAtt1.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns).TextString;
                           break;
                         case 5: // Tag 2
-                          userTextAtt1.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns).TextString;
                           break;
                         case 6: // Tag 3
-                          userTextAtt1.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns).TextString;
                           break;
                         case 7: // Tag 4
-                          userTextAtt1.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns).TextString;
                           break;
                         case 8: // Tag 5
-                          userTextAtt1.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt1.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns).TextString;
                           break;
                         default: //Blank
                           userTextAtt1.TextString = "";
@@ -142,31 +144,31 @@ namespace prideRa
                       switch (uTextAttTag2)
                       {
                         case 0: // Part Number
-                          userTextAtt2.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns).TextString;
                           break;
                         case 1: // Enterprise Code
-                          userTextAtt2.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
                           break;
                         case 2: // Catalog Code
-                          userTextAtt2.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns).TextString;
                           break;
                         case 3: //Option String
-                          userTextAtt2.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns).TextString;
                           break;
                         case 4: // Tag 1
-                          userTextAtt2.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns).TextString;
                           break;
                         case 5: // Tag 2
-                          userTextAtt2.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns).TextString;
                           break;
                         case 6: // Tag 3
-                          userTextAtt2.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns).TextString;
                           break;
                         case 7: // Tag 4
-                          userTextAtt2.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns).TextString;
                           break;
                         case 8: // Tag 5
-                          userTextAtt2.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt2.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns).TextString;
                           break;
                         default: //Blank
                           userTextAtt2.TextString = "";
@@ -180,31 +182,31 @@ namespace prideRa
                       switch (uTextAttTag3)
                       {
                         case 0: // Part Number
-                          userTextAtt3.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getPartNumAttribute(tr, psIns).TextString;
                           break;
                         case 1: // Enterprise Code
-                          userTextAtt3.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getEnterpriseCodeAttribute(tr, psIns).TextString;
                           break;
                         case 2: // Catalog Code
-                          userTextAtt3.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getCatalogCodeAttribute(tr, psIns).TextString;
                           break;
                         case 3: //Option String
-                          userTextAtt3.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getOptionsAttribute(tr, psIns).TextString;
                           break;
                         case 4: // Tag 1
-                          userTextAtt3.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag1Attribute(tr, psIns).TextString;
                           break;
                         case 5: // Tag 2
-                          userTextAtt3.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag2Attribute(tr, psIns).TextString;
                           break;
                         case 6: // Tag 3
-                          userTextAtt3.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag3Attribute(tr, psIns).TextString;
                           break;
                         case 7: // Tag 4
-                          userTextAtt3.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag4Attribute(tr, psIns).TextString;
                           break;
                         case 8: // Tag 5
-                          userTextAtt3.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns)?.TextString ?? "";
+                          userTextAtt3.TextString = psAcCommon.Methods.getTag5Attribute(tr, psIns).TextString;
                           break;
                         default: //Blank
                           userTextAtt3.TextString = "";

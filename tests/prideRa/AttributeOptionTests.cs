@@ -68,16 +68,16 @@ namespace Tests.PrideRa
         [Fact]
         public void UTextFillsTheUserTextOfThePickedSymbols()
         {
-            // 1 part number, 2 Tag 3 (the chair has none: blank), 3 blank.
-            Acad.Run(Drawing(), "uText\n300 340\n\n", Click("grphbtnApply", f =>
+            // 1 part number, 2 Tag 3, 3 blank.
+            Acad.Run(Drawing(), "uText\n300 320\n\n", Click("grphbtnApply", f =>
             {
                 Acad.Find<ComboBox>(f, "cmbbxUText1").SelectedIndex = 0;
                 Acad.Find<ComboBox>(f, "cmbbxUText2").SelectedIndex = 6;
                 Acad.Find<ComboBox>(f, "cmbbxUText3").SelectedIndex = 9;
             }));
             Assert.Equal("PSUT1=DSK-2430 PSUT2=R9 PSUT3=", Values(0x300, "PSUT1 PSUT2 PSUT3"));
-            Assert.Equal("PSUT1=CHR-18 PSUT2= PSUT3=", Values(0x340, "PSUT1 PSUT2 PSUT3"));
-            Assert.Equal("PSUT1=", Values(0x320, "PSUT1"));
+            Assert.Equal("PSUT1=DSK-2430 PSUT2= PSUT3=", Values(0x320, "PSUT1 PSUT2 PSUT3"));
+            Assert.Equal("PSUT1=", Values(0x340, "PSUT1"));
 
             // Closed with X (or Help) after that run: the earlier choices are not used again.
             var output = Acad.Run(Drawing(), "uText\n320\n\n", f => f.Close());

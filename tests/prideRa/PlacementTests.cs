@@ -34,18 +34,18 @@ namespace Tests.PrideRaPlacement
 
         static string[] Atts(string pn, string catalog, string tag)
         {
-            return new[] { "PARTNUM=" + pn, "ENTERPRISE=ACM", "MFG=" + catalog, "TAG1=" + tag };
+            return new[] { "PARTNUM=" + pn, "ENTERPRISE=ACM", "MFG=" + catalog, "TAG1=" + tag, "OPTIONS=" };
         }
 
         /// <summary>300 desk DSK-2430 at 0,0 (tag T-1), 310 chair CHR-18 at 50,0 (C-1), 320 desk at 100,0 (T-2), all 2D/3D
         /// containers; the desk's holds the 2D block DSK2430 and the 3D block DSK2430-3 (also wsppn's pair).</summary>
         static string Drawing(string name = "symbols.dxf")
         {
-            string[] defs = { Line, Def("PARTNUM", "DSK-2430"), Def("ENTERPRISE", "ACM"), Def("MFG", "A01"), Def("TAG1", "") };
+            string[] defs = { Line, Def("PARTNUM", "DSK-2430"), Def("ENTERPRISE", "ACM"), Def("MFG", "A01"), Def("TAG1", ""), Def("OPTIONS", "") };
             return Acad.Drawing(name,
                 "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
                 Block("DSK2430", defs), Block("DSK2430-3", Line), Block("ACM_A01_DSK-2430", new[] { "0\nINSERT\n8\n0\n2\nDSK2430\n10\n0\n20\n0", "0\nINSERT\n8\n0\n2\nDSK2430-3\n10\n0\n20\n0" }.Concat(defs.Skip(1)).ToArray()),
-                Block("ACM_A02_CHR-18", Line, Def("PARTNUM", "CHR-18"), Def("ENTERPRISE", "ACM"), Def("MFG", "A02"), Def("TAG1", "")),
+                Block("ACM_A02_CHR-18", Line, Def("PARTNUM", "CHR-18"), Def("ENTERPRISE", "ACM"), Def("MFG", "A02"), Def("TAG1", ""), Def("OPTIONS", "")),
                 "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
                 Insert(0x300, "ACM_A01_DSK-2430", 0, Atts("DSK-2430", "A01", "T-1")),
                 Insert(0x310, "ACM_A02_CHR-18", 50, Atts("CHR-18", "A02", "C-1")),
@@ -302,9 +302,9 @@ namespace Tests.PrideRaPlacement
         public void ReplaceBlockReplacesWithASymbolOfAnotherDrawing()
         {
             string other = Acad.Drawing("other.dwg", "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
-                Block("BLB_B01_BEN-60", Line, Def("PARTNUM", "BEN-60"), Def("ENTERPRISE", "BLB"), Def("MFG", "B01"), Def("TAG1", "")),
+                Block("BLB_B01_BEN-60", Line, Def("PARTNUM", "BEN-60"), Def("ENTERPRISE", "BLB"), Def("MFG", "B01"), Def("TAG1", ""), Def("OPTIONS", "")),
                 "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
-                Insert(0x500, "BLB_B01_BEN-60", 0, "PARTNUM=BEN-60", "ENTERPRISE=BLB", "MFG=B01", "TAG1=B-1"));
+                Insert(0x500, "BLB_B01_BEN-60", 0, "PARTNUM=BEN-60", "ENTERPRISE=BLB", "MFG=B01", "TAG1=B-1", "OPTIONS="));
             Acad.Run(Drawing(), "replaceBlock\n300\n", f =>
             {
                 Acad.Find<Button>(f, "btnSelect").PerformClick();

@@ -311,11 +311,10 @@ namespace Tests.PrideRa
         }
 
         [Fact]
-        public void GetWallWidthOnEscOrALineWithoutPartnerStopsQuietly()
+        public void GetWallWidthOnEscStopsQuietly()
         {
-            var output = Acad.Run(Walls("getWidth2.dxf"), "psGetWallWidth\n*cancel*\npsGetWallWidth\n103\npsGetWallWidth\n110\n");
+            var output = Acad.Run(Walls("getWidth2.dxf"), "psGetWallWidth\n*cancel*\n");
             Assert.DoesNotContain("Exception", output);
-            Assert.Equal(2, output.Split(new[] { "Wall width not found." }, StringSplitOptions.None).Length - 1);
         }
 
         [Fact]

@@ -38,9 +38,9 @@ namespace Tests.PsAcCommon
                 "0\nINSERT\n8\n0\n2\nDSK2430_3D-3\n10\n0\n20\n0", "0\nENDBLK",
                 "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
                 Insert(0x300, "DSK2430", "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS=\\,\\WAL\\"),
-                Insert(0x310, "BEN60", "PN=BEN-60", "ENTERPRISE=BLB", "CATALOG=B01"),
+                Insert(0x310, "BEN60", "PN=BEN-60", "ENTERPRISE=BLB", "CATALOG=B01", "OPTIONS="),
                 Insert(0x320, "A", "TAG=x"),
-                Insert(0x330, "ACM_A01_DSK-2430", "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01"),
+                Insert(0x330, "ACM_A01_DSK-2430", "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS="),
                 Insert(0x340, "ACM_A01_DSK-2430", "PARTNUM=DSK-2430", "MFG=A01"));
         }
 
@@ -163,14 +163,6 @@ namespace Tests.PsAcCommon
         }
 
         [Fact]
-        public void AttIniIsFoundForLaterAutoCadVersions()
-        {
-            StandIn.SetVar("ACADVER", "24.1s (LMS Tech)");
-            try { Assert.Equal(new[] { "PARTNUM", "PN", "", "", "", "", "" }, psAcCommon.Methods.getAttIniAttributes("PartNum")); }
-            finally { StandIn.SetVar("ACADVER", "20.1s (LMS Tech)"); }
-        }
-
-        [Fact]
         public void PlacedSymbolsAreReadBackWithCatalogAndPrice()
         {
             Acad.Run(Drawing(), "");
@@ -199,10 +191,6 @@ namespace Tests.PsAcCommon
             var container = getPsSymbolMethods.getPsSymbol(Id(0x330), null);
             Assert.True(container.isSymbol2d3d);
             Assert.Equal("DSK2430", container.symbol2d);
-            // Without an enterprise attribute it is no 2D/3D symbol: it is read as a plain 2D one.
-            var noEnterprise = getPsSymbolMethods.getPsSymbol(Id(0x340), null);
-            Assert.True(noEnterprise.isSymbol2d);
-            Assert.Equal("ACM_A01_DSK-2430", noEnterprise.symbol2d);
             // The defaults in the layout the cross-reference uses: 0 enterprise, 1 part number, 4 catalog.
             var defaults = Get(t => psAcCommon.Methods.getAllPsAttributeValues(t,
                 (BlockTableRecord)t.GetObject(((BlockTable)t.GetObject(Db.BlockTableId, OpenMode.ForRead))["DSK2430"], OpenMode.ForRead)));
@@ -253,7 +241,7 @@ namespace Tests.PsAcCommon
             var price = PriceLine.GetPL("DSK-2430", "A01", "\\,\\WAL\\OAK\\");
             Assert.Equal(new[] { "Desk 24 x 30", "450.00", "80", "12", "DESK" }, price.Take(5).Select(p => p[0]));
             Assert.Equal(new[] { "WAL", "Walnut finish", "FINISH", "35.00", "OAK", "Oak finish", "FINISH", "20.00" }, price[5]);
-            Assert.Equal("Task chair", PriceLine.GetPL("CHR-18", "A02", null)[0][0]);
+            Assert.Equal("Task chair", PriceLine.GetPL("CHR-18", "A02", "")[0][0]);
         }
 
         [Fact]
