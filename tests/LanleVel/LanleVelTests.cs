@@ -15,14 +15,13 @@ namespace Tests.LanleVel
         {
             // SYM (base point 1,0) holds a line, a point, an attribute definition and a nested CHILD at scale 3;
             // 2A0 is at scale 2. The second command finds the copies made by the first and sets the material on them again.
-            var path = Path.Combine(Acad.Work, "thruviewglass.dxf");
-            File.WriteAllText(path, "0\nSECTION\n2\nBLOCKS\n"
+            var path = Acad.Drawing("thruviewglass.dxf", "0\nSECTION\n2\nBLOCKS\n"
                 + "0\nBLOCK\n8\n0\n2\nCHILD\n10\n0\n20\n0\n30\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n1\n21\n0\n0\nENDBLK\n8\n0\n"
                 + "0\nBLOCK\n8\n0\n2\nSYM\n10\n1\n20\n0\n30\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n2\n21\n0\n0\nPOINT\n8\n0\n10\n1\n20\n1\n"
                 + "0\nATTDEF\n8\n0\n10\n0\n20\n1\n40\n0.2\n1\nx\n2\nTAG\n3\nTag\n70\n0\n0\nINSERT\n8\n0\n2\nCHILD\n10\n1\n20\n1\n30\n0\n41\n3\n42\n3\n43\n3\n0\nENDBLK\n8\n0\n"
                 + "0\nENDSEC\n0\nSECTION\n2\nENTITIES\n"
                 + "0\nINSERT\n5\n2A0\n8\n0\n2\nSYM\n10\n5\n20\n5\n30\n0\n41\n2\n42\n2\n43\n2\n50\n30\n0\nINSERT\n5\n2A1\n8\n0\n2\nSYM\n10\n15\n20\n5\n30\n0\n"
-                + "0\nENDSEC\n0\nEOF\n");
+                + "0\nENDSEC");
             var output = Acad.Run(path, "thruViewGlass\n2A0\n\nthruViewGlass\n2A1\n\n");
             Assert.DoesNotContain("Exception", output);
             var db = Acap.DocumentManager.MdiActiveDocument.Database;

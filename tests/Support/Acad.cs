@@ -135,12 +135,32 @@ namespace Tests
             return found;
         }
 
-        /// <summary>Writes a small drawing file (the stand-in's DXF subset) holding the given ENTITIES section lines.</summary>
-        public static string Drawing(string name, params string[] entityLines)
+        /// <summary>
+        /// Writes a small drawing file (the stand-in's DXF subset): the lines of its ENTITIES section, or its whole
+        /// sections when the first line opens one.
+        /// </summary>
+        public static string Drawing(string name, params string[] lines)
         {
             var path = Path.Combine(Work, name);
-            File.WriteAllText(path, "0\nSECTION\n2\nENTITIES\n" + string.Join("\n", entityLines) + "\n0\nENDSEC\n0\nEOF\n");
+            var text = string.Join("\n", lines);
+            if (!text.StartsWith("0\nSECTION")) text = "0\nSECTION\n2\nENTITIES\n" + text + "\n0\nENDSEC";
+            File.WriteAllText(path, text + "\n0\nEOF\n");
             return path;
+        }
+
+        /// <summary>An attribute definition of the tag, with its default value, for a block of the drawing.</summary>
+        public static string Def(string tag, string value = "")
+        {
+            return "0\nATTDEF\n8\n0\n10\n0\n20\n0\n40\n1\n1\n" + value + "\n2\n" + tag + "\n3\n" + tag;
+        }
+
+        /// <summary>An insert of block at handle h, point x,0, with the given TAG=value attributes (handles h+1 ...).</summary>
+        public static string Insert(int h, string block, int x, params string[] attributes)
+        {
+            return string.Join("\n", new[] { "0\nINSERT\n5\n" + h.ToString("X") + "\n8\n0\n66\n1\n2\n" + block + "\n10\n" + x + "\n20\n0" }
+                .Concat(attributes.Select((a, i) => "0\nATTRIB\n5\n" + (h + 1 + i).ToString("X") + "\n8\n0\n10\n" + x + "\n20\n0\n40\n1\n1\n"
+                    + a.Substring(a.IndexOf('=') + 1) + "\n2\n" + a.Substring(0, a.IndexOf('='))))
+                .Concat(new[] { "0\nSEQEND\n5\n" + (h + 1 + attributes.Length).ToString("X") + "\n8\n0" }));
         }
     }
 }

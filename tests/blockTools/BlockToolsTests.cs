@@ -17,7 +17,7 @@ namespace Tests.blockTools
         /// 220 of ARROW on the locked layer PLAN.</summary>
         static string Drawing(string name)
         {
-            var dxf = string.Join("\n",
+            return Acad.Drawing(name,
                 "0\nSECTION\n2\nTABLES\n0\nLAYER\n2\nPLAN\n70\n4\n62\n3\n0\nENDSEC",
                 "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nDOOR\n10\n0\n20\n0", "0\nLINE\n8\n0\n10\n0\n20\n0\n11\n3\n21\n0",
                 "0\nATTDEF\n8\n0\n10\n0\n20\n1\n40\n0.5\n1\nC:\\old\\a.typ\n2\nTYPE\n3\nType\n0\nENDBLK",
@@ -28,10 +28,7 @@ namespace Tests.blockTools
                 "0\nSECTION\n2\nENTITIES\n0\nLINE\n5\n1F0\n8\n0\n10\n0\n20\n0\n11\n10\n21\n0",
                 "0\nINSERT\n5\n200\n8\n0\n66\n1\n2\nDOOR\n10\n20\n20\n50", "0\nATTRIB\n5\n201\n8\n0\n10\n20\n20\n51\n40\n0.5\n1\nC:\\old\\a.typ\n2\nTYPE",
                 "0\nSEQEND\n5\n202\n8\n0", "0\nINSERT\n5\n210\n8\n0\n2\nWIN\n10\n5\n20\n5", "0\nINSERT\n5\n220\n8\nPLAN\n2\nARROW\n10\n4\n20\n4",
-                "0\nENDSEC\n0\nEOF\n");
-            var path = Path.Combine(Acad.Work, name);
-            File.WriteAllText(path, dxf);
-            return path;
+                "0\nENDSEC");
         }
 
         static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }

@@ -22,16 +22,13 @@ namespace Tests.dictionaryTools
         /// dictionary rather than an Xrecord.</summary>
         static string Drawing(string name, bool testDictionary = false)
         {
-            var dxf = string.Join("\n",
+            return Acad.Drawing(name,
                 "0\nSECTION\n2\nTABLES\n0\nTABLE\n2\nBLOCK_RECORD\n0\nBLOCK_RECORD\n5\n30\n102\n{ACAD_XDICTIONARY\n360\n40\n102\n}\n2\nDOOR\n0\nENDTAB\n0\nENDSEC",
                 "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nDOOR\n10\n0\n20\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n3\n21\n0\n0\nENDBLK\n0\nENDSEC",
                 "0\nSECTION\n2\nENTITIES\n0\nLINE\n5\n1F0\n8\n0\n10\n0\n20\n0\n11\n10\n21\n0\n0\nLINE\n5\n1F1\n8\n0\n10\n0\n20\n5\n11\n10\n21\n5\n0\nENDSEC",
                 "0\nSECTION\n2\nOBJECTS\n0\nDICTIONARY\n5\nC" + (testDictionary ? "\n3\ntest\n350\n50" : ""),
                 (testDictionary ? "0\nDICTIONARY\n5\n50\n330\nC\n" : "") + "0\nDICTIONARY\n5\n40\n330\n30\n3\nNOTE\n350\n41",
-                "0\nXRECORD\n5\n41\n330\n40\n100\nAcDbXrecord\n280\n1\n1\ndoor note\n0\nENDSEC\n0\nEOF\n");
-            var path = Path.Combine(Acad.Work, name);
-            File.WriteAllText(path, dxf);
-            return path;
+                "0\nXRECORD\n5\n41\n330\n40\n100\nAcDbXrecord\n280\n1\n1\ndoor note\n0\nENDSEC");
         }
 
         /// <summary>Runs the store lines on a new drawing, saves it, opens the saved drawing and runs the read lines.</summary>

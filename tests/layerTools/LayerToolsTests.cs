@@ -22,7 +22,7 @@ namespace Tests.layerTools
                 "0\nLAYER\n2\n" + n + "\n70\n" + ((states.Contains(n + " frozen") ? 1 : 0) | (states.Contains(n + " locked") ? 4 : 0))
                 + "\n62\n" + (states.Contains(n + " off") ? -color : color);
             Func<string, string, string> line = (handle, rest) => "0\nLINE\n5\n" + handle + "\n8\n" + rest;
-            var dxf = string.Join("\n",
+            return Acad.Drawing(name,
                 "0\nSECTION\n2\nTABLES", layer("BASE|GRID", 8), layer("DOORS", 3), layer("FRAME", 4), layer("NOTES", 2), layer("WALLS", 1), "0\nENDSEC",
                 "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nDOOR\n10\n0\n20\n0", "0\nLINE\n8\nFRAME\n10\n0\n20\n0\n11\n3\n21\n0",
                 "0\nATTDEF\n8\n0\n10\n0\n20\n1\n40\n0.5\n1\nD1\n2\nTAG\n3\nDoor tag\n0\nENDBLK\n0\nENDSEC",
@@ -30,10 +30,7 @@ namespace Tests.layerTools
                 "0\nCIRCLE\n5\n1F2\n8\nNOTES\n10\n50\n20\n15\n40\n2", line("1F3", "BASE|GRID\n10\n0\n20\n10\n11\n10\n21\n10"),
                 line("1F4", "0\n60\n1\n10\n0\n20\n20\n11\n10\n21\n20"),
                 "0\nINSERT\n5\n200\n8\nDOORS\n66\n1\n2\nDOOR\n10\n20\n20\n50", "0\nATTRIB\n5\n201\n8\nDOORS\n10\n20\n20\n51\n40\n0.5\n1\nD7\n2\nTAG",
-                "0\nSEQEND\n5\n202\n8\nDOORS", "0\nENDSEC\n0\nEOF\n");
-            var path = Path.Combine(Acad.Work, name);
-            File.WriteAllText(path, dxf);
-            return path;
+                "0\nSEQEND\n5\n202\n8\nDOORS", "0\nENDSEC");
         }
 
         static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }

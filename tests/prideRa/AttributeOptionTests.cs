@@ -13,16 +13,6 @@ namespace Tests.PrideRa
     // optionCopy, optionCopyClearRegistry, optionView and psAttributeModifier.
     public class AttributeOptionTests
     {
-        static string Def(string tag) { return "0\nATTDEF\n8\n0\n10\n0\n20\n0\n40\n1\n1\n\n2\n" + tag + "\n3\n" + tag; }
-
-        /// <summary>An insert of block at handle h, at x,0, with the given TAG=value attributes (handles h+1 ...).</summary>
-        static string Insert(int h, string block, int x, params string[] attributes)
-        {
-            return string.Join("\n", new[] { "0\nINSERT\n5\n" + h.ToString("X") + "\n8\n0\n66\n1\n2\n" + block + "\n10\n" + x + "\n20\n0" }
-                .Concat(attributes.Select((a, i) => "0\nATTRIB\n5\n" + (h + 1 + i).ToString("X") + "\n8\n0\n10\n" + x + "\n20\n0\n40\n1\n1\n"
-                    + a.Substring(a.IndexOf('=') + 1) + "\n2\n" + a.Substring(0, a.IndexOf('='))))
-                .Concat(new[] { "0\nSEQEND\n5\n" + (h + 1 + attributes.Length).ToString("X") + "\n8\n0" }));
-        }
 
         static readonly string[] UserText = { "PSUT1=", "PSUT2=", "PSUT3=" };
 
@@ -33,12 +23,12 @@ namespace Tests.PrideRa
             const string line = "0\nLINE\n8\n0\n10\n0\n20\n0\n11\n1\n21\n0";
             return Acad.Drawing("placed.dxf",
                 "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
-                "0\nBLOCK\n2\nDSK2430\n10\n0\n20\n0", line, string.Join("\n", "PARTNUM ENTERPRISE MFG OPTIONS TAG1 TAG2 TAG3 PSUT1 PSUT2 PSUT3".Split(' ').Select(Def)), "0\nENDBLK",
-                "0\nBLOCK\n2\nCHR18\n10\n0\n20\n0", line, string.Join("\n", "PARTNUM ENTERPRISE MFG OPTIONS PSUT1 PSUT2 PSUT3".Split(' ').Select(Def)), "0\nENDBLK",
+                "0\nBLOCK\n2\nDSK2430\n10\n0\n20\n0", line, string.Join("\n", "PARTNUM ENTERPRISE MFG OPTIONS TAG1 TAG2 TAG3 PSUT1 PSUT2 PSUT3".Split(' ').Select(t => Acad.Def(t))), "0\nENDBLK",
+                "0\nBLOCK\n2\nCHR18\n10\n0\n20\n0", line, string.Join("\n", "PARTNUM ENTERPRISE MFG OPTIONS PSUT1 PSUT2 PSUT3".Split(' ').Select(t => Acad.Def(t))), "0\nENDBLK",
                 "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
-                Insert(0x300, "DSK2430", 0, new[] { "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS=\\,\\WAL\\", "TAG1=", "TAG2=R1", "TAG3=R9" }.Concat(UserText).ToArray()),
-                Insert(0x320, "DSK2430", 10, new[] { "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS=", "TAG1=", "TAG2=R2", "TAG3=" }.Concat(UserText).ToArray()),
-                Insert(0x340, "CHR18", 20, new[] { "PARTNUM=CHR-18", "ENTERPRISE=ACM", "MFG=A02", "OPTIONS=" }.Concat(UserText).ToArray()));
+                Acad.Insert(0x300, "DSK2430", 0, new[] { "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS=\\,\\WAL\\", "TAG1=", "TAG2=R1", "TAG3=R9" }.Concat(UserText).ToArray()),
+                Acad.Insert(0x320, "DSK2430", 10, new[] { "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS=", "TAG1=", "TAG2=R2", "TAG3=" }.Concat(UserText).ToArray()),
+                Acad.Insert(0x340, "CHR18", 20, new[] { "PARTNUM=CHR-18", "ENTERPRISE=ACM", "MFG=A02", "OPTIONS=" }.Concat(UserText).ToArray()));
         }
 
         static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }

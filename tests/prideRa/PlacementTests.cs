@@ -15,21 +15,11 @@ namespace Tests.PrideRaPlacement
     // 013's symbol placement commands on the data that data/setup.sh put in place (enterprise ACM active).
     public class PlacementTests
     {
-        static string Def(string tag, string value) { return "0\nATTDEF\n8\n0\n10\n0\n20\n0\n40\n1\n1\n" + value + "\n2\n" + tag + "\n3\n" + tag; }
         const string Line = "0\nLINE\n8\n0\n10\n0\n20\n0\n11\n1\n21\n0";
 
         static string Block(string name, params string[] content)
         {
             return string.Join("\n", new[] { "0\nBLOCK\n2\n" + name + "\n10\n0\n20\n0" }.Concat(content).Concat(new[] { "0\nENDBLK" }));
-        }
-
-        /// <summary>An insert of block at handle h, point x,0, with the given TAG=value attributes (handles h+1 ...).</summary>
-        static string Insert(int h, string block, int x, params string[] attributes)
-        {
-            return string.Join("\n", new[] { "0\nINSERT\n5\n" + h.ToString("X") + "\n8\n0\n66\n1\n2\n" + block + "\n10\n" + x + "\n20\n0" }
-                .Concat(attributes.Select((a, i) => "0\nATTRIB\n5\n" + (h + 1 + i).ToString("X") + "\n8\n0\n10\n" + x + "\n20\n0\n40\n1\n1\n"
-                    + a.Substring(a.IndexOf('=') + 1) + "\n2\n" + a.Substring(0, a.IndexOf('='))))
-                .Concat(new[] { "0\nSEQEND\n5\n" + (h + 1 + attributes.Length).ToString("X") + "\n8\n0" }));
         }
 
         static string[] Atts(string pn, string catalog, string tag)
@@ -41,15 +31,15 @@ namespace Tests.PrideRaPlacement
         /// containers; the desk's holds the 2D block DSK2430 and the 3D block DSK2430-3 (also wsppn's pair).</summary>
         static string Drawing(string name = "symbols.dxf")
         {
-            string[] defs = { Line, Def("PARTNUM", "DSK-2430"), Def("ENTERPRISE", "ACM"), Def("MFG", "A01"), Def("TAG1", ""), Def("OPTIONS", "") };
+            string[] defs = { Line, Acad.Def("PARTNUM", "DSK-2430"), Acad.Def("ENTERPRISE", "ACM"), Acad.Def("MFG", "A01"), Acad.Def("TAG1", ""), Acad.Def("OPTIONS", "") };
             return Acad.Drawing(name,
                 "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
                 Block("DSK2430", defs), Block("DSK2430-3", Line), Block("ACM_A01_DSK-2430", new[] { "0\nINSERT\n8\n0\n2\nDSK2430\n10\n0\n20\n0", "0\nINSERT\n8\n0\n2\nDSK2430-3\n10\n0\n20\n0" }.Concat(defs.Skip(1)).ToArray()),
-                Block("ACM_A02_CHR-18", Line, Def("PARTNUM", "CHR-18"), Def("ENTERPRISE", "ACM"), Def("MFG", "A02"), Def("TAG1", ""), Def("OPTIONS", "")),
+                Block("ACM_A02_CHR-18", Line, Acad.Def("PARTNUM", "CHR-18"), Acad.Def("ENTERPRISE", "ACM"), Acad.Def("MFG", "A02"), Acad.Def("TAG1", ""), Acad.Def("OPTIONS", "")),
                 "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
-                Insert(0x300, "ACM_A01_DSK-2430", 0, Atts("DSK-2430", "A01", "T-1")),
-                Insert(0x310, "ACM_A02_CHR-18", 50, Atts("CHR-18", "A02", "C-1")),
-                Insert(0x320, "ACM_A01_DSK-2430", 100, Atts("DSK-2430", "A01", "T-2")));
+                Acad.Insert(0x300, "ACM_A01_DSK-2430", 0, Atts("DSK-2430", "A01", "T-1")),
+                Acad.Insert(0x310, "ACM_A02_CHR-18", 50, Atts("CHR-18", "A02", "C-1")),
+                Acad.Insert(0x320, "ACM_A01_DSK-2430", 100, Atts("DSK-2430", "A01", "T-2")));
         }
 
         static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }
@@ -247,9 +237,9 @@ namespace Tests.PrideRaPlacement
         [Fact]
         public void PsUpgradeDwgTurnsOldSymbolsIntoContainers()
         {
-            string[] defs = { Line, Def("PARTNUM", ""), Def("ENTERPRISE", ""), Def("MFG", ""), Def("TAG1", "") };
+            string[] defs = { Line, Acad.Def("PARTNUM", ""), Acad.Def("ENTERPRISE", ""), Acad.Def("MFG", ""), Acad.Def("TAG1", "") };
             string old = Acad.Drawing("old.dxf", "0\nENDSEC\n0\nSECTION\n2\nBLOCKS", Block("DSK2430", defs), "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
-                Insert(0x400, "DSK2430", 30, Atts("DSK-2430", "A01", "U-1")));
+                Acad.Insert(0x400, "DSK2430", 30, Atts("DSK-2430", "A01", "U-1")));
             // It zooms to the drawing (ZOOM All); the view is put back for the tests that follow.
             object center = StandIn.GetVar("VIEWCTR"), size = StandIn.GetVar("VIEWSIZE");
             try { Acad.Run(old, "psUpgradeDwg\n400\n\n"); }
@@ -302,9 +292,9 @@ namespace Tests.PrideRaPlacement
         public void ReplaceBlockReplacesWithASymbolOfAnotherDrawing()
         {
             string other = Acad.Drawing("other.dwg", "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
-                Block("BLB_B01_BEN-60", Line, Def("PARTNUM", "BEN-60"), Def("ENTERPRISE", "BLB"), Def("MFG", "B01"), Def("TAG1", ""), Def("OPTIONS", "")),
+                Block("BLB_B01_BEN-60", Line, Acad.Def("PARTNUM", "BEN-60"), Acad.Def("ENTERPRISE", "BLB"), Acad.Def("MFG", "B01"), Acad.Def("TAG1", ""), Acad.Def("OPTIONS", "")),
                 "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
-                Insert(0x500, "BLB_B01_BEN-60", 0, "PARTNUM=BEN-60", "ENTERPRISE=BLB", "MFG=B01", "TAG1=B-1", "OPTIONS="));
+                Acad.Insert(0x500, "BLB_B01_BEN-60", 0, "PARTNUM=BEN-60", "ENTERPRISE=BLB", "MFG=B01", "TAG1=B-1", "OPTIONS="));
             Acad.Run(Drawing(), "replaceBlock\n300\n", f =>
             {
                 Acad.Find<Button>(f, "btnSelect").PerformClick();

@@ -25,13 +25,6 @@ namespace Tests.PrideRa
     {
         static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }
 
-        static string Dxf(string name, string sections)
-        {
-            var path = Path.Combine(Acad.Work, name);
-            File.WriteAllText(path, sections + "0\nEOF\n");
-            return path;
-        }
-
         /// <summary>The copies of prideRa's system-variable handler attached to the application event.</summary>
         static int ViewHandlers()
         {
@@ -63,7 +56,7 @@ namespace Tests.PrideRa
             Assert.Equal("ACM", psCommon.Methods.psActiveEnterpriseCode);
             Assert.Equal(1, ViewHandlers());
 
-            Acad.Run(Dxf("layers.dxf", "0\nSECTION\n2\nTABLES\n0\nLAYER\n2\nps2D\n70\n0\n62\n7\n0\nLAYER\n2\nps3D\n70\n1\n62\n7\n0\nENDSEC\n"), "");
+            Acad.Run(Acad.Drawing("layers.dxf", "0\nSECTION\n2\nTABLES\n0\nLAYER\n2\nps2D\n70\n0\n62\n7\n0\nLAYER\n2\nps3D\n70\n1\n62\n7\n0\nENDSEC"), "");
             Func<string> states = () =>
             {
                 using (var t = Db.TransactionManager.StartOpenCloseTransaction())
@@ -172,10 +165,10 @@ namespace Tests.PrideRa
             [Fact]
         public void ThruViewHidesTheSymbolUnderASeeThroughCopyAndRestorePutsItBack()
         {
-            var dwg = Dxf("thruview.dxf", "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nCHR\n10\n0\n20\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n10\n21\n0\n"
+            var dwg = Acad.Drawing("thruview.dxf", "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nCHR\n10\n0\n20\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n10\n21\n0\n"
                 + "0\nPOINT\n8\n0\n10\n5\n20\n5\n0\nATTDEF\n8\n0\n10\n0\n20\n1\n40\n0.5\n1\nX\n2\nTAG\n3\nTag\n0\nINSERT\n8\n0\n2\nSUB\n10\n1\n20\n1\n0\nENDBLK\n"
                 + "0\nBLOCK\n2\nSUB\n10\n0\n20\n0\n0\nCIRCLE\n8\n0\n10\n0\n20\n0\n40\n1\n0\nENDBLK\n0\nENDSEC\n"
-                + "0\nSECTION\n2\nENTITIES\n0\nINSERT\n5\n200\n8\n0\n2\nCHR\n10\n50\n20\n50\n50\n30\n0\nENDSEC\n");
+                + "0\nSECTION\n2\nENTITIES\n0\nINSERT\n5\n200\n8\n0\n2\nCHR\n10\n50\n20\n50\n50\n30\n0\nENDSEC");
             Acad.Run(dwg, "thruView\n200\n*cancel*\n");
             Assert.Equal("Realistic", Acap.GetSystemVariable("VSCURRENT").ToString(), true);
             using (var t = Db.TransactionManager.StartOpenCloseTransaction())

@@ -187,25 +187,16 @@ namespace Tests.PrideRa
             Assert.Equal(new[] { "-50,0 0,0", "-50,6 0,6", "0,-50 0,0", "0,6 0,50", "6,-50 6,0", "6,0 50,0", "6,6 50,6", "6,6 6,50" }, lines.OrderBy(v => v, StringComparer.Ordinal));
         }
 
-        [Fact]
-        public void WallTrimClosedTTakesTheWallToTheFace()
+        [Theory]
+        [InlineData("psWallTrimClosedT", "-50,0 50,0 ")]
+        [InlineData("psWallTrimOpenT", "-50,0 0,0 ")]
+        public void WallTrimTTakesTheWallToTheFaceAndTheOpenOneOpensIt(string command, string face)
         {
-            Acad.Run(TDrawing("closedT.dxf"), "psWallTrimClosedT\n102 103 100\n\n");
+            Acad.Run(TDrawing(command + ".dxf"), command + "\n102 103 100\n\n");
             var lines = Lines();
-            Assert.Equal(4, lines.Count);
-            Assert.StartsWith("-50,0 50,0 ", lines["100"]);
-            Assert.StartsWith("0,-50 0,0 ", lines["102"]);
-            Assert.StartsWith("6,0 6,-50 ", lines["103"]);
-        }
-
-        [Fact]
-        public void WallTrimOpenTAlsoOpensTheFace()
-        {
-            Acad.Run(TDrawing("openT.dxf"), "psWallTrimOpenT\n102 103 100\n\n");
-            var lines = Lines();
-            Assert.Equal(5, lines.Count);
-            Assert.StartsWith("-50,0 0,0 ", lines["100"]);
-            Assert.Contains("6,0 50,0 wallSegment 101 96", lines.Values);
+            Assert.StartsWith(face, lines["100"]);
+            Assert.Equal(command == "psWallTrimOpenT", lines.Values.Contains("6,0 50,0 wallSegment 101 96"));
+            Assert.Equal(command == "psWallTrimOpenT" ? 5 : 4, lines.Count);
             Assert.StartsWith("0,-50 0,0 ", lines["102"]);
             Assert.StartsWith("6,0 6,-50 ", lines["103"]);
         }

@@ -12,16 +12,6 @@ namespace Tests.PsAcCommon
     // psAcCommon's commands, and the library calls 013 makes, on the data that data/setup.sh put in place.
     public class PsAcCommonTests
     {
-        static string Def(string tag, string value) { return "0\nATTDEF\n8\n0\n10\n0\n20\n0\n40\n1\n1\n" + value + "\n2\n" + tag + "\n3\n" + tag; }
-
-        /// <summary>An insert of block at handle h with the given TAG=value attributes (handles h+1 ...).</summary>
-        static string Insert(int h, string block, params string[] attributes)
-        {
-            return string.Join("\n", new[] { "0\nINSERT\n5\n" + h.ToString("X") + "\n8\n0\n66\n1\n2\n" + block + "\n10\n0\n20\n0" }
-                .Concat(attributes.Select((a, i) => "0\nATTRIB\n5\n" + (h + 1 + i).ToString("X") + "\n8\n0\n10\n0\n20\n0\n40\n1\n1\n"
-                    + a.Substring(a.IndexOf('=') + 1) + "\n2\n" + a.Substring(0, a.IndexOf('='))))
-                .Concat(new[] { "0\nSEQEND\n5\n" + (h + 1 + attributes.Length).ToString("X") + "\n8\n0" }));
-        }
 
         /// <summary>Symbols: 300 desk DSK-2430 of ACM (option WAL), 310 bench BEN-60 of BLB (no options), 330 the 2D/3D
         /// container ACM_A01_DSK-2430, 340 that container without enterprise; 320 an attributed insert that is no symbol.</summary>
@@ -30,18 +20,18 @@ namespace Tests.PsAcCommon
             const string line = "0\nLINE\n8\n0\n10\n0\n20\n0\n11\n1\n21\n0";
             return Acad.Drawing("symbols.dxf",
                 "0\nENDSEC\n0\nSECTION\n2\nBLOCKS",
-                "0\nBLOCK\n2\nDSK2430\n10\n0\n20\n0", line, Def("PARTNUM", "DSK-2430"), Def("ENTERPRISE", "ACM"), Def("MFG", "A01"), "0\nENDBLK",
+                "0\nBLOCK\n2\nDSK2430\n10\n0\n20\n0", line, Acad.Def("PARTNUM", "DSK-2430"), Acad.Def("ENTERPRISE", "ACM"), Acad.Def("MFG", "A01"), "0\nENDBLK",
                 "0\nBLOCK\n2\nDSK2430_3D-3\n10\n0\n20\n0", line, "0\nENDBLK",
                 "0\nBLOCK\n2\nBEN60\n10\n0\n20\n0", line, "0\nENDBLK",
-                "0\nBLOCK\n2\nA\n10\n0\n20\n0", Def("TAG", "x"), "0\nENDBLK",
+                "0\nBLOCK\n2\nA\n10\n0\n20\n0", Acad.Def("TAG", "x"), "0\nENDBLK",
                 "0\nBLOCK\n2\nACM_A01_DSK-2430\n10\n0\n20\n0", "0\nINSERT\n8\n0\n2\nDSK2430\n10\n0\n20\n0",
                 "0\nINSERT\n8\n0\n2\nDSK2430_3D-3\n10\n0\n20\n0", "0\nENDBLK",
                 "0\nENDSEC\n0\nSECTION\n2\nENTITIES",
-                Insert(0x300, "DSK2430", "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS=\\,\\WAL\\"),
-                Insert(0x310, "BEN60", "PN=BEN-60", "ENTERPRISE=BLB", "CATALOG=B01", "OPTIONS="),
-                Insert(0x320, "A", "TAG=x"),
-                Insert(0x330, "ACM_A01_DSK-2430", "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS="),
-                Insert(0x340, "ACM_A01_DSK-2430", "PARTNUM=DSK-2430", "MFG=A01"));
+                Acad.Insert(0x300, "DSK2430", 0, "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS=\\,\\WAL\\"),
+                Acad.Insert(0x310, "BEN60", 0, "PN=BEN-60", "ENTERPRISE=BLB", "CATALOG=B01", "OPTIONS="),
+                Acad.Insert(0x320, "A", 0, "TAG=x"),
+                Acad.Insert(0x330, "ACM_A01_DSK-2430", 0, "PARTNUM=DSK-2430", "ENTERPRISE=ACM", "MFG=A01", "OPTIONS="),
+                Acad.Insert(0x340, "ACM_A01_DSK-2430", 0, "PARTNUM=DSK-2430", "MFG=A01"));
         }
 
         static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }

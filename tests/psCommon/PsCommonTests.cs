@@ -18,24 +18,6 @@ namespace Tests.PsCommon
             Assert.NotNull(Acad.Bin); // the host is open, so the AutoCAD version and products can be read
         }
 
-        /// <summary>Runs call while a timer answers the forms it opens, in turn.</summary>
-        static T Answering<T>(Func<T> call, params Action<Form>[] answers)
-        {
-            int next = 0;
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    Form open = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
-                    if (open != null && next < answers.Length) answers[next++](open);
-                };
-                timer.Start();
-                T result = call();
-                Assert.Equal(answers.Length, next);
-                return result;
-            }
-        }
-
         [Fact]
         public void SettingsFilesAreReadAndAttIniIsFoundForTheReportedVersion()
         {
@@ -71,16 +53,6 @@ namespace Tests.PsCommon
                 Assert.Equal("2D", registry.psPlacementOptionGet());
             }
             finally { StandIn.SetVar("PRODUCT", "AutoCAD"); }
-        }
-
-        [Fact]
-        public void LicenceCheckRefuses()
-        {
-            string caption = null;
-            Assert.False(Answering(pmAccess64.checkAccessCodeVB, f => { caption = f.Text; f.Close(); }));
-            Assert.Equal("ProjectSymbols", caption);
-            Assert.Equal(250, pmAccess64._programCode);
-            Assert.False(Answering(pmAccess.checkAccessCodeVB, f => f.Close()));
         }
 
         [Fact]

@@ -15,9 +15,7 @@ namespace Tests.replaceDE
         /// <summary>A drawing with block definitions (BLOCKS) and model-space entities (ENTITIES).</summary>
         static string Drawing(string name, string blocks, string entities)
         {
-            var path = Path.Combine(Acad.Work, name);
-            File.WriteAllText(path, "0\nSECTION\n2\nBLOCKS\n" + blocks + "0\nENDSEC\n0\nSECTION\n2\nENTITIES\n" + entities + "0\nENDSEC\n0\nEOF\n");
-            return path;
+            return Acad.Drawing(name, "0\nSECTION\n2\nBLOCKS\n" + blocks + "0\nENDSEC\n0\nSECTION\n2\nENTITIES\n" + entities + "0\nENDSEC");
         }
         static string Block(string name, params string[] tags)
         {

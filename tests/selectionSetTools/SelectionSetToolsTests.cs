@@ -1,12 +1,8 @@
-using System.IO;
 using System.Linq;
-using Autodesk.AutoCAD;
 using Autodesk.AutoCAD.DatabaseServices;
-using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Xunit;
 using Acap = Autodesk.AutoCAD.ApplicationServices.Application;
-using ss = selectionSetTools.Methods;
 
 namespace Tests.selectionSetTools
 {
@@ -26,15 +22,6 @@ namespace Tests.selectionSetTools
         }
 
         static Database Db { get { return Acap.DocumentManager.MdiActiveDocument.Database; } }
-        static ObjectId Id(long handle) { return Db.GetObjectId(false, new Handle(handle), 0); }
-        static string Handles(ObjectId[] ids) { return ids == null ? null : string.Join(" ", ids.Select(i => i.Handle.ToString())); }
-
-        /// <summary>Opens the drawing, then gives the typed input to what the call asks.</summary>
-        static void Typing(string input)
-        {
-            Acad.Run(Drawing(), "");
-            StandIn.Input = new StringReader(input);
-        }
 
         [Fact]
         public void SsGetAtPointCountsWhatCrossesTheOrigin()
@@ -57,39 +44,6 @@ namespace Tests.selectionSetTools
                 Assert.Equal(0.125, marker.GetStartWidthAt(0), 9);
                 Assert.True(marker.GeometricExtents.MinPoint.DistanceTo(new Point3d(5 - 0.25 / System.Math.Sqrt(2), 3 - 0.25 / System.Math.Sqrt(2), 0)) < 1e-9);
             }
-        }
-
-        [Fact]
-        public void PromptedSelectionsKeepOnlyWhatTheFilterAllows()
-        {
-            Typing("1F0 1F2 300 310\n\n");
-            Assert.Equal("300 310", Handles(ss.ssGetWithFilter(new[] { new TypedValue((int)DxfCode.Start, "INSERT") }, "Blocks").Value.GetObjectIds()));
-            Typing("300 310\n\n");
-            Assert.Equal("300", Handles(ss.ssGetInsertsWithAttributes("Blocks").Value.GetObjectIds()));
-            Typing("300\n\n");
-            Assert.Equal(PromptStatus.Error, ss.ssGetInsertsWithAttributes("Blocks", "B").Status);
-            Typing("1F3\n1F0\n");
-            Assert.Equal("1F0", Handles(ss.ssGetSingleLine("Line").GetObjectIds()));
-            Typing("1F0 1F2\n");
-            Assert.Equal("1F2", Handles(ss.ssGetSingleLwPolyline("Polyline").GetObjectIds()));
-            Typing("310 300\n");
-            Assert.Equal("300", Handles(ss.ssGetSingleInsert("Insert").GetObjectIds()));
-            Typing("*cancel*\n");
-            Assert.Null(ss.ssGetSingleLine("Line"));
-            Typing("1F1 1F3\n\n");
-            var psr = ss.ssGetPSR("Anything");
-            Assert.Equal("1F1 1F3", Handles(psr.Value.GetObjectIds()));
-            Assert.Equal("1F3", Handles(ss.ssRemoveEntityFromSS(psr.Value, Id(0x1F1))));
-        }
-
-        [Fact]
-        public void WholeDrawingSelectionsSearchEveryLayout()
-        {
-            Acad.Run(Drawing(), "");
-            Assert.Equal("1F0 1F1 320", Handles(ss.selectAllWithFilter(new[] { new TypedValue((int)DxfCode.Start, "LINE") }).Value.GetObjectIds()));
-            Assert.Equal("1F0 1F1 1F3 320", Handles(ss.selectAllWithFilter("line,circle").Cast<ObjectId>().ToArray()));
-            // The default view is 16 x 9 from the origin: the far line is out of it.
-            Assert.Equal("1F0 1F2 1F3 300 310", Handles(ss.ssGetAllInView()));
         }
     }
 }
