@@ -7,7 +7,8 @@ namespace aCommon.Forms
     /// Asks for a distance only, offering the saved distances (newest first). OK with a valid
     /// distance sets passBackString to the distance as typed (e.g. "10'-6\"" or "126.5"), which a
     /// LISP caller hands to a distance prompt or as a direct distance; it is saved at the front of
-    /// the list. An empty or unreadable entry keeps the dialog open with a message.
+    /// the list. An empty or unreadable entry keeps the dialog open with a message. distanceInputForm
+    /// adds an angle row to this dialog.
     /// </summary>
     public class inputForm : System.Windows.Forms.Form
     {
@@ -20,9 +21,9 @@ namespace aCommon.Forms
 
         private Label lblDistance;
         private ComboBox cmbDistance;
-        private Label lblMessage;
-        private Button btnOK;
-        private Button btnCancel;
+        protected Label lblMessage;
+        protected Button btnOK;
+        protected Button btnCancel;
         private System.ComponentModel.IContainer components = null;
 
         public inputForm(string[] distances)
@@ -49,21 +50,31 @@ namespace aCommon.Forms
 
             if (error != null)
             {
-                showMessage(error);
+                showMessage(error, cmbDistance);
                 return;
             }
+            string back = passBack(distance);
+            if (back == null) return;
 
             savedInputs.saveFirst(DistanceInput.distanceRegistryName, distance, savedDistances);
 
-            passBackString = distance;
+            passBackString = back;
             this.DialogResult = DialogResult.OK;
         }
 
-        private void showMessage(string message)
+        /// <summary>
+        /// The text that OK hands back for a valid distance, or null to keep the dialog open.
+        /// </summary>
+        protected virtual string passBack(string distance)
+        {
+            return distance;
+        }
+
+        protected void showMessage(string message, ComboBox control)
         {
             lblMessage.Text = message;
-            cmbDistance.Focus();
-            cmbDistance.SelectAll();
+            control.Focus();
+            control.SelectAll();
         }
 
         protected override void Dispose(bool disposing)
