@@ -43,17 +43,13 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public double Height { get { return height; } set { AssertWriteEnabled(); height = value; } }
         public double Rotation { get { return rotation; } set { AssertWriteEnabled(); rotation = value; } }
         public double WidthFactor { get { return widthFactor; } set { AssertWriteEnabled(); widthFactor = value; } }
-        public double Oblique { get { return oblique; } set { AssertWriteEnabled(); oblique = value; } }
         public ObjectId TextStyleId { get { return textStyleId.IsValid ? textStyleId : (db?.Textstyle ?? ObjectId.Null); } set { AssertWriteEnabled(); textStyleId = value; } }
         public string TextStyleName { get { return (TextStyleId.Target as SymbolTableRecord)?.name ?? "Standard"; } }
-        public TextHorizontalMode HorizontalMode { get { return hMode; } set { AssertWriteEnabled(); hMode = value; } }
-        public TextVerticalMode VerticalMode { get { return vMode; } set { AssertWriteEnabled(); vMode = value; } }
         public AttachmentPoint Justify
         {
             get { return JustifyOf(hMode, vMode); }
             set { AssertWriteEnabled(); SplitJustify(value, out hMode, out vMode); }
         }
-        public bool IsDefaultAlignment { get { return hMode == TextHorizontalMode.TextLeft && vMode == TextVerticalMode.TextBase; } }
         public double Thickness { get; set; }
         public Vector3d Normal { get; set; } = Vector3d.ZAxis;
         public void AdjustAlignment(Database alignmentDb) { }
@@ -148,10 +144,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string Prompt { get { return prompt; } set { AssertWriteEnabled(); prompt = value; } }
         public bool Constant { get { return constant; } set { AssertWriteEnabled(); constant = value; } }
         public bool Invisible { get { return invisible; } set { AssertWriteEnabled(); invisible = value; } }
-        public bool Verifiable { get { return verifiable; } set { AssertWriteEnabled(); verifiable = value; } }
-        public bool Preset { get { return preset; } set { AssertWriteEnabled(); preset = value; } }
         public bool LockPositionInBlock { get { return lockPosition; } set { AssertWriteEnabled(); lockPosition = value; } }
-        public bool IsMTextAttributeDefinition { get { return false; } }
     }
 
     public partial class AttributeReference : DBText
@@ -162,7 +155,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public AttributeReference(Point3d position, string text, string tag, ObjectId style) { this.position = position; textString = text ?? ""; this.tag = tag; textStyleId = style; }
         public string Tag { get { return tag; } set { AssertWriteEnabled(); tag = value; } }
         public bool Invisible { get { return invisible; } set { AssertWriteEnabled(); invisible = value; } }
-        public bool IsConstant { get { return constant; } }
         public bool LockPositionInBlock { get { return lockPosition; } set { lockPosition = value; } }
         public bool IsMTextAttribute { get { return false; } }
 
@@ -212,7 +204,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Position { get { return position; } set { AssertWriteEnabled(); position = value; } }
         public ObjectId BlockTableRecord { get { return blockTableRecord; } set { AssertWriteEnabled(); blockTableRecord = value; } }
         public ObjectId DynamicBlockTableRecord { get { return blockTableRecord; } }
-        public ObjectId AnonymousBlockTableRecord { get { return ObjectId.Null; } }
         public string Name { get { return (blockTableRecord.Target as SymbolTableRecord)?.name ?? blockName ?? ""; } }
         public double Rotation { get { return rotation; } set { AssertWriteEnabled(); rotation = value; } }
         public Scale3d ScaleFactors { get { return scale; } set { AssertWriteEnabled(); scale = value; } }
@@ -298,7 +289,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 if (e.xdata != null)
                     e.xdata = new ResultBuffer(e.xdata.AsArray().Select(v => v.TypeCode == (short)DxfCode.ExtendedDataHandle && map.TryGetValue(Convert.ToString(v.Value), out to) ? new TypedValue(v.TypeCode, to) : v).ToArray());
         }
-        public void ResetBlock() { }
     }
 
     public partial class DynamicBlockReferenceProperty : RXObject
@@ -323,7 +313,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public DBDictionaryEntry(string key, ObjectId value) { Key = key; Value = value; }
         public string Key { get; }
         public ObjectId Value { get; }
-        public ObjectId m_value { get { return Value; } }
     }
 
     public sealed partial class DbDictionaryEnumerator : IEnumerator<DBDictionaryEntry>, IDictionaryEnumerator
@@ -390,7 +379,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             get { return data == null ? null : new ResultBuffer(data.AsArray()); }
             set { AssertWriteEnabled(); data = value == null ? null : new ResultBuffer(value.AsArray()); }
         }
-        public bool XlateReferences { get; set; }
     }
 
     public partial class Material : DBObject

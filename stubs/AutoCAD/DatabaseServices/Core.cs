@@ -35,13 +35,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool IsValid { get { return Target != null; } }
         public bool IsErased { get { return Target != null && Target.IsErased; } }
         public bool IsEffectivelyErased { get { return Target != null && (Target.IsErased || (Target.OwnerId.IsValid && Target.OwnerId.IsEffectivelyErased)); } }
-        public bool IsResident { get { return Target != null; } }
         public Handle Handle { get { return Target == null ? new Handle(0) : Target.Handle; } }
         public Database Database { get { return Target?.Database; } }
         public Database OriginalDatabase { get { return Target?.Database; } }
         public RXClass ObjectClass { get { return Target == null ? null : RXClass.GetClass(Target.GetType()); } }
-        public IntPtr OldIdPtr { get { return new IntPtr(Handle.Value); } }
-        public long OldId { get { return Handle.Value; } }
 
         public DBObject GetObject(OpenMode mode) { return GetObject(mode, false, false); }
         public DBObject GetObject(OpenMode mode, bool openErased) { return GetObject(mode, openErased, false); }
@@ -135,12 +132,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Database Database { get { return db; } }
         public ObjectId OwnerId { get { return ownerId; } }
         public bool IsErased { get { return erased; } }
-        public bool IsNewObject { get { return db == null; } }
-        public bool IsDatabaseResident { get { return db != null; } }
         public bool IsWriteEnabled { get { return db == null || writeOpen; } }
-        public bool IsReadEnabled { get { return true; } }
         public ObjectId ExtensionDictionary { get { return extDict; } }
-        public bool IsAProxy { get { return false; } }
 
         /// <summary>Refuses a change to an object opened for read, as AutoCAD does.</summary>
         public void AssertWriteEnabled()
@@ -154,7 +147,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             var tr = db?.TransactionManager.TopTransaction;
             if (tr != null) tr.OpenForWrite(this); else writeOpen = true;
         }
-        public void DowngradeOpen() { }
         public void Erase() { Erase(true); }
         public virtual void Erase(bool erasing)
         {
@@ -266,8 +258,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return t.GetObject(id, mode, openErased, forceOpenOnLockedLayer);
         }
         public void AddNewlyCreatedDBObject(DBObject obj, bool add) { TopTransaction?.AddNewlyCreatedDBObject(obj, add); }
-        public void QueueForGraphicsFlush() { }
-        public void FlushGraphics() { }
         internal void Ended(Transaction t) { stack.Remove(t); }
     }
 

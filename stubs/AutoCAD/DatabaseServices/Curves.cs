@@ -9,8 +9,6 @@ using Autodesk.AutoCAD.Runtime;
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public enum Intersect { OnBothOperands = 0, ExtendThis = 1, ExtendArgument = 2, ExtendBoth = 3 }
-
     public abstract partial class Curve : Entity
     {
         public virtual Point3d StartPoint { get { return GetPointAtParameter(StartParam); } set { throw new Runtime.Exception(ErrorStatus.NotApplicable); } }
@@ -18,7 +16,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public virtual double StartParam { get { return 0; } }
         public abstract double EndParam { get; }
         public virtual bool Closed { get { return false; } set { } }
-        public bool IsPeriodic { get { return false; } }
         public virtual double Area { get { return 0; } }
         public virtual Vector3d Normal { get; set; } = Vector3d.ZAxis;
 
@@ -36,11 +33,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             return p;
         }
         public double GetDistAtPoint(Point3d point) { return GetDistanceAtParameter(GetParameterAtPoint(point)); }
-        public Point3d GetPointAtDist(double value)
-        {
-            if (value < -1e-10 || value > GetDistanceAtParameter(EndParam) + 1e-10) throw new Runtime.Exception(ErrorStatus.InvalidInput, "eInvalidInput");
-            return GetPointAtParameter(GetParameterAtDistance(value));
-        }
         public Point3d GetClosestPointTo(Point3d givenPoint, bool extend) { return GetPointAtParameter(ClosestParameter(givenPoint)); }
         public Point3d GetClosestPointTo(Point3d givenPoint, Vector3d direction, bool extend) { return GetClosestPointTo(givenPoint, extend); }
         public virtual Vector3d GetFirstDerivative(double value)
@@ -86,8 +78,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Circle(Point3d center, Vector3d normal, double radius) { this.center = center; Normal = normal; this.radius = radius; }
         public Point3d Center { get { return center; } set { AssertWriteEnabled(); center = value; } }
         public double Radius { get { return radius; } set { AssertWriteEnabled(); radius = value; } }
-        public double Diameter { get { return 2 * radius; } set { Radius = value / 2; } }
-        public double Circumference { get { return 2 * Math.PI * radius; } }
         public override bool Closed { get { return true; } }
         public override double Area { get { return Math.PI * radius * radius; } }
         public override double EndParam { get { return 2 * Math.PI; } }
@@ -174,9 +164,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public int NumberOfVertices { get { return vertices.Count; } }
         public override bool Closed { get { return closed; } set { AssertWriteEnabled(); closed = value; } }
         public double Elevation { get { return elevation; } set { AssertWriteEnabled(); elevation = value; } }
-        public double ConstantWidth { get { return constantWidth; } set { AssertWriteEnabled(); constantWidth = value; } }
         public bool HasBulges { get { return vertices.Any(v => v.Bulge != 0); } }
-        public bool IsOnlyLines { get { return !HasBulges; } }
         public double Length { get { return GetDistanceAtParameter(EndParam); } }
         int Segments { get { return vertices.Count == 0 ? 0 : (closed ? vertices.Count : vertices.Count - 1); } }
 
@@ -185,16 +173,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
             AssertWriteEnabled();
             vertices.Insert(index, new Vertex { Pt = pt, Bulge = bulge, StartWidth = startWidth, EndWidth = endWidth });
         }
-        public void RemoveVertexAt(int index) { AssertWriteEnabled(); vertices.RemoveAt(index); }
         public Point2d GetPoint2dAt(int index) { return vertices[index].Pt; }
         public Point3d GetPoint3dAt(int index) { var p = vertices[index].Pt; return new Point3d(p.X, p.Y, elevation); }
-        public void SetPointAt(int index, Point2d pt) { AssertWriteEnabled(); var v = vertices[index]; v.Pt = pt; vertices[index] = v; }
         public double GetBulgeAt(int index) { return vertices[index].Bulge; }
-        public void SetBulgeAt(int index, double bulge) { AssertWriteEnabled(); var v = vertices[index]; v.Bulge = bulge; vertices[index] = v; }
         public double GetStartWidthAt(int index) { return vertices[index].StartWidth; }
-        public double GetEndWidthAt(int index) { return vertices[index].EndWidth; }
-        public void SetStartWidthAt(int index, double w) { AssertWriteEnabled(); var v = vertices[index]; v.StartWidth = w; vertices[index] = v; }
-        public void SetEndWidthAt(int index, double w) { AssertWriteEnabled(); var v = vertices[index]; v.EndWidth = w; vertices[index] = v; }
 
         public SegmentType GetSegmentType(int index)
         {

@@ -62,7 +62,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public int Insunits { get; set; } = 1;
 
         public ObjectId ByLayerLinetype { get { return RecordId(LinetypeTableId, "ByLayer"); } }
-        public ObjectId ByBlockLinetype { get { return RecordId(LinetypeTableId, "ByBlock"); } }
         public ObjectId ContinuousLinetype { get { return RecordId(LinetypeTableId, "Continuous"); } }
         public ObjectId LayerZero { get { return RecordId(LayerTableId, "0"); } }
 
@@ -74,7 +73,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
             if (createIfNotFound) throw new Runtime.Exception(ErrorStatus.NotApplicable);
             return ObjectId.Null;
         }
-        public bool TryGetObjectId(Handle objHandle, out ObjectId id) { id = GetObjectId(false, objHandle, 0); return id.IsValid; }
 
         // ---- stand-in internals ----
         internal ObjectId AddObject(DBObject o, ObjectId owner)
@@ -211,8 +209,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
                 name = value;
             }
         }
-        public bool IsDependent { get { return name.Contains("|"); } }
-        public bool IsResolved { get { return true; } }
     }
 
     public partial class BlockTable : SymbolTable { }
@@ -226,9 +222,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         internal string description = "";
         internal double patternLength;
-        public string AsciiDescription { get { return description; } set { AssertWriteEnabled(); description = value; } }
         public string Comments { get { return description; } set { AssertWriteEnabled(); description = value; } }
-        public double PatternLength { get { return patternLength; } set { AssertWriteEnabled(); patternLength = value; } }
         public int NumDashes { get; set; }
     }
 
@@ -239,8 +233,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string FileName { get { return fileName; } set { AssertWriteEnabled(); fileName = value; } }
         public string BigFontFileName { get; set; } = "";
         public double TextSize { get { return textSize; } set { AssertWriteEnabled(); textSize = value; } }
-        public double XScale { get { return xScale; } set { AssertWriteEnabled(); xScale = value; } }
-        public double ObliquingAngle { get { return obliquing; } set { AssertWriteEnabled(); obliquing = value; } }
         public GraphicsInterface.FontDescriptor Font { get; set; }
         public bool IsShapeFile { get; set; }
     }
@@ -248,7 +240,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public partial class LayerTableRecord : SymbolTableRecord
     {
         internal Colors.Color color = Colors.Color.FromColorIndex(Colors.ColorMethod.ByAci, 7);
-        internal bool off, frozen, locked, plottable = true, hidden;
+        internal bool off, frozen, locked, plottable = true;
         internal ObjectId linetypeId;
         internal LineWeight lineWeight = LineWeight.ByLineWeightDefault;
         internal string description = "";
@@ -266,8 +258,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
         public bool IsLocked { get { return locked; } set { AssertWriteEnabled(); locked = value; } }
         public bool IsPlottable { get { return plottable; } set { AssertWriteEnabled(); plottable = value; } }
-        public bool IsHidden { get { return hidden; } set { AssertWriteEnabled(); hidden = value; } }
-        public bool IsUsed { get { return db != null && db.AllObjects.OfType<Entity>().Any(e => !e.erased && e.layerId == ObjectId); } }
         public ObjectId LinetypeObjectId { get { return linetypeId.IsValid ? linetypeId : (db?.ContinuousLinetype ?? ObjectId.Null); } set { AssertWriteEnabled(); linetypeId = value; } }
         public LineWeight LineWeight { get { return lineWeight; } set { AssertWriteEnabled(); lineWeight = value; } }
         public string Description { get { return description; } set { AssertWriteEnabled(); description = value; } }
@@ -300,11 +290,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public Point3d Origin { get { return origin; } set { AssertWriteEnabled(); origin = value; } }
         public string Comments { get { return comments; } set { AssertWriteEnabled(); comments = value; } }
-        public string PathName { get { return pathName; } set { AssertWriteEnabled(); pathName = value; } }
         public bool IsLayout { get { return name.StartsWith("*Model_Space", StringComparison.OrdinalIgnoreCase) || name.StartsWith("*Paper_Space", StringComparison.OrdinalIgnoreCase); } }
         public bool IsAnonymous { get { return name.StartsWith("*") && !IsLayout; } }
         public bool IsFromExternalReference { get { return !string.IsNullOrEmpty(pathName); } }
-        public bool IsFromOverlayReference { get { return false; } }
         public bool IsDynamicBlock { get { return false; } }
         public bool Explodable { get; set; } = true;
         public bool HasAttributeDefinitions { get { return entities.Any(i => !i.Target.erased && i.Target is AttributeDefinition); } }

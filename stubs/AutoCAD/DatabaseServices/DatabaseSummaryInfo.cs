@@ -14,7 +14,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string Subject { get; internal set; } = "";
         public string Author { get; internal set; } = "";
         public string Comments { get; internal set; } = "";
-        public int NumCustomInfo { get { return custom.Count; } }
         /// <summary>The custom properties, name to value.</summary>
         public IDictionaryEnumerator CustomProperties { get { return custom.GetEnumerator(); } }
     }

@@ -35,7 +35,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
         public Hatch() { }
         public string PatternName { get { return patternName; } }
-        public HatchPatternType PatternType { get { return patternType; } }
         public bool IsSolidFill { get { return string.Equals(patternName, "SOLID", System.StringComparison.OrdinalIgnoreCase); } }
         public bool Associative { get { return associative; } set { AssertWriteEnabled(); associative = value; } }
         public int NumberOfLoops { get { return loops.Count; } }

@@ -127,7 +127,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public Point3d BasePoint { get; set; }
         public bool UseBasePoint { get; set; }
         public bool UseDashedLine { get; set; }
-        public bool Only2d { get; set; }
     }
 
     public partial class PromptAngleOptions : PromptEditorOptions
@@ -158,7 +157,6 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public PromptPointOptions(string message) : base(message) { }
         public PromptPointOptions(string messageAndKeywords, string globalKeywords) : base("") { SetMessageAndKeywords(messageAndKeywords, globalKeywords); }
-        public bool LimitsChecked { get; set; }
     }
 
     public partial class PromptEntityOptions : PromptEditorOptions
@@ -170,7 +168,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public bool AllowObjectOnLockedLayer { get; set; }
         public void SetRejectMessage(string message) { rejectMessage = message; }
         public void AddAllowedClass(Type type, bool exactMatch) { allowed.Add(new KeyValuePair<Type, bool>(type, exactMatch)); }
-        public void RemoveAllowedClass(Type type) { allowed.RemoveAll(p => p.Key == type); }
         internal bool Allows(Type t) { return allowed.Count == 0 || allowed.Any(p => p.Value ? p.Key == t : p.Key.IsAssignableFrom(t)); }
     }
 
@@ -188,9 +185,6 @@ namespace Autodesk.AutoCAD.EditorInput
         public string MessageForRemoval { get; set; } = "Remove objects";
         public bool AllowDuplicates { get; set; }
         public bool SingleOnly { get; set; }
-        public bool SinglePickInSpace { get; set; }
-        public bool RejectObjectsOnLockedLayers { get; set; }
-        public bool RejectObjectsFromNonCurrentSpace { get; set; }
         public KeywordCollection Keywords { get; } = new KeywordCollection();
         public event SelectionTextInputEventHandler KeywordInput;
         internal bool RaiseKeyword(string k)
@@ -206,8 +200,6 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public SelectionTextInputEventArgs(string input) { Input = input; }
         public string Input { get; }
-        public void AddObjects(ObjectId[] ids) { Added.AddRange(ids); }
-        internal readonly List<ObjectId> Added = new List<ObjectId>();
     }
 
     public partial class PromptResult
@@ -240,10 +232,9 @@ namespace Autodesk.AutoCAD.EditorInput
     }
     public partial class PromptNestedEntityResult : PromptEntityResult
     {
-        readonly ObjectId[] containers; readonly Matrix3d transform;
+        readonly Matrix3d transform;
         internal PromptNestedEntityResult(PromptStatus s, string text, ObjectId id, Point3d pick, ObjectId[] containers, Matrix3d transform) : base(s, text, id, pick)
-        { this.containers = containers; this.transform = transform; }
-        public ObjectId[] GetContainers() { return containers ?? new ObjectId[0]; }
+        { this.transform = transform; }
         public Matrix3d Transform { get { return transform; } }
     }
     public partial class PromptSelectionResult
@@ -266,7 +257,6 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         readonly List<ObjectId> ids;
         internal SelectionSet(IEnumerable<ObjectId> ids) { this.ids = ids.ToList(); }
-        public static SelectionSet FromObjectIds(ObjectId[] ids) { return new SelectionSet(ids); }
         public int Count { get { return ids.Count; } }
         public SelectedObject this[int index] { get { return new SelectedObject(ids[index]); } }
         public ObjectId[] GetObjectIds() { return ids.ToArray(); }
@@ -281,6 +271,5 @@ namespace Autodesk.AutoCAD.EditorInput
     {
         public SelectionFilter(TypedValue[] value) { Values = value ?? new TypedValue[0]; }
         internal TypedValue[] Values { get; }
-        public TypedValue[] GetFilter() { return (TypedValue[])Values.Clone(); }
     }
 }

@@ -54,18 +54,6 @@ namespace Autodesk.AutoCAD.Geometry
         /// <summary>this * right: right is applied first.</summary>
         public Matrix3d PostMultiplyBy(Matrix3d right) => this * right;
 
-        /// <summary>left * this: this is applied first.</summary>
-        public Matrix3d PreMultiplyBy(Matrix3d left) => left * this;
-
-        public Matrix3d Transpose()
-        {
-            double[] e = E, r = new double[16];
-            for (int i = 0; i < 4; i++)
-                for (int j = 0; j < 4; j++)
-                    r[j * 4 + i] = e[i * 4 + j];
-            return new Matrix3d(r);
-        }
-
         /// <summary>Gauss-Jordan elimination with partial pivoting; a singular matrix throws.</summary>
         public Matrix3d Inverse()
         {
@@ -128,13 +116,6 @@ namespace Autodesk.AutoCAD.Geometry
             r[11] = center.Z - (r[8] * center.X + r[9] * center.Y + r[10] * center.Z);
             return new Matrix3d(r);
         }
-
-        /// <summary>Maps the coordinate system (fromOrigin, fromX, fromY, fromZ) onto (toOrigin,
-        /// toX, toY, toZ): a point with coordinates (a,b,c) in the first lands at the point with the
-        /// same coordinates in the second.</summary>
-        public static Matrix3d AlignCoordinateSystem(Point3d fromOrigin, Vector3d fromXAxis, Vector3d fromYAxis, Vector3d fromZAxis,
-            Point3d toOrigin, Vector3d toXAxis, Vector3d toYAxis, Vector3d toZAxis) =>
-            FromAxes(toOrigin, toXAxis, toYAxis, toZAxis) * FromAxes(fromOrigin, fromXAxis, fromYAxis, fromZAxis).Inverse();
 
         /// <summary>From the coordinates of a plane through the world origin with this normal (axes
         /// by the arbitrary axis rule, as Plane.GetCoordinateSystem) to world coordinates.</summary>

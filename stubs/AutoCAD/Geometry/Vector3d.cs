@@ -30,7 +30,6 @@ namespace Autodesk.AutoCAD.Geometry
 
         public Vector3d Add(Vector3d v) => this + v;
         public Vector3d Subtract(Vector3d v) => this - v;
-        public Vector3d Negate() => -this;
         public Vector3d MultiplyBy(double f) => this * f;
         public Vector3d DivideBy(double f) => this / f;
         public double DotProduct(Vector3d v) => X * v.X + Y * v.Y + Z * v.Z;
@@ -45,8 +44,6 @@ namespace Autodesk.AutoCAD.Geometry
 
         public bool IsZeroLength() => IsZeroLength(Tolerance.Global);
         public bool IsZeroLength(Tolerance tol) => Length <= tol.EqualVector;
-
-        public bool IsUnitLength() => Math.Abs(Length - 1) <= Tolerance.Global.EqualVector;
 
         public bool IsEqualTo(Vector3d v) => IsEqualTo(v, Tolerance.Global);
         public bool IsEqualTo(Vector3d v, Tolerance tol) => (this - v).Length <= tol.EqualVector;
@@ -81,10 +78,6 @@ namespace Autodesk.AutoCAD.Geometry
             double angle = Math.Atan2(DotProduct(cs.Yaxis), DotProduct(cs.Xaxis));
             return angle < 0 ? angle + 2 * Math.PI : angle;
         }
-
-        /// <summary>A unit vector perpendicular to this one (the X axis of the plane whose normal
-        /// this is, by the arbitrary axis rule).</summary>
-        public Vector3d GetPerpendicularVector() => ArbitraryXAxis(this);
 
         public Vector3d RotateBy(double angle, Vector3d axis) => TransformBy(Matrix3d.Rotation(angle, axis, Point3d.Origin));
 

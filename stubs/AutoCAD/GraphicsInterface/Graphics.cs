@@ -11,12 +11,9 @@ namespace Autodesk.AutoCAD.GraphicsInterface
         public bool Draw(Drawable value) { return true; }
         public bool Draw(Entity value) { return true; }
         public bool Polyline(Point3dCollection points, Vector3d normal, IntPtr subEntityMarker) { return true; }
-        public bool Polygon(Point3dCollection points) { return true; }
         public bool Circle(Point3d center, double radius, Vector3d normal) { return true; }
         public bool Text(Point3d position, Vector3d normal, Vector3d direction, double height, double width, double oblique, string message) { return true; }
         public bool Text(Point3d position, Vector3d normal, Vector3d direction, string message, bool raw, TextStyle textStyle) { return true; }
-        public bool WorldLine(Point3d startPoint, Point3d endPoint) { return true; }
-        public void PushModelTransform(Matrix3d matrix) { }
         public void PopModelTransform() { }
     }
     public partial class WorldGeometry : Geometry { }
@@ -24,21 +21,16 @@ namespace Autodesk.AutoCAD.GraphicsInterface
     {
         public short Color { get; set; }
         public ObjectId LayerId { get; set; }
-        public ObjectId LineTypeId { get; set; }
         public LineWeight LineWeight { get; set; }
     }
     public partial class WorldDraw
     {
         public WorldGeometry Geometry { get; } = new WorldGeometry();
         public SubEntityTraits SubEntityTraits { get; } = new SubEntityTraits();
-        public bool RegenAbort { get { return false; } }
     }
     public partial class Viewport
     {
-        public Matrix3d WorldToEyeTransform { get { return Matrix3d.Identity; } }
-        public Matrix3d EyeToWorldTransform { get { return Matrix3d.Identity; } }
         public Vector3d ViewDirection { get { return Vector3d.ZAxis; } }
-        public Point3d CameraTarget { get { return new Point3d(0, 0, 0); } }
         public void GetNumPixelsInUnitSquare(Point3d point, ref Point2d pixels) { pixels = new Point2d(80, 80); }
     }
     public partial class ViewportDraw

@@ -25,10 +25,7 @@ namespace Autodesk.AutoCAD.GraphicsInterface
     }
 
     public abstract partial class MaterialTexture { }
-    public partial class ImageFileTexture : MaterialTexture
-    {
-        public string SourceFileName { get; set; } = "";
-    }
+    public partial class ImageFileTexture : MaterialTexture { }
 
     public partial class MaterialMap { }
 

@@ -54,7 +54,6 @@ namespace Autodesk.AutoCAD.Colors
         public bool IsByBlock { get { return ColorMethod == ColorMethod.ByBlock; } }
         public bool IsByColor { get { return ColorMethod == ColorMethod.ByColor; } }
         public System.Drawing.Color ColorValue { get { return System.Drawing.Color.FromArgb(Red, Green, Blue); } }
-        public string ColorNameForDisplay { get { return ToString(); } }
 
         public static Color FromColorIndex(ColorMethod colorMethod, short colorIndex)
         {
@@ -66,7 +65,6 @@ namespace Autodesk.AutoCAD.Colors
             return new Color(colorMethod, colorIndex, (byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb);
         }
         public static Color FromRgb(byte red, byte green, byte blue) { return new Color(ColorMethod.ByColor, -1, red, green, blue); }
-        public static Color FromColor(System.Drawing.Color c) { return FromRgb(c.R, c.G, c.B); }
 
         public override bool Equals(object obj)
         {

@@ -34,7 +34,6 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         public MenuGroup MenuGroup { get; }
-        public string CUIFileName { get { return fileName; } }
         public string CUIFileBaseName { get { return Path.GetFileNameWithoutExtension(fileName); } }
 
         public bool Save(bool checkForChanges)

@@ -98,7 +98,6 @@ namespace Autodesk.AutoCAD.Runtime
         public string Name { get { return "AcDb" + Type.Name; } }
         /// <summary>The DXF entity name, e.g. LINE, INSERT, LWPOLYLINE.</summary>
         public string DxfName { get { return Autodesk.AutoCAD.DatabaseServices.DxfNames.Of(Type); } }
-        public bool IsDerivedFrom(RXClass other) { return other.Type.IsAssignableFrom(Type); }
         public static RXClass GetClass(Type type)
         {
             lock (classes)
@@ -176,7 +175,6 @@ namespace Autodesk.AutoCAD.Runtime
                 default: return value.ToString("F" + precision, inv);
             }
         }
-        public static double StringToDistance(string value) { return double.Parse(value, inv); }
         public static string AngleToString(double value)
         {
             int prec = Convert.ToInt32(StandIn.GetVar("AUPREC"));
