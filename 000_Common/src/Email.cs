@@ -12,9 +12,6 @@ namespace Common {
     public class Email {
         private readonly List<string> attachments = new List<string>();
 
-        /// <summary>The draft written by the last SendMailPopup.</summary>
-        public string DraftFile { get; private set; }
-
         /// <summary>Adds a file to send; missing files are skipped.</summary>
         public void AddAttachment(string path) {
             if (valid.file(path)) attachments.Add(Path.GetFullPath(path));
@@ -47,7 +44,6 @@ namespace Common {
 
             string draft = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".eml");
             File.WriteAllText(draft, sb.ToString(), new UTF8Encoding(false));
-            DraftFile = draft;
             Windows.ShellOpen(draft);
         }
 
