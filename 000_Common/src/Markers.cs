@@ -1,4 +1,5 @@
-namespace Common {
+namespace Common
+{
     /// <summary>Target of the alias `using Ent = Common.Ent;` (002 blockTools); holds nothing.</summary>
     public static class Ent { }
 
@@ -6,7 +7,8 @@ namespace Common {
     public static class MyDebug { }
 }
 
-namespace Common.PreSelect {
+namespace Common.PreSelect
+{
     /// <summary>
     /// 013 psCursorPartInfo.cs imports `Common.PreSelect` but uses nothing from it; a namespace
     /// only exists in an assembly through a type, so this empty one keeps the import valid.

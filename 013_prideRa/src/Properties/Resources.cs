@@ -1,18 +1,23 @@
-namespace prideRa.Properties {
+namespace prideRa.Properties
+{
     using System.Drawing;
 
     /// <summary>
     /// The images of the buttons and pictures. The project holds no source for them, so each is a
     /// blank placeholder of its kind (a 32 by 32 transparent bitmap, or a blank 32 by 32 icon).
     /// </summary>
-    internal class Resources {
+    internal class Resources
+    {
 
-        private static Bitmap blankBitmap() {
+        private static Bitmap blankBitmap()
+        {
             return new Bitmap(32, 32);
         }
 
-        private static Icon blankIcon() {
-            using (Bitmap b = new Bitmap(32, 32)) {
+        private static Icon blankIcon()
+        {
+            using (Bitmap b = new Bitmap(32, 32))
+            {
                 return Icon.FromHandle(b.GetHicon());
             }
         }
