@@ -20,8 +20,6 @@ namespace aCommon.Forms
 
         public distanceInputForm(string[] distances, string[] angles) : base(distances)
         {
-            addAngleRow();
-
             savedAngles = savedInputs.clean(angles);
             cmbAngle.Items.AddRange(savedAngles);
             // The last angle used is offered as it is, so OK alone repeats it.
@@ -47,11 +45,10 @@ namespace aCommon.Forms
         /// <summary>
         /// The angle row under the distance row; the message and the buttons move down below it.
         /// </summary>
-        private void addAngleRow()
+        protected override void addRows()
         {
             this.lblAngle = new System.Windows.Forms.Label();
             this.cmbAngle = new System.Windows.Forms.ComboBox();
-            this.SuspendLayout();
             // 
             // lblAngle
             // 
@@ -81,8 +78,6 @@ namespace aCommon.Forms
             this.Controls.Add(this.lblAngle);
             this.Controls.Add(this.cmbAngle);
             this.Name = "distanceInputForm";
-            this.ResumeLayout(false);
-            this.PerformLayout();
         }
     }
 }

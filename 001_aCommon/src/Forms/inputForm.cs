@@ -70,6 +70,14 @@ namespace aCommon.Forms
             return distance;
         }
 
+        /// <summary>
+        /// The rows a derived dialog adds under the distance row, laid out in the designer's units
+        /// before the form scales them with the rest.
+        /// </summary>
+        protected virtual void addRows()
+        {
+        }
+
         protected void showMessage(string message, ComboBox control)
         {
             lblMessage.Text = message;
@@ -160,6 +168,7 @@ namespace aCommon.Forms
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Distance Input";
             this.Shown += new System.EventHandler(this.inputForm_Shown);
+            addRows();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
