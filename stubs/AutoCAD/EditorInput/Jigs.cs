@@ -107,17 +107,17 @@ namespace Autodesk.AutoCAD.EditorInput
         }
         public PromptPointResult AcquirePoint(string message) { return AcquirePoint(new JigPromptPointOptions(message)); }
 
-        PromptDoubleResult AcquireNumber(JigPromptGeometryOptions o, bool angle, double def)
+        public PromptDoubleResult AcquireAngle(JigPromptAngleOptions o)
         {
             var s = Read(o);
             PromptDoubleResult r;
             double d; Point3d p;
             if (s == null) r = new PromptDoubleResult(PromptStatus.Cancel, "", 0);
-            else if (s.Trim().Length == 0) r = new PromptDoubleResult(PromptStatus.None, "", def);
+            else if (s.Trim().Length == 0) r = new PromptDoubleResult(PromptStatus.None, "", o.DefaultValue);
             else if (double.TryParse(s.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out d))
-                r = new PromptDoubleResult(PromptStatus.OK, "", angle ? d * Math.PI / 180.0 : d);
+                r = new PromptDoubleResult(PromptStatus.OK, "", d * Math.PI / 180.0);
             else if (Editor.TryPoint(s, out p))
-                r = new PromptDoubleResult(PromptStatus.OK, "", angle ? Math.Atan2(p.Y - o.BasePoint.Y, p.X - o.BasePoint.X) : p.DistanceTo(o.BasePoint));
+                r = new PromptDoubleResult(PromptStatus.OK, "", Math.Atan2(p.Y - o.BasePoint.Y, p.X - o.BasePoint.X));
             else
             {
                 var k = o.Keywords.Match(s);
@@ -126,7 +126,6 @@ namespace Autodesk.AutoCAD.EditorInput
             Last = r;
             return r;
         }
-        public PromptDoubleResult AcquireAngle(JigPromptAngleOptions o) { return AcquireNumber(o, true, o.DefaultValue); }
     }
 
     [Flags]
