@@ -17,12 +17,13 @@ namespace layerTools
     public class Commands
     {
         /// <summary>
-        /// Captured once, when the class is first used, so these fields keep pointing at the
-        /// document that was active then, even after the user switches drawings.
+        /// These are read each time they are used, so they refer to the document active at that
+        /// moment.
         /// </summary>
-        public static Document acActiveDoc = Application.DocumentManager.MdiActiveDocument;
-        public static Editor acDocEd = acActiveDoc.Editor;
-        public static Database acCurDb = acActiveDoc.Database;
+        public static Document acActiveDoc
+        { get { return Application.DocumentManager.MdiActiveDocument; } }
+        public static Editor acDocEd { get { return acActiveDoc.Editor; } }
+        public static Database acCurDb { get { return acActiveDoc.Database; } }
 
 
         [CommandMethod("layersAllOn")]

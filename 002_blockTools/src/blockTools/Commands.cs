@@ -20,13 +20,13 @@ namespace blockTools
    public class Commands
    {
       /// <summary>
-      /// These are set once, when the class is first used, so they keep referring to the document
-      /// active at that moment rather than the one active later.
+      /// These are read each time they are used, so they refer to the document active at that
+      /// moment.
       /// </summary>
-      public static Document acActiveDoc =
-         Application.DocumentManager.MdiActiveDocument;
-      public static Editor acDocEd = acActiveDoc.Editor;
-      public static Database acCurDb = acActiveDoc.Database;
+      public static Document acActiveDoc
+      { get { return Application.DocumentManager.MdiActiveDocument; } }
+      public static Editor acDocEd { get { return acActiveDoc.Editor; } }
+      public static Database acCurDb { get { return acActiveDoc.Database; } }
 
       [CommandMethod("listAllBlockNames")]
       public static void testAllBlocks()
