@@ -90,6 +90,8 @@ namespace zoomTools
                 // current.
                 ed.UpdateTiledViewportsInDatabase();
                 ViewportTableRecord vptr = tr.GetObject(ed.ActiveViewportId, OpenMode.ForWrite) as ViewportTableRecord;
+                if (vptr == null)
+                    return;
                 SetViewportToExtents(db, vptr);
                 // Pushes the edited record back to the screen before commit; without this the
                 // display would not change.
