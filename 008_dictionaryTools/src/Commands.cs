@@ -255,7 +255,7 @@ namespace dictionaryTools
                     xData.Add(new TypedValue((int)1001, "file"));
                     xData.Add(new TypedValue((int)1000, CustFile.Name));
                     xData.Add(new TypedValue((int)1002, "{"));
-                    BinaryReader br = new BinaryReader(CustFile.Open(FileMode.Open));
+                    BinaryReader br = new BinaryReader(CustFile.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                     byte[] chunk = null;
                     chunk = br.ReadBytes(127);
                     while (chunk.Length > 0)
