@@ -83,7 +83,7 @@ namespace thruViewR17
 						 		blr.Visible = false;
 						 	}
 
-							string suffix = "-PsWoAttributesAndPoints";
+							string suffix = cloneSuffix;
 							BlockTableRecord btrNew = acTrans.GetObject(blr.BlockTableRecord, OpenMode.ForRead) as BlockTableRecord;
 							
 							string cloneName = btrNew.Name + suffix;
@@ -141,11 +141,13 @@ namespace thruViewR17
 											}
 										}
 										// The nested insert is replaced by a reference to its
-										// clone. Only position and rotation are carried over from
-										// the old reference.
+										// clone. Position, normal, scale and rotation are carried
+										// over from the old reference.
 										BlockReference blrSubNew = new BlockReference(subBlr.Position, acSubBlkTblR.ObjectId);
 										btrCurrent.AppendEntity(blrSubNew);
 										acTrans.AddNewlyCreatedDBObject(blrSubNew, true);
+										blrSubNew.Normal = subBlr.Normal;
+										blrSubNew.ScaleFactors = subBlr.ScaleFactors;
 										blrSubNew.Rotation = subBlr.Rotation;
 										
 										//kill erase
@@ -165,10 +167,12 @@ namespace thruViewR17
 								// move to model space
 								BlockTableRecord btr = (BlockTableRecord)acTrans.GetObject(acCurDb.CurrentSpaceId,OpenMode.ForWrite);
 								// The see-through copy goes into the current space at the
-								// original's position and rotation.
+								// original's position, normal, scale and rotation.
 								BlockReference blrNew = new BlockReference(blr.Position, acBlkTblRrg.ObjectId);
 								btr.AppendEntity(blrNew);
 								acTrans.AddNewlyCreatedDBObject(blrNew, true);
+								blrNew.Normal = blr.Normal;
+								blrNew.ScaleFactors = blr.ScaleFactors;
 								blrNew.Rotation = blr.Rotation;
 
 							}
@@ -376,9 +380,9 @@ namespace thruViewR17
 
 			BlockTableRecord newBtr = new BlockTableRecord();
 			newBtr.Name = cloneName;
-			// The origin is zero, and the cloned entities keep their definition coordinates, so
-			// the copy lines up when it is inserted at the original's position.
-			newBtr.Origin = new Point3d(0,0,0);
+			// The origin is the source definition's, and the cloned entities keep their definition
+			// coordinates, so the copy lines up when it is inserted at the original's position.
+			newBtr.Origin = btr.Origin;
 			acBlkTbl.Add(newBtr);
 
 			tr.AddNewlyCreatedDBObject(newBtr, true);
@@ -524,7 +528,7 @@ namespace thruViewR17
 				{
 					ObjectId[] blkIds = acSSPrompt.Value.GetObjectIds();
 					foreach (ObjectId blkId in blkIds) {
-						Entity ent = acTrans.GetObject(blkId, OpenMode.ForWrite) as Entity;
+						Entity ent = acTrans.GetObject(blkId, OpenMode.ForWrite, false, true) as Entity;
 						BlockReference bRef = ent as BlockReference;
 						BlockTableRecord btrrg = acTrans.GetObject(bRef.BlockTableRecord, OpenMode.ForRead) as BlockTableRecord;
 						// The length check comes before Substring so that a name shorter than the
@@ -547,7 +551,7 @@ namespace thruViewR17
 				{
 					ObjectId[] blkIds = acSSPrompt.Value.GetObjectIds();
 					foreach (ObjectId blkId in blkIds) {
-						Entity ent = acTrans.GetObject(blkId, OpenMode.ForWrite) as Entity;
+						Entity ent = acTrans.GetObject(blkId, OpenMode.ForWrite, false, true) as Entity;
 						if (!ent.Visible) {
 							ent.Visible = true;
 						}
