@@ -801,9 +801,9 @@ namespace psAcCommon
 
             using (Transaction acTrans = tDB.TransactionManager.StartTransaction())
             {
-                // A direct cast, so an id that is not a BlockReference throws instead of reaching
-                // the null check.
-                BlockReference br = (BlockReference)acTrans.GetObject(id, OpenMode.ForRead);
+                // An 'as' cast, so an id that is not a BlockReference gives null and fails the
+                // null check.
+                BlockReference br = acTrans.GetObject(id, OpenMode.ForRead) as BlockReference;
 
                 //if it is a block with attributes
                 if (br != null && br.AttributeCollection.Count > 0)
