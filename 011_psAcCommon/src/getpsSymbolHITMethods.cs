@@ -246,6 +246,8 @@ namespace psAcCommon
                             // The price line is read only while the symbol's own enterprise is
                             // active, so the part number and catalog code resolve against that
                             // enterprise's catalogs.
+                            try
+                            {
                             if(hitLocal.enterpriseCodeSet)
 							{
 								//dig out price line information from catalog reader
@@ -276,6 +278,9 @@ namespace psAcCommon
                                 }
                                 hitLocal.detailedOptions = pl[5];
                             }
+                            }
+                            finally
+                            {
 
                             //set the enterprise back
                             if (hitLocal.enterpriseName != null && origEnterpriseCode != null && hitLocal.enterpriseCode != origEnterpriseCode)
@@ -295,6 +300,7 @@ namespace psAcCommon
                                         hitLocal.enterpriseCodeSet = CatalogReader32.SetActiveEnterprise(origIndex);
                                     }
                                 }
+                            }
                             }
                             // The catalog name needs both the enterprise name and code; without
                             // them catalogName stays unset.
