@@ -45,7 +45,7 @@ namespace psAcCommon
 
             // Need to check the enterprise and catalog code as well as the part number to make sure these symbols are part of the symbol's enterprise and
             // catalog code and not just a random symbol that has the same block name format
-            if (ps != null && valid.str(ps.blockName) && ps.blockName.Contains(ps.partNumber) &&
+            if (ps != null && valid.str(ps.blockName) && ps.blockName.Contains(ps.partNumber.Replace('/', '_')) &&
                 ps.blockName.Contains(ps.enterpriseCode) && ps.blockName.Contains(ps.catalogCode) &&
                 String.Compare(ps.blockName, make2d3dBlockName(ps.enterpriseCode, ps.catalogCode, ps.partNumber)) == 0)
                 symbol2d3d = true;
