@@ -679,7 +679,7 @@ namespace psCommon
                         for (int x = i - 1; x >= 0 && x <= i; x--)
                         {
                             string line2 = localSymbolsInstalledIni[x];
-                            if (line2.Substring(0, 1) == "[" && line2.Substring(line2.Length - 1) == "]")
+                            if (line2.Length > 1 && line2.Substring(0, 1) == "[" && line2.Substring(line2.Length - 1) == "]")
                                 return line2.Substring(1, line2.Length - 2);
                         }
                 }
@@ -984,7 +984,7 @@ namespace psCommon
                 string[] dbFile = new string[0];
                 foreach (string line in psSymbolsActiveIni)
                 {
-                    if (line.Substring(1, 1) == "=" || line.Substring(2, 1) == "=")
+                    if ((line.Length > 1 && line.Substring(1, 1) == "=") || (line.Length > 2 && line.Substring(2, 1) == "="))
                     {
                         dbFile = (string[])Common.Methods.ResizeArray(dbFile, dbFile.Length + 1);
                              if (line.Substring(1, 1) == "=") dbFile[dbFile.Length - 1] = line.Substring(2);
@@ -1126,7 +1126,7 @@ namespace psCommon
                 string[] dbFile = new string[0];
                 foreach (string line in psSymbolsActiveIni)
                 {
-                    if (line.Substring(1, 1) == "=" || line.Substring(2, 1) == "=")
+                    if ((line.Length > 1 && line.Substring(1, 1) == "=") || (line.Length > 2 && line.Substring(2, 1) == "="))
                     {
                         dbFile = (string[])Common.Methods.ResizeArray(dbFile, dbFile.Length + 1);
                         if (line.Substring(1, 1) == "=") dbFile[dbFile.Length - 1] = line.Substring(2);

@@ -30,6 +30,13 @@ namespace Tests.PsCommon
             Assert.Equal(2, Methods.getInstalledEnterpriseIndex(Methods.getPsEnterpriseName("blb")));
             Assert.Equal("Chairs", Methods.getEnterpriseCatalogName("Acme Office", "A02", false));
             Assert.Null(Methods.getEnterpriseCatalogName("Acme Office", "B01", false));
+
+            // An empty line between a section's header and its Mfg line.
+            var installed = Methods.psSymbolsInstalledPathFilename;
+            Methods.psSymbolsInstalledPathFilename = Path.Combine(Acad.Work, "InstalledWithABlankLine.ini");
+            File.WriteAllText(Methods.psSymbolsInstalledPathFilename, "[Beta Labs]\r\n\r\nMfg=BLB\r\n");
+            try { Assert.Equal("Beta Labs", Methods.getPsEnterpriseName("blb")); }
+            finally { Methods.psSymbolsInstalledPathFilename = installed; }
         }
 
         [Fact]
