@@ -128,6 +128,9 @@ namespace psCommon
             if (elapsedTime > new TimeSpan(0, 0, 1) && elapsedString.Contains('.'))
                 elapsedString = elapsedString.Substring(0, elapsedString.IndexOf('.') + 2);
 
+            if (elapsedString.Length == 0)
+                elapsedString = "0.0";
+
             if (elapsedString.Substring(0, 1) == ".")
                 elapsedString = "0" + elapsedString;
 
