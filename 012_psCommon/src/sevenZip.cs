@@ -186,10 +186,10 @@ namespace psCommon
                                     aCommon.Timer.startTimer();
                                 }
 
-                                // The name is joined without a separator, so exportPath must
-                                // already end with a backslash: "C:\out" and "a.dxf" give
-                                // "C:\outa.dxf".
-                                string finalName = string.Format("{0}{1}", exportPath, dxfFileName);
+                                // The name is joined with a separator where needed, so exportPath
+                                // may end with a backslash or not: "C:\out" and "a.dxf" give
+                                // "C:\out\a.dxf".
+                                string finalName = Path.Combine(exportPath, dxfFileName);
 
                                 if (dev)
                                 {
