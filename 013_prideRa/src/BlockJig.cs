@@ -125,6 +125,12 @@ namespace prideRa
 
                 newJigPosition = offsetpt;
             }
+            else
+            {
+                if (newJigPosition == per.Value) return SamplerStatus.NoChange;
+
+                newJigPosition = per.Value;
+            }
             // The rotation base is the raw cursor point, not the offset point.
             insertPn.rotationBasePoint = per.Value;
             return SamplerStatus.OK;
