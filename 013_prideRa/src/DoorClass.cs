@@ -331,28 +331,28 @@ namespace prideRa
                     // on each face of the wall.
                     if (pl2d0 != null)
                     {
-                        pl2d0.Layer = doorLayer.Name;
+                        if (doorLayer != null) pl2d0.Layer = doorLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, pl2d0);
                         applyDoorXData(DoorClass.xDataDoorUL, pl2d0.ObjectId);
                     }
 
                     if (pl2d1 != null)
                     {
-                        pl2d1.Layer = doorLayer.Name;
+                        if (doorLayer != null) pl2d1.Layer = doorLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, pl2d1);
                         applyDoorXData(DoorClass.xDataDoorUR, pl2d1.ObjectId);
                     }
 
                     if (pl2d2 != null)
                     {
-                        pl2d2.Layer = doorLayer.Name;
+                        if (doorLayer != null) pl2d2.Layer = doorLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, pl2d2);
                         applyDoorXData(DoorClass.xDataDoorLL, pl2d2.ObjectId);
                     }
 
                     if (pl2d3 != null)
                     {
-                        pl2d3.Layer = doorLayer.Name;
+                        if (doorLayer != null) pl2d3.Layer = doorLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, pl2d3);
                         applyDoorXData(DoorClass.xDataDoorLR, pl2d3.ObjectId);
                     }
@@ -387,8 +387,8 @@ namespace prideRa
                 // two wall edges that bound the opening.
                 if (line01 != null && line02 != null)
                 {
-                    line01.Layer = wallLayer.Name;
-                    line02.Layer = wallLayer.Name;
+                    if (wallLayer != null) line01.Layer = wallLayer.Name;
+                    if (wallLayer != null) line02.Layer = wallLayer.Name;
                     addEntityToBlockDefinition(acTrans, acBlkTblRec, line01);
                     addEntityToBlockDefinition(acTrans, acBlkTblRec, line02);
 
