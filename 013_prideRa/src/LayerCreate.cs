@@ -44,12 +44,12 @@ namespace prideRa
         }
 
         /// <summary>
-        /// This handler can enable Apply but never disables it; only setTextBoxBlank turns Apply
-        /// off.
+        /// This handler enables Apply for a valid name and disables it otherwise; setTextBoxBlank
+        /// also turns Apply off.
         /// </summary>
         private void txtBxLayerName_TextChanged(object sender, EventArgs e)
         {
-            if (Common.valid.str(txtBxLayerName.Text)) btnApply.Enabled = true;
+            btnApply.Enabled = Common.valid.str(txtBxLayerName.Text);
         }
 
         private void txtBxLayerName_Leave(object sender, EventArgs e)
