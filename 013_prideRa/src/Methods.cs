@@ -980,7 +980,11 @@ namespace prideRa
             {
                 psr = ed.GetSelection(pso);
 
-                if (psr.Status != PromptStatus.OK || psr.Value.Count != maxWallLines)
+                if (psr.Status != PromptStatus.OK)
+                {
+                    valid = false;
+                }
+                else if (psr.Value.Count != maxWallLines)
                 {
                     valid = true;
                     aCommon.Methods.pln("\nThis command needs you to select " + maxWallLines + " wall lines and you selected " + psr.Value.Count + ".\nPlease select again.");
@@ -1071,9 +1075,9 @@ namespace prideRa
             Database acCurDb = acDoc.Database;
             ObjectId id2 = aCommon.Methods.objectIDFromHandle(acCurDb, getOtherWallLineHandle(id));
 
-            // The document is locked so lines can be read from outside a command context.
-            DocumentLock acLckDoc = Application.DocumentManager.MdiActiveDocument.LockDocument();
-
+            // The document is locked so lines can be read from outside a command context; the
+            // lock is released when the block ends, also when a line cannot be opened.
+            using (DocumentLock acLckDoc = Application.DocumentManager.MdiActiveDocument.LockDocument())
             using (Transaction acTrans = acDoc.TransactionManager.StartTransaction())
             {
                 Line onLine01 = (Line)acTrans.GetObject(id, OpenMode.ForRead);
@@ -1088,8 +1092,6 @@ namespace prideRa
 
                 acTrans.Commit();
             }
-
-            acLckDoc.Dispose();
         }
 
         /// <summary>
@@ -2213,6 +2215,7 @@ namespace prideRa
                     else
                     {
                         MessageBox.Show("Part Number " + selectedPartNumber + " was not found in " + psCommon.Methods.getPsActiveEnterpriseName() + " (" + activeEnterpriseCode + ") Enterprise Catalogs.", "prideRa", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return null;
                     }
                 }
                 else
@@ -2627,6 +2630,7 @@ namespace prideRa
             {
                 PromptSelectionResult psr = selectionSetTools.Methods.ssGetWithFilter(acTypValAr, prompt);
                 ids = new ObjectIdCollection();
+                valid = false;
 
                 if (psr.Status == PromptStatus.OK)
                 {
