@@ -227,6 +227,7 @@ namespace prideRa
                                             else if (msgInput == "2")
                                                 Methods.matchWallLines(otherWallId, true);
 
+                                            aCommon.DistanceInput.bDistanceInputForm = false;
                                             return;
 
                                         }
@@ -308,6 +309,7 @@ namespace prideRa
                                                 if (!bt.Has(newDoor.getBlockName2d()))
                                                 {
                                                     doc.Editor.WriteMessage("\nBlock not found.");
+                                                    aCommon.DistanceInput.bDistanceInputForm = false;
                                                     return;
                                                 }
                                             }
@@ -320,6 +322,7 @@ namespace prideRa
                                                 if (!bt.Has(newWindow.getBlockName2d()))
                                                 {
                                                     doc.Editor.WriteMessage("\nBlock not found.");
+                                                    aCommon.DistanceInput.bDistanceInputForm = false;
                                                     return;
                                                 }
 
@@ -598,7 +601,7 @@ namespace prideRa
                                                 }
 
                                             }//end if res is not cancel
-                                            else
+                                            else if (!br.IsErased)
                                                 br.Erase(true);
 
                                             // Once a placement has been tried, the loop does not
