@@ -42,6 +42,7 @@ namespace prideRa
           foreach (ObjectId myProjSymbolId in acObjIdColl)
           {
             psAcCommon.psSymbol acPsSymbol = new psAcCommon.psSymbol();
+            BlockReference acBlkRef2 = null;
 
             // Any failure skips only this symbol and leaves its original in place, while the
             // others still go through the shared commit.
@@ -55,7 +56,7 @@ namespace prideRa
                 // The indexer throws when the symbol2d block is not defined, which skips this
                 // symbol.
                 BlockTableRecord acBlkTblRec2 = (BlockTableRecord)acTrans.GetObject(acBlkTbl[acPsSymbol.symbol2d], OpenMode.ForRead);
-                BlockReference acBlkRef2 = new BlockReference(acPsSymbol.position, acBlkTblRec2.ObjectId);
+                acBlkRef2 = new BlockReference(acPsSymbol.position, acBlkTblRec2.ObjectId);
                 acBlkRef2.Rotation = acPsSymbol.rotation;
 
                 // Without the layer the new reference stays on the current layer.
@@ -74,7 +75,15 @@ namespace prideRa
                 acBlkRef.Erase();
               }
             }
-            catch { }
+            catch
+            {
+              // A replacement already added for this symbol is removed so the original stays alone.
+              if (acBlkRef2 != null && !acBlkRef2.ObjectId.IsNull && !acBlkRef2.IsErased)
+              {
+                if (!acBlkRef2.IsWriteEnabled) acBlkRef2.UpgradeOpen();
+                acBlkRef2.Erase();
+              }
+            }
           }
 
           acTrans.Commit();
