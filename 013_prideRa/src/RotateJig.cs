@@ -155,7 +155,7 @@ namespace prideRa
 
         public double GetRotation()
         {
-            return m_baseAngle + m_deltaAngle;
+            return m_baseAngle;
         }
     }
 }
