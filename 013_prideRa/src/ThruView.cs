@@ -47,11 +47,10 @@ namespace prideRa
                             BlockTable blockTable =
                                 (BlockTable) transaction.GetObject(workingDatabase.BlockTableId, OpenMode.ForWrite);
                             BlockReference blr =
-                                (BlockReference) transaction.GetObject(entity.ObjectId, OpenMode.ForWrite);
+                                transaction.GetObject(entity.ObjectId, OpenMode.ForWrite) as BlockReference;
 
-                            // The cast above throws on entities that are not block references, so
-                            // picking anything else ends the command with an exception and does
-                            // not reach this check.
+                            // Entities that are not block references give null above and are
+                            // skipped by this check.
                             if (blr != null)
                             {
                                 // The picked symbol is only hidden, not erased;
@@ -125,11 +124,13 @@ namespace prideRa
                                             // The nested reference is rebuilt on the clone
                                             // definition at the same position and rotation, and
                                             // the old one is erased, so the outer clone shows only
-                                            // transparent copies. Scale is not carried over.
+                                            // transparent copies. Normal and scale are carried over.
                                             BlockReference newBlr = new BlockReference(blrsub.Position,
                                                 bltr.ObjectId); //Places the cloned Objects on the actual layer.
                                             blockTableRecord.AppendEntity(newBlr);
                                             transaction.AddNewlyCreatedDBObject(newBlr, true);
+                                            newBlr.Normal = blrsub.Normal;
+                                            newBlr.ScaleFactors = blrsub.ScaleFactors;
                                             newBlr.Rotation = blrsub.Rotation;
                                             // The reference being erased here is the one just read
                                             // from the definition, so the loop never revisits it;
@@ -166,7 +167,9 @@ namespace prideRa
                                         blockTableRecord1.ObjectId); //Places the cloned Objects on the actual layer.
                                     modelSpace.AppendEntity(newBlr1);
                                     transaction.AddNewlyCreatedDBObject(newBlr1, true);
+                                    newBlr1.Normal = blr.Normal;
                                     newBlr1.Rotation = blr.Rotation;
+                                    newBlr1.ScaleFactors = blr.ScaleFactors;
                                 }
                             }
 
@@ -336,8 +339,8 @@ namespace prideRa
         }
 
         /// <summary>
-        /// The clone definition is added with its origin at 0,0,0, so the copies line up with the
-        /// source only when the source definition also has its base point there.
+        /// The clone definition is added with the source definition's base point as its origin,
+        /// so the copies line up with the source.
         /// </summary>
         public static void zzBlockClone(Database acCurDb, BlockTable acBlkTbl, Transaction tr, BlockReference blockToBeCloned, string cloneName)
         {
@@ -347,7 +350,7 @@ namespace prideRa
             //Create Clone block starting from the ID block.
             BlockTableRecord exportBtr = new BlockTableRecord();
             exportBtr.Name = cloneName;
-            exportBtr.Origin = new Point3d(0, 0, 0);
+            exportBtr.Origin = sourceBtr.Origin;
             acBlkTbl.Add(exportBtr);
             tr.AddNewlyCreatedDBObject(exportBtr, true);
 
@@ -484,7 +487,7 @@ namespace prideRa
                     ObjectId[] ids = selection.Value.GetObjectIds();
                     foreach (ObjectId id in ids)
                     {
-                        Entity ent = (Entity) tr.GetObject(id, OpenMode.ForWrite);
+                        Entity ent = (Entity) tr.GetObject(id, OpenMode.ForWrite, false, true);
                         BlockReference blr = ent as BlockReference;
                         if (blr != null) //Erase the cloned
                         {
@@ -512,7 +515,7 @@ namespace prideRa
                     ObjectId[] ids = selection.Value.GetObjectIds();
                     foreach (ObjectId id in ids)
                     {
-                        Entity ent = (Entity) tr.GetObject(id, OpenMode.ForWrite);
+                        Entity ent = (Entity) tr.GetObject(id, OpenMode.ForWrite, false, true);
                         if (!ent.Visible)
                         {
                             ent.Visible = true;

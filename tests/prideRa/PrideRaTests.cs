@@ -194,6 +194,37 @@ namespace Tests.PrideRa
             }
         }
             [Fact]
+        public void ThruViewCopyKeepsTheSymbolsScaleAndBasePointAndRestorePassesLockedLayers()
+        {
+            // CHR (base point 1,0) holds SUB at scale 3; 200 is at scale 2; a circle lies on the locked layer NOTES.
+            var dwg = Acad.Drawing("thruviewscaled.dxf", "0\nSECTION\n2\nTABLES\n0\nLAYER\n2\nNOTES\n70\n4\n62\n2\n0\nENDSEC\n"
+                + "0\nSECTION\n2\nBLOCKS\n0\nBLOCK\n2\nCHR\n10\n1\n20\n0\n0\nLINE\n8\n0\n10\n0\n20\n0\n11\n10\n21\n0\n"
+                + "0\nINSERT\n8\n0\n2\nSUB\n10\n1\n20\n1\n41\n3\n42\n3\n43\n3\n0\nENDBLK\n"
+                + "0\nBLOCK\n2\nSUB\n10\n0\n20\n0\n0\nCIRCLE\n8\n0\n10\n0\n20\n0\n40\n1\n0\nENDBLK\n0\nENDSEC\n"
+                + "0\nSECTION\n2\nENTITIES\n0\nINSERT\n5\n200\n8\n0\n2\nCHR\n10\n50\n20\n50\n41\n2\n42\n2\n43\n2\n"
+                + "0\nCIRCLE\n5\n201\n8\nNOTES\n10\n0\n20\n0\n40\n1\n0\nENDSEC");
+            Acad.Run(dwg, "thruView\n200\n*cancel*\n");
+            using (var t = Db.TransactionManager.StartOpenCloseTransaction())
+            {
+                var bt = (BlockTable)t.GetObject(Db.BlockTableId, OpenMode.ForRead);
+                var clone = (BlockTableRecord)t.GetObject(bt["CHR-PsWoAttsAndPnts"], OpenMode.ForRead);
+                Assert.Equal("(1,0,0)", clone.Origin.ToString());
+                var copy = ((BlockTableRecord)t.GetObject(bt[BlockTableRecord.ModelSpace], OpenMode.ForRead)).Cast<ObjectId>()
+                    .Select(id => t.GetObject(id, OpenMode.ForRead)).OfType<BlockReference>().Single(r => r.Name == "CHR-PsWoAttsAndPnts");
+                Assert.Equal("(2,2,2)", copy.ScaleFactors.ToString());
+                var sub = clone.Cast<ObjectId>().Select(id => t.GetObject(id, OpenMode.ForRead)).OfType<BlockReference>().Single();
+                Assert.Equal("SUB-PsWoAttsAndPnts (3,3,3)", sub.Name + " " + sub.ScaleFactors);
+            }
+            var output = Acad.Run(dwg, "thruView\n200\n*cancel*\nthruView-Restore\n");
+            Assert.DoesNotContain("Exception", output);
+            using (var t = Db.TransactionManager.StartOpenCloseTransaction())
+            {
+                var ms = (BlockTableRecord)t.GetObject(Db.CurrentSpaceId, OpenMode.ForRead);
+                var only = (BlockReference)ms.Cast<ObjectId>().Select(id => t.GetObject(id, OpenMode.ForRead)).OfType<BlockReference>().Single();
+                Assert.Equal("CHR True", only.Name + " " + only.Visible);
+            }
+        }
+            [Fact]
         public void TestLinesWithinTakesContainedLinesAndOverlapsOfAtLeast36()
         {
             // Three walls, each a pair of lines 6 apart naming each other in their wall xdata: the second
