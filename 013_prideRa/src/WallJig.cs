@@ -326,7 +326,7 @@ namespace prideRa
                     Geo.Point3d endPoint02;
 
                     // Between 180 and 360
-                    if (angleA > angleB && angleA < angleB + Angles.radians180)
+                    if ((angleA > angleB && angleA < angleB + Angles.radians180) || angleA < angleB - Angles.radians180)
                     {
                         // The distance 1.0 only fixes a direction for the line intersection; the
                         // value has no other meaning.
