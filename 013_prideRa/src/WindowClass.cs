@@ -74,6 +74,7 @@ namespace prideRa
             wallHeight = 96.0;
             headerHeight = 96.0;
             windowHeight = 48.0;
+            sillHeight = headerHeight - windowHeight;
             openingWidth = 60.0;
             panes = 3;
             jambsOnOff = true;
