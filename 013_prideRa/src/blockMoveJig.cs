@@ -76,7 +76,8 @@ namespace prideRa
                         {
                             // The transaction opens attributes read-only, so this upgrade is
                             // needed before Position can be written.
-                            attRef.UpgradeOpen();
+                            if (!attRef.IsWriteEnabled)
+                                attRef.UpgradeOpen();
 
                             AttInfo attInfo = dictAttInfo[attRef.ObjectId];
                             // Each attribute sits at the block position minus its stored ecsPt
