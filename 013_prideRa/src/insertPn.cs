@@ -129,7 +129,7 @@ namespace prideRa
                         {
                             try
                             {
-                                BlockReference ent = (BlockReference)trans.GetObject(tempId, OpenMode.ForWrite);
+                                BlockReference ent = (BlockReference)trans.GetObject(tempId, OpenMode.ForRead);
                                 if (ent != null)
                                 {
                                     // Only the reference matching id is highlighted; ids that are
@@ -493,7 +493,7 @@ namespace prideRa
             {
                 using (Transaction trans = doc.TransactionManager.StartTransaction())
                 {
-                    bt = (BlockTable)trans.GetObject(curDb.BlockTableId, OpenMode.ForWrite);
+                    bt = (BlockTable)trans.GetObject(curDb.BlockTableId, OpenMode.ForRead);
                     btr = (BlockTableRecord)trans.GetObject(curDb.CurrentSpaceId, OpenMode.ForWrite);
 
                     // The definition is built when missing or when an update is asked for; if it
