@@ -124,6 +124,9 @@ namespace prideRa
                 String[,] newMakeQuantities = new String[0, 1];
                 newMakeObjectIds = objectSelectionRes.Value.GetObjectIds();
                 txtbxSelectObjects.Text = newMakeObjectIds.Count().ToString();
+                txtbxEnterprise.Text = "";
+                txtbxcatalogName.Text = "";
+                txtbxQuantities.Text = "";
 
                 psAcCommon.psSymbol retSymInfo = new psAcCommon.psSymbol();
                 foreach (ObjectId tmpid in newMakeObjectIds)
