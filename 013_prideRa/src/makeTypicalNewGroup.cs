@@ -25,10 +25,16 @@ namespace prideRa {
 
         private void btnApply_Click(object sender, EventArgs e) {
             // tn.Tag holds the parent directory path. If the folder already exists, no error is
-            // raised. Invalid path characters throw from CreateSubdirectory.
+            // raised. A name the folder cannot take is reported and the form stays open.
             if (txtBxNewGroupName.Text != sNewGroup && tn != null) {
-                DirectoryInfo dirInfo = new DirectoryInfo(tn.Tag.ToString());
-                dirInfo.CreateSubdirectory(txtBxNewGroupName.Text);
+                try {
+                    DirectoryInfo dirInfo = new DirectoryInfo(tn.Tag.ToString());
+                    dirInfo.CreateSubdirectory(txtBxNewGroupName.Text);
+                } catch (Exception ex) {
+                    MessageBoxHelper.PrepToCenterMessageBoxOnForm(this);
+                    MessageBox.Show(String.Format("The folder could not be created: {0}", ex.Message));
+                    return;
+                }
                 this.Close();
             } else if (txtBxNewGroupName.Text == sNewGroup) {
                 MessageBoxHelper.PrepToCenterMessageBoxOnForm(this);
