@@ -235,10 +235,12 @@ namespace prideRa
                     // Chooses the menu by the node text: names ending in "dwg" get the drawing
                     // menu, anything else the folder menu.
                     if (str.EndsWith("dwg"))
+                    {
                         trVwTypicals.ContextMenuStrip = contextMenuDwg;
+                        contextMenuDwg.Show();
+                    }
                     else
                         trVwTypicals.ContextMenuStrip = contextMenuFolder;
-                    contextMenuDwg.Show();
                 }
             }
         }
