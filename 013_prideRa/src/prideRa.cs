@@ -147,7 +147,8 @@ namespace prideRa
                 // Closing adds segment 3, from vertex 3 back to vertex 0, which setPoints reads
                 // for the left midpoint.
                 tempPL.Closed = true;
-                tempPL.Layer = jambLayer.Name;
+                if (jambLayer != null)
+                    tempPL.Layer = jambLayer.Name;
                 return tempPL;
             }
             else
