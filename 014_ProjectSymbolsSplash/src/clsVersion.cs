@@ -8,6 +8,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.IO;
+using System.Globalization;
 
 namespace ProjectSymbolsSplash
 {
@@ -154,19 +155,19 @@ namespace ProjectSymbolsSplash
 
                         // Both dates go through MM/dd/yyyy text, so any time of day is dropped and
                         // only calendar days are compared.
-                        d1 = Strings.Format(d1Date, "MM/dd/yyyy");
-                        d2 = Strings.Format(d2Date, "MM/dd/yyyy");
+                        d1 = d1Date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                        d2 = d2Date.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
 
 
 
                         // An installed date equal to or later than the published one counts as up
                         // to date.
-                        if (DateTime.Compare(DateTime.Parse(d1), DateTime.Parse(d2)) == 0)
+                        if (DateTime.Compare(DateTime.ParseExact(d1, "MM/dd/yyyy", CultureInfo.InvariantCulture), DateTime.ParseExact(d2, "MM/dd/yyyy", CultureInfo.InvariantCulture)) == 0)
                         {
                             return true;
                         }
 
-                        if (DateTime.Compare(DateTime.Parse(d1), DateTime.Parse(d2)) > 0)
+                        if (DateTime.Compare(DateTime.ParseExact(d1, "MM/dd/yyyy", CultureInfo.InvariantCulture), DateTime.ParseExact(d2, "MM/dd/yyyy", CultureInfo.InvariantCulture)) > 0)
                         {
                             return true;
                         }
