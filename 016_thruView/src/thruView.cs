@@ -112,7 +112,7 @@ namespace thruView {
 											ObjectIdCollection ids = GetAllObjectIdsInBlockDef(btBlockClone.ObjectId);
 											foreach (ObjectId id in ids)
 											{
-												Entity ent = (Entity)trProject.GetObject(id, OpenMode.ForRead);
+												Entity ent = (Entity)trProject.GetObject(id, OpenMode.ForWrite);
 												if (ent.GetRXClass().DxfName=="INSERT")
 												{
 														DBObject objOsnap2 = trProject.GetObject(ent.ObjectId, OpenMode.ForWrite);
@@ -137,7 +137,7 @@ namespace thruView {
 											            ObjectIdCollection ids5 = GetAllObjectIdsInBlockDef(btblRc2.ObjectId);
 											            foreach (ObjectId id5 in ids5)
 											            {
-											                Entity ent5 = (Entity)trProject.GetObject(id5, OpenMode.ForRead);
+											                Entity ent5 = (Entity)trProject.GetObject(id5, OpenMode.ForWrite);
 											                // Nested references are skipped because their own
 											                // definitions are reached by the block-level pass
 											                // above, not by this one.
@@ -147,13 +147,15 @@ namespace thruView {
 											                        ent5.Material=materialName;
 											                }
 											            }
-											            // The new nested reference takes position and
-											            // rotation only; scale and normal of the replaced
-											            // reference are not carried over.
+											            // The new nested reference takes position,
+											            // rotation, scale and normal of the replaced
+											            // reference.
 											            BlockReference newBrBlockClone2 =new BlockReference(brOsnap2.Position, btblRc2.ObjectId);
 											            btBlockClone.AppendEntity(newBrBlockClone2);
 											            trProject.AddNewlyCreatedDBObject(newBrBlockClone2, true);
+											            newBrBlockClone2.Normal=brOsnap2.Normal;
 											            newBrBlockClone2.Rotation=brOsnap2.Rotation;
+											            newBrBlockClone2.ScaleFactors=brOsnap2.ScaleFactors;
 											
 											            // The nested reference is swapped for one to the
 											            // filtered copy and then erased, so the copy shows
@@ -180,10 +182,11 @@ namespace thruView {
 											    new BlockReference(brBorder.Position, tmpClonedBlockRecord.ObjectId);
 											acBlkTblRec.AppendEntity(newBrBlockClone);
 											trProject.AddNewlyCreatedDBObject(newBrBlockClone, true);
-											// Rotation is set after the reference is added; scale,
-											// normal and layer of the original are not copied, so
-											// only position and rotation match.
+											// Normal, rotation and scale are set after the reference
+											// is added; the layer of the original is not copied.
+											newBrBlockClone.Normal=brBorder.Normal;
 											newBrBlockClone.Rotation=brBorder.Rotation;
+											newBrBlockClone.ScaleFactors=brBorder.ScaleFactors;
 									}
 									// Commit sits inside the block-reference check, so when the
 									// pick is not a block nothing is committed and the transaction
@@ -357,10 +360,10 @@ namespace thruView {
 	        BlockTableRecord btRecNew = new BlockTableRecord();
 	        btRecNew.Name = cloneName;
 	
-			// The origin is fixed at zero; the copies keep their coordinates from the source
-			// definition, so a source block whose own origin is not zero will show shifted when
-			// inserted at the same position.
-			btRecNew.Origin=new Point3d(0,0,0);
+			// The origin is taken from the source definition; the copies keep their coordinates
+			// from the source definition, so the copy lines up with the source when inserted at
+			// the same position.
+			btRecNew.Origin=btRec.Origin;
 			  acBlkTbl.Add(btRecNew);
 	          
 			tr.AddNewlyCreatedDBObject(btRecNew, true);
@@ -494,7 +497,7 @@ namespace thruView {
 						for (int i=0; i< ids.Length; i++)
 		                {
 		                   ObjectId _id = ids[i];
-		                   Entity ent = (Entity)trRestore.GetObject(_id, OpenMode.ForWrite);
+		                   Entity ent = (Entity)trRestore.GetObject(_id, OpenMode.ForWrite, false, true);
 							
 							BlockReference br = ent as BlockReference;
 							// A reference counts as a copy when its name is longer than the suffix
@@ -528,7 +531,7 @@ namespace thruView {
 						for (int i=0; i< ids.Length; i++)
 			                {
 			                   ObjectId _id = ids[i];
-			                   Entity ent = (Entity)trRestore.GetObject(_id, OpenMode.ForWrite);
+			                   Entity ent = (Entity)trRestore.GetObject(_id, OpenMode.ForWrite, false, true);
 								if (ent.Visible== false)
 			                   		ent.Visible = true;
 			                   }                    
