@@ -1,4 +1,4 @@
-// Stand-in for the vendor's web server that the version check of 014_ProjectSymbolsSplash
+// Stand-in for the vendor's web server that the version check of ProjectSymbolsSplash
 // (clsVersion.CheckVersion) reaches, written from that caller: it accepts the check's TCP connection
 // and answers GET /scripts/PMSoftwareDate.php?code=250 with "code,product,date", the published date
 // being the third field. It listens on 127.0.0.1 only; hosts.sh points the check's host names here.

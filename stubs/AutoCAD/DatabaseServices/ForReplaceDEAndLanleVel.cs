@@ -1,5 +1,5 @@
 // Stand-in for the AutoCAD API, written from the plug-ins' calls: the members that replaceDE
-// (006_replaceDE) and LanleVel (009_LanleVel) call besides the materials: a block definition taking
+// and LanleVel call besides the materials: a block definition taking
 // over entities from their owner, and a dynamic property's units.
 using Autodesk.AutoCAD.Runtime;
 

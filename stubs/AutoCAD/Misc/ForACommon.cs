@@ -1,4 +1,4 @@
-// Stand-in for the AutoCAD .NET API: the members that aCommon (001_aCommon) calls, written from its
+// Stand-in for the AutoCAD .NET API: the members that aCommon calls, written from its
 // calls. ResultBuffer's pointer round trip (UnmanagedObject, Create) for acedCmd, and
 // Database.LoadLineTypeFile for Linetypes.getLinetype(name, true).
 using System;
