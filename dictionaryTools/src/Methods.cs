@@ -31,8 +31,8 @@ namespace dictionaryTools
         {
         }
         DBDictionary dbDictionary = (DBDictionary) @object.ExtensionDictionary.GetObject(OpenMode.ForWrite);
-        dbDictionary.SetAt(EntryName, (DBObject) xrecord);
-        transaction.AddNewlyCreatedDBObject((DBObject) xrecord, true);
+        dbDictionary.SetAt(EntryName, xrecord);
+        transaction.AddNewlyCreatedDBObject(xrecord, true);
         transaction.Commit();
       }
     }
@@ -51,8 +51,8 @@ namespace dictionaryTools
         }
         DBDictionary dbDictionary1 = (DBDictionary) @object.ExtensionDictionary.GetObject(OpenMode.ForWrite);
         DBDictionary dbDictionary2 = new DBDictionary();
-        dbDictionary1.SetAt(DictionaryName, (DBObject) dbDictionary2);
-        transaction.AddNewlyCreatedDBObject((DBObject) dbDictionary2, true);
+        dbDictionary1.SetAt(DictionaryName, dbDictionary2);
+        transaction.AddNewlyCreatedDBObject(dbDictionary2, true);
         transaction.Commit();
       }
     }
@@ -81,7 +81,7 @@ namespace dictionaryTools
         catch
         {
         }
-        DBDictionary dbDictionary2 = (DBDictionary) null;
+        DBDictionary dbDictionary2 = null;
         try
         {
           dbDictionary2 = (DBDictionary) dbDictionary1.GetAt(DictionaryName).GetObject(OpenMode.ForWrite);
@@ -91,8 +91,8 @@ namespace dictionaryTools
           // Any failure of the lookup, including a missing key or an existing entry that is not a
           // dictionary, leads here and sets a new dictionary under that name.
           dbDictionary2 = new DBDictionary();
-          dbDictionary1.SetAt(DictionaryName, (DBObject) dbDictionary2);
-          transaction.AddNewlyCreatedDBObject((DBObject) dbDictionary2, true);
+          dbDictionary1.SetAt(DictionaryName, dbDictionary2);
+          transaction.AddNewlyCreatedDBObject(dbDictionary2, true);
           Debug.WriteLine(ex.ToString());
         }
         try
@@ -104,8 +104,8 @@ namespace dictionaryTools
         }
         Xrecord xrecord = new Xrecord();
         xrecord.Data = EntryData;
-        dbDictionary2.SetAt(XRecordName, (DBObject) xrecord);
-        transaction.AddNewlyCreatedDBObject((DBObject) xrecord, true);
+        dbDictionary2.SetAt(XRecordName, xrecord);
+        transaction.AddNewlyCreatedDBObject(xrecord, true);
         transaction.Commit();
       }
     }
@@ -116,7 +116,7 @@ namespace dictionaryTools
     /// </summary>
     public static void AddXData(ObjectId EntityID, ResultBuffer BufferIn)
     {
-      dictionaryTools.Methods.AddXDataApp(((object) BufferIn.AsArray()[0].Value).ToString());
+      dictionaryTools.Methods.AddXDataApp(BufferIn.AsArray()[0].Value.ToString());
       using (Transaction transaction = EntityID.Database.TransactionManager.StartTransaction())
       {
         Entity entity = (Entity) EntityID.GetObject(OpenMode.ForWrite);
@@ -141,7 +141,7 @@ namespace dictionaryTools
           RegAppTableRecord appTableRecord = new RegAppTableRecord();
           appTableRecord.Name = AppName;
           regAppTable.Add((SymbolTableRecord) appTableRecord);
-          transaction.AddNewlyCreatedDBObject((DBObject) appTableRecord, true);
+          transaction.AddNewlyCreatedDBObject(appTableRecord, true);
         }
         transaction.Commit();
       }
@@ -174,7 +174,7 @@ namespace dictionaryTools
     /// </summary>
     public static void DebugDictionary(DBDictionary DictionaryIn, int Level)
     {
-      Transaction transaction = ((DBObject) DictionaryIn).Database.TransactionManager.StartTransaction();
+      Transaction transaction = DictionaryIn.Database.TransactionManager.StartTransaction();
       try
       {
         DbDictionaryEnumerator enumerator = DictionaryIn.GetEnumerator();
@@ -190,7 +190,7 @@ namespace dictionaryTools
             else if (dbObject is Xrecord)
               dictionaryTools.Methods.DebugXRecordData((Xrecord) dbObject, Level + 1);
             else
-              Debug.WriteLine("***UNSUPPORTED***" + "".PadLeft(5, ' ') + ((object) dbObject).ToString());
+              Debug.WriteLine("***UNSUPPORTED***" + "".PadLeft(5, ' ') + dbObject.ToString());
           }
         }
         finally
@@ -213,10 +213,10 @@ namespace dictionaryTools
     public static void DebugXRecordData(Xrecord XRecordIn, int Level)
     {
       ResultBuffer data = XRecordIn.Data;
-      if (!(data != (ResultBuffer) null))
+      if (data == null)
         return;
       TypedValue[] typedValueArray = data.AsArray();
-      Debug.WriteLine("".PadLeft(Level * 5, ' ') + ((object) data).GetType().ToString() + "\t" + ((object) typedValueArray[0].Value).ToString());
+      Debug.WriteLine("".PadLeft(Level * 5, ' ') + data.GetType().ToString() + "\t" + typedValueArray[0].Value.ToString());
     }
 
     /// <summary>
@@ -254,10 +254,10 @@ namespace dictionaryTools
           {
             Xrecord xrecord = (Xrecord) transaction.GetObject(dbDictionary.GetAt(key), OpenMode.ForRead);
             ResultBuffer data = xrecord.Data;
-            if (data != (ResultBuffer) null)
+            if (data != null)
             {
               TypedValue[] typedValueArray = data.AsArray();
-              editor.WriteMessage(((object) typedValueArray[0].Value).ToString());
+              editor.WriteMessage(typedValueArray[0].Value.ToString());
             }
             else
               editor.WriteMessage("\nxRecord value invalid.");
@@ -287,10 +287,10 @@ namespace dictionaryTools
           {
             Xrecord xrecord = (Xrecord) transaction.GetObject(dbDictionary.GetAt(key), OpenMode.ForRead);
             ResultBuffer data = xrecord.Data;
-            if (data != (ResultBuffer) null)
+            if (data != null)
             {
               TypedValue[] typedValueArray = data.AsArray();
-              editor.WriteMessage(((object) typedValueArray[0].Value).ToString());
+              editor.WriteMessage(typedValueArray[0].Value.ToString());
             }
             else
               editor.WriteMessage("\nxRecord value invalid.");
@@ -324,7 +324,7 @@ namespace dictionaryTools
         {
           transaction.Abort();
         }
-        return (ResultBuffer) null;
+        return null;
       }
     }
 
@@ -377,10 +377,10 @@ namespace dictionaryTools
           }
           ResultBuffer resultBuffer = new ResultBuffer();
           Xrecord dbObject = new Xrecord();
-          resultBuffer.Add(new TypedValue((int) DxfCode.Text, (object) value));
+          resultBuffer.Add(new TypedValue((int) DxfCode.Text, value));
           dbObject.Data = resultBuffer;
-          dbDictionary.SetAt(key, (DBObject) dbObject);
-          transaction.AddNewlyCreatedDBObject((DBObject) dbObject, true);
+          dbDictionary.SetAt(key, dbObject);
+          transaction.AddNewlyCreatedDBObject(dbObject, true);
           transaction.Commit();
         }
         catch (Exception ex)
@@ -408,10 +408,10 @@ namespace dictionaryTools
           Xrecord xrecord1 = new Xrecord();
           // Group code 70 holds a 16-bit integer, so values outside the short range may not be
           // accepted by this code.
-          resultBuffer.Add(new TypedValue(70, (object) value));
+          resultBuffer.Add(new TypedValue(70, value));
           xrecord1.Data = resultBuffer;
-          dbDictionary.SetAt(key, (DBObject) xrecord1);
-          transaction.AddNewlyCreatedDBObject((DBObject) xrecord1, true);
+          dbDictionary.SetAt(key, xrecord1);
+          transaction.AddNewlyCreatedDBObject(xrecord1, true);
           transaction.Commit();
         }
         catch (Exception ex)
@@ -435,7 +435,7 @@ namespace dictionaryTools
         Entity entity = (Entity) EntityID.GetObject(OpenMode.ForRead);
         ResultBuffer data = entity.GetXDataForApplication(AppName);
         bool flag = false;
-        fileInfo = dictionaryTools.Methods.GetFileInFolder(FolderName, ((object) data.AsArray()[1].Value).ToString());
+        fileInfo = dictionaryTools.Methods.GetFileInFolder(FolderName, data.AsArray()[1].Value.ToString());
         // An existing file is deleted first because OpenWrite does not truncate, and a shorter
         // export would otherwise leave old trailing bytes.
         if (fileInfo.Exists)
@@ -447,9 +447,9 @@ namespace dictionaryTools
         {
           // 1002 is the XData control-string code and 1004 the binary-chunk code, matching
           // DxfCode.ControlString and DxfCode.BinaryChunk in the method below.
-          if ((int) typedValue.TypeCode == 1002)
+          if (typedValue.TypeCode == 1002)
           {
-            string str = ((object) typedValue.Value).ToString();
+            string str = typedValue.Value.ToString();
             if (str != null)
             {
               switch (str)
@@ -463,7 +463,7 @@ namespace dictionaryTools
               }
             }
           }
-          if (flag && (int) typedValue.TypeCode == 1004)
+          if (flag && typedValue.TypeCode == 1004)
             binaryWriter.Write((byte[]) typedValue.Value);
         }
         binaryWriter.Flush();
@@ -493,15 +493,15 @@ namespace dictionaryTools
         Xrecord xrecord = (Xrecord) dbDictionary.GetAt(AppName).GetObject(OpenMode.ForRead);
         ResultBuffer data = xrecord.Data;
         bool flag = false;
-        fileInfo = dictionaryTools.Methods.GetFileInFolder(FolderName, ((object) data.AsArray()[1].Value).ToString());
+        fileInfo = dictionaryTools.Methods.GetFileInFolder(FolderName, data.AsArray()[1].Value.ToString());
         if (fileInfo.Exists)
           fileInfo.Delete();
         BinaryWriter binaryWriter = new BinaryWriter((Stream) fileInfo.OpenWrite());
         foreach (TypedValue typedValue in data)
         {
-          if ((int) typedValue.TypeCode == Convert.ToInt16((object) DxfCode.ControlString))
+          if (typedValue.TypeCode == Convert.ToInt16(DxfCode.ControlString))
           {
-            string str = ((object) typedValue.Value).ToString();
+            string str = typedValue.Value.ToString();
             if (str != null)
             {
               switch (str)
@@ -515,7 +515,7 @@ namespace dictionaryTools
               }
             }
           }
-          if (flag && (int) typedValue.TypeCode == Convert.ToInt16((object) DxfCode.BinaryChunk))
+          if (flag && typedValue.TypeCode == Convert.ToInt16(DxfCode.BinaryChunk))
             binaryWriter.Write((byte[]) typedValue.Value);
         }
         binaryWriter.Flush();
