@@ -10,7 +10,7 @@ using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Geometry;
 using Core = Autodesk.AutoCAD.ApplicationServices.Core;
 
-using Bricsnet = psAcCommon.psSymbolMethods;
+using psSymbolMethods = psAcCommon.psSymbolMethods;
 using BlockMgdDb = blockTools.Methods;
 
 using Common;
@@ -158,7 +158,7 @@ namespace prideRa
                     // for a block name to be built.
                     if (!String.IsNullOrEmpty(crossRefValues[2]) && !String.IsNullOrEmpty(crossRefValues[3]))
                     {
-                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[1]);
+                        string blockName = psSymbolMethods.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[1]);
                         if (!String.IsNullOrEmpty(blockName))
                         {
 
@@ -227,7 +227,7 @@ namespace prideRa
 
                     if (!String.IsNullOrEmpty(crossRefValues[2]) && !String.IsNullOrEmpty(crossRefValues[3]))
                     {
-                        string blockName = Bricsnet.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[1]);
+                        string blockName = psSymbolMethods.make2d3dBlockName(psEnterpriseCode, crossRefValues[4], crossRefValues[1]);
                         if (!String.IsNullOrEmpty(blockName)) brPnId = insertPnGuts(psPlacementOptionsValue, blockName, psEnterpriseCode, crossRefValues, updateBlockDefinition);
                     }
                 }
