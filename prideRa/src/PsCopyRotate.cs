@@ -25,18 +25,18 @@ namespace prideRa
             {
                 using (Transaction myT = acDoc.TransactionManager.StartTransaction())
                 {
-                    psSymbol queueFig = new psSymbol();
+                    psSymbol sourceSymbol = new psSymbol();
                     var bRef = (BlockReference)myT.GetObject(acSSet.GetObjectIds()[0], OpenMode.ForRead);
-                    if (bRef != null && psAcCommon.Methods.isThisAProjectSymbol(bRef.Id)) queueFig = getPsSymbolMethods.getPsSymbol(bRef.Id, null, false);
-                    if (queueFig != null && !bRef.ObjectId.IsNull)
+                    if (bRef != null && psAcCommon.Methods.isThisAProjectSymbol(bRef.Id)) sourceSymbol = getPsSymbolMethods.getPsSymbol(bRef.Id, null, false);
+                    if (sourceSymbol != null && !bRef.ObjectId.IsNull)
                     { // transfer symbol data
                       // PN data
-                        insertPn.fPartNum = queueFig.partNumber;
-                        insertPn.fCatalogCode = queueFig.catalogCode;
-                        insertPn.fOptions = queueFig.options;
+                        insertPn.fPartNum = sourceSymbol.partNumber;
+                        insertPn.fCatalogCode = sourceSymbol.catalogCode;
+                        insertPn.fOptions = sourceSymbol.options;
                         // Rotation
-                        insertPn.rotationBasePoint = queueFig.position;
-                        insertPn.rotationAngle = queueFig.rotation;
+                        insertPn.rotationBasePoint = sourceSymbol.position;
+                        insertPn.rotationAngle = sourceSymbol.rotation;
 
                         // Without both a part number and a catalog code nothing is inserted and
                         // the loop ends.
@@ -56,7 +56,7 @@ namespace prideRa
                             else 
                             {
                                 var newBref = (BlockReference)myT.GetObject(newProjectSymbol, OpenMode.ForRead);
-                                if (newBref != null) psAcCommon.Methods.setAttributeValues(myT, newBref, queueFig);
+                                if (newBref != null) psAcCommon.Methods.setAttributeValues(myT, newBref, sourceSymbol);
                             }
                         }
                         else repeat = false;

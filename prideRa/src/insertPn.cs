@@ -690,19 +690,19 @@ namespace prideRa
                     {
                         #region jig to roate block if there is a rotation value stored in XData
                         if (dev) ed.WriteMessage(String.Format("\n **** Start Rotate Jig 2D ****"));
-                        DBObject prideRa = trans.GetObject(brPnId, OpenMode.ForRead);
-                        Entity benteins = prideRa as Entity;
+                        DBObject brObj = trans.GetObject(brPnId, OpenMode.ForRead);
+                        Entity brEnt = brObj as Entity;
                         Point3d rotateJig1BasePoint = rotationBasePoint;
                         // Reads the angle kept under PMPS_PN in XData; with no such entry the
                         // angle is 0.0 and the whole rotationAngle is applied.
-                        double rot = GetStoredRotation(prideRa);
+                        double rot = GetStoredRotation(brObj);
                         Matrix3d ucsPE = ed.CurrentUserCoordinateSystem;
 
-                        if (benteins != null)
+                        if (brEnt != null)
                         {
                             if (!skipRotating)
                             {
-                                RotateJig myjig = new RotateJig(benteins, rotateJig1BasePoint, rot, ucsPE);
+                                RotateJig myjig = new RotateJig(brEnt, rotateJig1BasePoint, rot, ucsPE);
                                 PromptResult rotateJig = ed.Drag(myjig);
                                 myjig.Cleanup();
                                 if (rotateJig.Status == PromptStatus.OK)
@@ -717,8 +717,8 @@ namespace prideRa
                             // skipRotating is set, so rotationAngle must hold the wanted value
                             // then.
                             Matrix3d mat = Matrix3d.Rotation(rotationAngle - rot, ucsPE.CoordinateSystem3d.Zaxis, rotateJig1BasePoint);
-                            benteins.UpgradeOpen();
-                            benteins.TransformBy(mat);
+                            brEnt.UpgradeOpen();
+                            brEnt.TransformBy(mat);
 
                             #endregion
                         }

@@ -330,31 +330,31 @@ namespace prideRa
             if (dev) { aCommon.Methods.pln("\nstart of creating 2d3d BlockReference in the drawing\n\t"); aCommon.Timer.startTimer(); }
             if (psCommon.registry.isPsPlacementOption2D3D(psPlacementOptionsValue))
             {
-                Autodesk.AutoCAD.DatabaseServices.BlockTableRecord key = new Autodesk.AutoCAD.DatabaseServices.BlockTableRecord();
-                key.Name = blockName;
-                key.Origin = new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0);
+                Autodesk.AutoCAD.DatabaseServices.BlockTableRecord blockDef = new Autodesk.AutoCAD.DatabaseServices.BlockTableRecord();
+                blockDef.Name = blockName;
+                blockDef.Origin = new Autodesk.AutoCAD.Geometry.Point3d(0, 0, 0);
                 // blockName must not already be in the block table; adding a duplicate name to a
                 // symbol table throws.
-                acBlkTbl.Add(key);
+                acBlkTbl.Add(blockDef);
                 // The record has to be added to the table and the transaction before entities are
                 // appended to it.
-                acTrans.AddNewlyCreatedDBObject(key, true);
+                acTrans.AddNewlyCreatedDBObject(blockDef, true);
 
                 if (myBkRef_2d != null)
                 {
-                    key.AppendEntity(myBkRef_2d);
+                    blockDef.AppendEntity(myBkRef_2d);
                     acTrans.AddNewlyCreatedDBObject(myBkRef_2d, true);
                 }
 
 
                 if (myBkRef_3d != null)
                 {
-                    key.AppendEntity(myBkRef_3d);
+                    blockDef.AppendEntity(myBkRef_3d);
                     // Moves the cloned attribute definitions out of the current space into the new
                     // block, so the block carries the 2D attributes next to the 3D reference. The
                     // clones already belong to the database, so unlike the reference they need no
                     // AddNewlyCreatedDBObject.
-                    key.AssumeOwnershipOf(entityIds);
+                    blockDef.AssumeOwnershipOf(entityIds);
                     acTrans.AddNewlyCreatedDBObject(myBkRef_3d, true);
                 }
             }

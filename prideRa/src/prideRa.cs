@@ -25,81 +25,81 @@ namespace prideRa
 {
     public class JambClass
     {
-        double s;
+        double _jambWidth;
         public double jambWidth 
         {
-            get { return s; }
-            set { s = value; }
+            get { return _jambWidth; }
+            set { _jambWidth = value; }
         }
 
-        double u;
+        double _jambDepth;
         public double jambDepth
         {
-            get { return u; }
-            set { u = value; }
+            get { return _jambDepth; }
+            set { _jambDepth = value; }
         }
 
-        LayerTableRecord w;
+        LayerTableRecord _jambLayer;
         public LayerTableRecord jambLayer
         {
-            get { return w; }
-            set { w = value; }
+            get { return _jambLayer; }
+            set { _jambLayer = value; }
         }
 
-        Point3d x;
+        Point3d _basePoint;
         Point3d basePoint
         {
-            get { return x; }
-            set { x = value; }
+            get { return _basePoint; }
+            set { _basePoint = value; }
         }
 
-        Polyline aa;
+        Polyline _jamb2d;
         public Polyline jamb2d
         {
-            get { return aa; }
-            set { aa = value; }
+            get { return _jamb2d; }
+            set { _jamb2d = value; }
         }
 
-        Point3d ab;
+        Point3d _leftBotPoint;
         public Point3d leftBotPoint
         {
-            get { return ab; }
-            set { ab = value; }
+            get { return _leftBotPoint; }
+            set { _leftBotPoint = value; }
         }
 
-        Point3d ac;
+        Point3d _leftMidPoint;
         public Point3d leftMidPoint
         {
-            get { return ac; }
-            set { ac = value; }
+            get { return _leftMidPoint; }
+            set { _leftMidPoint = value; }
         }
 
-        Point3d ad;
+        Point3d _leftTopPoint;
         public Point3d leftTopPoint
         {
-            get { return ad; }
-            set { ad = value; }
+            get { return _leftTopPoint; }
+            set { _leftTopPoint = value; }
         }
 
-        Point3d ae;
+        Point3d _rightBotPoint;
         public Point3d rightBotPoint
         {
-            get { return ae; }
-            set { ae = value; }
+            get { return _rightBotPoint; }
+            set { _rightBotPoint = value; }
         }
 
-        Point3d af;
+        Point3d _rightMidPoint;
         public Point3d rightMidPoint
         {
-            get { return af; }
-            set { af = value; }
+            get { return _rightMidPoint; }
+            set { _rightMidPoint = value; }
         }
 
-        Point3d ag;
+        Point3d _rightTopPoint;
         public Point3d rightTopPoint
         {
-            get { return ag; }
-            set { ag = value; }
+            get { return _rightTopPoint; }
+            set { _rightTopPoint = value; }
         }
 
         Plane planeXY = new Plane(

@@ -356,11 +356,11 @@ namespace psAcCommon
             {
                 Autodesk.AutoCAD.DatabaseServices.DBDictionary layoutDictionary = (Autodesk.AutoCAD.DatabaseServices.DBDictionary)tr.GetObject(db.LayoutDictionaryId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead);
 
-                using (Autodesk.AutoCAD.DatabaseServices.DbDictionaryEnumerator ldeComer = layoutDictionary.GetEnumerator() )
+                using (Autodesk.AutoCAD.DatabaseServices.DbDictionaryEnumerator layoutEnumerator = layoutDictionary.GetEnumerator() )
                 {
-                    while (ldeComer.MoveNext())
+                    while (layoutEnumerator.MoveNext())
                     {
-                        Autodesk.AutoCAD.DatabaseServices.DBDictionaryEntry lde = ldeComer.Current;
+                        Autodesk.AutoCAD.DatabaseServices.DBDictionaryEntry lde = layoutEnumerator.Current;
                         Autodesk.AutoCAD.DatabaseServices.Layout l = (Autodesk.AutoCAD.DatabaseServices.Layout)tr.GetObject(lde.Value, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead);
                         Autodesk.AutoCAD.DatabaseServices.BlockTableRecord btr = (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)tr.GetObject(l.BlockTableRecordId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead, false);
                         // Layouts are walked only to reach the model space record; paper space
@@ -406,11 +406,11 @@ namespace psAcCommon
             {
                 Autodesk.AutoCAD.DatabaseServices.DBDictionary layoutDictionary = (Autodesk.AutoCAD.DatabaseServices.DBDictionary)tr.GetObject(db.LayoutDictionaryId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead);
 
-                using (Autodesk.AutoCAD.DatabaseServices.DbDictionaryEnumerator ldeComer = layoutDictionary.GetEnumerator())
+                using (Autodesk.AutoCAD.DatabaseServices.DbDictionaryEnumerator layoutEnumerator = layoutDictionary.GetEnumerator())
                 {
-                    while (ldeComer.MoveNext())
+                    while (layoutEnumerator.MoveNext())
                     {
-                        Autodesk.AutoCAD.DatabaseServices.DBDictionaryEntry lde = ldeComer.Current;
+                        Autodesk.AutoCAD.DatabaseServices.DBDictionaryEntry lde = layoutEnumerator.Current;
                         Autodesk.AutoCAD.DatabaseServices.Layout l = (Autodesk.AutoCAD.DatabaseServices.Layout)tr.GetObject(lde.Value, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead);
                         Autodesk.AutoCAD.DatabaseServices.BlockTableRecord btr = (Autodesk.AutoCAD.DatabaseServices.BlockTableRecord)tr.GetObject(l.BlockTableRecordId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead, false);
                         if (btr.Name != "*Model_Space")
