@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using acAp = Autodesk.AutoCAD.ApplicationServices.Application;
 
-using g = aCommon.GeomExt;
-using n = aCommon.Methods;
 
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
@@ -174,7 +172,7 @@ namespace prideRa
                             ent2 = new Autodesk.AutoCAD.DatabaseServices.Line();
                         // The paired wall line is found from a handle stored on the selected line.
                         // If there is none, nothing is drawn and the loop ends.
-                        ObjectId otherWallId = n.objectIDFromHandle(db, Methods.getOtherWallLineHandle(idObjWallLine));
+                        ObjectId otherWallId = aCommon.Methods.objectIDFromHandle(db, Methods.getOtherWallLineHandle(idObjWallLine));
 
                         if (!otherWallId.IsNull)
                         {
@@ -267,9 +265,9 @@ namespace prideRa
                                             // perpendicular to ent2. Intersecting that line with
                                             // ent1 gives a starting onWall. If no intersection is
                                             // returned, onWall stays at the origin.
-                                            Point3d perpPoint1 = g.Polar(Point3d.Origin, perpAngle1, distance);
-                                            Point3d perpPoint2 = g.Polar(Point3d.Origin, perpAngle2, distance);
-                                            Point3d[] perpPtArray = n.inters(ent1.StartPoint, ent1.EndPoint, perpPoint1, perpPoint2, false);
+                                            Point3d perpPoint1 = aCommon.GeomExt.Polar(Point3d.Origin, perpAngle1, distance);
+                                            Point3d perpPoint2 = aCommon.GeomExt.Polar(Point3d.Origin, perpAngle2, distance);
+                                            Point3d[] perpPtArray = aCommon.Methods.inters(ent1.StartPoint, ent1.EndPoint, perpPoint1, perpPoint2, false);
 
                                             if (perpPtArray != null && perpPtArray.Length > 0)
                                                 onWall = perpPtArray[0];
@@ -381,14 +379,14 @@ namespace prideRa
                                                 // endPointOnWallAlt (76,6) and endPointOutside
                                                 // (0,6). Two corners must lie on one wall line and
                                                 // two on the other, in either pairing.
-                                                Point3d endPointOnWall = g.Polar(onWall, brRotation, openingWidth);
-                                                Point3d endPointOnWallAlt = g.Polar(endPointOnWall, brRotation + Methods.rad090, wallWidth);
-                                                Point3d endPointOutside = g.Polar(onWall, brRotation + Methods.rad090, wallWidth);
+                                                Point3d endPointOnWall = aCommon.GeomExt.Polar(onWall, brRotation, openingWidth);
+                                                Point3d endPointOnWallAlt = aCommon.GeomExt.Polar(endPointOnWall, brRotation + Methods.rad090, wallWidth);
+                                                Point3d endPointOutside = aCommon.GeomExt.Polar(onWall, brRotation + Methods.rad090, wallWidth);
 
                                                 // If any corner falls off the wall lines, nothing is
                                                 // exploded or cut and the reference is erased.
-                                                if ((g.isBetween(onWall, ent1.StartPoint, ent1.EndPoint) && g.isBetween(endPointOnWall, ent1.StartPoint, ent1.EndPoint) && g.isBetween(endPointOnWallAlt, ent2.StartPoint, ent2.EndPoint) && g.isBetween(endPointOutside, ent2.StartPoint, ent2.EndPoint)) ||
-                                                    (g.isBetween(onWall, ent2.StartPoint, ent2.EndPoint) && g.isBetween(endPointOnWall, ent2.StartPoint, ent2.EndPoint) && g.isBetween(endPointOnWallAlt, ent1.StartPoint, ent1.EndPoint) && g.isBetween(endPointOutside, ent1.StartPoint, ent1.EndPoint)))
+                                                if ((aCommon.GeomExt.isBetween(onWall, ent1.StartPoint, ent1.EndPoint) && aCommon.GeomExt.isBetween(endPointOnWall, ent1.StartPoint, ent1.EndPoint) && aCommon.GeomExt.isBetween(endPointOnWallAlt, ent2.StartPoint, ent2.EndPoint) && aCommon.GeomExt.isBetween(endPointOutside, ent2.StartPoint, ent2.EndPoint)) ||
+                                                    (aCommon.GeomExt.isBetween(onWall, ent2.StartPoint, ent2.EndPoint) && aCommon.GeomExt.isBetween(endPointOnWall, ent2.StartPoint, ent2.EndPoint) && aCommon.GeomExt.isBetween(endPointOnWallAlt, ent1.StartPoint, ent1.EndPoint) && aCommon.GeomExt.isBetween(endPointOutside, ent1.StartPoint, ent1.EndPoint)))
                                                 {
 
                                                     // Exploding adds the block's entities to the current
@@ -596,7 +594,7 @@ namespace prideRa
                                                 {
 
                                                     br.Erase(true);
-                                                    n.pln($"\nThe {openingType.ToLower()} cannot be inserted outside of the wall.");
+                                                    aCommon.Methods.pln($"\nThe {openingType.ToLower()} cannot be inserted outside of the wall.");
 
                                                 }
 
@@ -614,9 +612,9 @@ namespace prideRa
 
                                     }//end if wall lines are valid
                                     else if (ent1.Length < openingWidth || ent2.Length < openingWidth)
-                                        n.alert($"The wall line selected or its associated other wall line is not long enough to fit the {openingType.ToLower()} size selected.");
+                                        aCommon.Methods.alert($"The wall line selected or its associated other wall line is not long enough to fit the {openingType.ToLower()} size selected.");
                                     else if (ent1.StartPoint.Z != ent2.StartPoint.Z || ent1.EndPoint.Z != ent2.EndPoint.Z || ent1.StartPoint.Z != ent1.EndPoint.Z)
-                                        n.alert("The wall line selected and its associated other wall line do not have the same Z value.");
+                                        aCommon.Methods.alert("The wall line selected and its associated other wall line do not have the same Z value.");
 
                                 }//if the sizes aren't zero
 

@@ -11,12 +11,10 @@ using Autodesk.AutoCAD.Geometry;
 using Core = Autodesk.AutoCAD.ApplicationServices.Core;
 
 using psSymbolMethods = psAcCommon.psSymbolMethods;
-using BlockMgdDb = blockTools.Methods;
 
 using Common;
 using psCommon;
 using aCommon;
-using DictMgdDb = dictionaryTools.Methods;
 
 
 namespace prideRa
@@ -530,7 +528,7 @@ namespace prideRa
 
                         if (dev) ed.WriteMessage(String.Format("\n **** Start getting Nodes ****"));
 
-                        if (psCommon.registry.isPsPlacementOption2D3D(psPlacementOptionsValue) && BlockMgdDb.existBlock(lineNum))
+                        if (psCommon.registry.isPsPlacementOption2D3D(psPlacementOptionsValue) && blockTools.Methods.existBlock(lineNum))
                         {
                             BlockTableRecord btrLocalLn = (BlockTableRecord)trans.GetObject(bt[lineNum], OpenMode.ForRead);
                             nodeCoordinate = blockTools.Methods.getBlockReferenceNodeVectors(btrLocalLn, trans, nodeCoordinate0);

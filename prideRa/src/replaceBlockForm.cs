@@ -17,10 +17,8 @@ using selectionSetTools;
 using dictionaryTools;
 using textTools;
 using Common;
-using fileDir = Common.Methods;
 using psAcCommon;
 
-using readBlock = psAcCommon.CatalogReader;
 
 namespace prideRa
 {
@@ -59,10 +57,10 @@ namespace prideRa
 		#region Events
 		private void replaceBlockForm_Load(object sender, EventArgs e)
 		{
-			lastTabUsed = fileDir.readLast(ReplaceBlock.regFolder, "lastTabUsed");
-			lastCRSelectionMethod = fileDir.readLast(ReplaceBlock.regFolder, "crSelectionMethod");
-			lastThisSelectionMethod = fileDir.readLast(ReplaceBlock.regFolder, "thisSelectionMethod");
-			lastThisListboxSelectionIndex = fileDir.readLast(ReplaceBlock.regFolder, "thisListboxSelectionIndex");
+			lastTabUsed = Common.Methods.readLast(ReplaceBlock.regFolder, "lastTabUsed");
+			lastCRSelectionMethod = Common.Methods.readLast(ReplaceBlock.regFolder, "crSelectionMethod");
+			lastThisSelectionMethod = Common.Methods.readLast(ReplaceBlock.regFolder, "thisSelectionMethod");
+			lastThisListboxSelectionIndex = Common.Methods.readLast(ReplaceBlock.regFolder, "thisListboxSelectionIndex");
 			
 			
 			// Collects one symbol per part in model space once at load; both the list and the pick
@@ -121,7 +119,7 @@ namespace prideRa
 		}
 		private void btnCatalogReader_Click(object sender, EventArgs e)
 		{
-			string[] results = readBlock.CatReader("");
+			string[] results = psAcCommon.CatalogReader.CatReader("");
 			if (results != null && valid.str(results[0]) && valid.str(results[1]))
 			{
 				insertPn.fPartNum = results[0];
@@ -157,7 +155,7 @@ namespace prideRa
 		}
 		private void btnDifferent_Click(object sender, EventArgs e)
 		{
-			string lastDir = fileDir.readLastFolder(ReplaceBlock.regFolder, "lastFolder");
+			string lastDir = Common.Methods.readLastFolder(ReplaceBlock.regFolder, "lastFolder");
 			if(lastDir != null) openFileDialog.InitialDirectory = lastDir;
 			openFileDialog.Filter = "AutoCAD files (*.dwg)|*.dwg";
 			DialogResult result = openFileDialog.ShowDialog(this);
@@ -172,7 +170,7 @@ namespace prideRa
 					ReplaceBlock.differentDwg = lblDwg.Text;
 					lstbxDifferent.Items.Clear();
 					// The folder is remembered so the next open dialog starts there.
-					fileDir.saveLast(ReplaceBlock.regFolder, "lastFolder", file.Directory.ToString());
+					Common.Methods.saveLast(ReplaceBlock.regFolder, "lastFolder", file.Directory.ToString());
 					differentAllProjectSymbols = psAcCommon.getPsSymbolMethods.getBlockReferenceNames(file.FullName);
 					if (differentAllProjectSymbols != null && differentAllProjectSymbols.Count() > 0)
 					{
@@ -290,7 +288,7 @@ namespace prideRa
 		
 		private void btnSetEnterprise_Click(object sender, EventArgs e)
 		{
-			readBlock.setEnterprise();
+			psAcCommon.CatalogReader.setEnterprise();
 		}
 		private void btnThisSelect_Click(object sender, EventArgs e)
 		{
@@ -516,13 +514,13 @@ namespace prideRa
 		
 		private void loadPreviousSavedValues()
 		{
-			lastThisSelectionMethod = fileDir.readLast(ReplaceBlock.regFolder, "thisSelectionMethod");
+			lastThisSelectionMethod = Common.Methods.readLast(ReplaceBlock.regFolder, "thisSelectionMethod");
 			// Any value other than "list" selects pick mode, and any value other than "enter"
 			// selects the catalog reader.
 			if (valid.str(lastTabUsed) && lastThisSelectionMethod == "list") rdBtnThisBlockList.Checked = true;
 			else rdBtnThisSelect.Checked = true;
 
-			lastCRSelectionMethod = fileDir.readLast(ReplaceBlock.regFolder, "crSelectionMethod");
+			lastCRSelectionMethod = Common.Methods.readLast(ReplaceBlock.regFolder, "crSelectionMethod");
 			if (valid.str(lastCRSelectionMethod) && lastCRSelectionMethod == "enter") rdBtnCREnter.Checked = true;
 			else rdBtnCR.Checked = true;
 		}
@@ -545,7 +543,7 @@ namespace prideRa
 				// Each catalog pick inserts a hidden block into the drawing, so its id is appended
 				// to ReplaceBlock.idsToEraseWhenDone; the array grows by one per pick, e.g. two
 				// picks in one session leave two ids to erase.
-				ReplaceBlock.idsToEraseWhenDone = (ObjectId[])fileDir.ResizeArray (
+				ReplaceBlock.idsToEraseWhenDone = (ObjectId[])Common.Methods.ResizeArray (
 					ReplaceBlock.idsToEraseWhenDone, ReplaceBlock.idsToEraseWhenDone.Length + 1
 				);
 				ReplaceBlock.idsToEraseWhenDone[ReplaceBlock.idsToEraseWhenDone.Length - 1] = psCatalogReader.id;
@@ -564,10 +562,10 @@ namespace prideRa
 		{
 			ReplaceBlock.psSelected = psSelected;
 			ReplaceBlock.psReplaceWith = psReplaceWith;
-			if(valid.str(lastTabUsed)) fileDir.saveLast(ReplaceBlock.regFolder, "lastTabUsed", lastTabUsed);
-			if(valid.str(lastCRSelectionMethod)) fileDir.saveLast(ReplaceBlock.regFolder, "crSelectionMethod", lastCRSelectionMethod);
-			if(valid.str(lastThisSelectionMethod)) fileDir.saveLast(ReplaceBlock.regFolder, "thisSelectionMethod", lastThisSelectionMethod);
-			if(valid.str(lastThisListboxSelectionIndex)) fileDir.saveLast(ReplaceBlock.regFolder, "thisListboxSelectionIndex", lastThisListboxSelectionIndex);
+			if(valid.str(lastTabUsed)) Common.Methods.saveLast(ReplaceBlock.regFolder, "lastTabUsed", lastTabUsed);
+			if(valid.str(lastCRSelectionMethod)) Common.Methods.saveLast(ReplaceBlock.regFolder, "crSelectionMethod", lastCRSelectionMethod);
+			if(valid.str(lastThisSelectionMethod)) Common.Methods.saveLast(ReplaceBlock.regFolder, "thisSelectionMethod", lastThisSelectionMethod);
+			if(valid.str(lastThisListboxSelectionIndex)) Common.Methods.saveLast(ReplaceBlock.regFolder, "thisListboxSelectionIndex", lastThisListboxSelectionIndex);
 			// Setting DialogResult to OK before closing is what tells the caller to go ahead with
 			// the replacement.
 			this.DialogResult = DialogResult.OK;
