@@ -8,8 +8,6 @@ namespace aCommon
   /// </summary>
   public class Triangle2d
   {
-    const double pi = 3.14159265358979323846;
-
     Point2d m_p0, m_p1, m_p2;
     /// <summary>
     /// m_pts and m_p0..m_p2 hold the same vertices, and every constructor and Set assigns both. The
@@ -122,8 +120,8 @@ namespace aCommon
       // The angle between the edges towards the other two vertices; index must be 0..2.
       angle = v1.GetAngleTo(this[index].GetVectorTo(this[(index + 2) % 3]));
 
-      if (angle > 2 * pi)
-        return 2 * pi - angle;
+      if (angle > 2 * Math.PI)
+        return 2 * Math.PI - angle;
 
       return angle;
     }
