@@ -252,18 +252,18 @@ namespace dictionaryTools
                 {
 
                     ResultBuffer xData = new ResultBuffer();
-                    xData.Add(new TypedValue((int)1001, "file"));
-                    xData.Add(new TypedValue((int)1000, CustFile.Name));
-                    xData.Add(new TypedValue((int)1002, "{"));
+                    xData.Add(new TypedValue(1001, "file"));
+                    xData.Add(new TypedValue(1000, CustFile.Name));
+                    xData.Add(new TypedValue(1002, "{"));
                     BinaryReader br = new BinaryReader(CustFile.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
                     byte[] chunk = null;
                     chunk = br.ReadBytes(127);
                     while (chunk.Length > 0)
                     {
-                        xData.Add(new TypedValue((int)1004, chunk));
+                        xData.Add(new TypedValue(1004, chunk));
                         chunk = br.ReadBytes(127);
                     }
-                    xData.Add(new TypedValue((int)1002, "}"));
+                    xData.Add(new TypedValue(1002, "}"));
                     br.Close();
 
                     ObjectId entId = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.GetEntity("Select:").ObjectId;

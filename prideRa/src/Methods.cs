@@ -1626,7 +1626,7 @@ namespace prideRa
 
             //Add items to combo box control passed into this method.
             String[] strOut = new String[valsOut.Length];
-            for (int i = 0; i < valsOut.Length; i++) strOut[i] = (String)aCommon.Methods.ToDistance(valsOut[i]);
+            for (int i = 0; i < valsOut.Length; i++) strOut[i] = aCommon.Methods.ToDistance(valsOut[i]);
             
             cntrl.Items.AddRange(strOut);
             cntrl.SelectedIndex = 0;
@@ -1691,7 +1691,7 @@ namespace prideRa
             {
                 // Int32.MaxValue is the value saveLastFiveWithWallWidth stores for the "Wall
                 // Width" choice, so it is shown as the label again.
-                if (vals[i] != Int32.MaxValue) strOut[i] = (String)aCommon.Methods.ToDistance(vals[i]);
+                if (vals[i] != Int32.MaxValue) strOut[i] = aCommon.Methods.ToDistance(vals[i]);
                 else strOut[i] = wallWidth;
             }
             // The label is always offered, even when no stored entry carries it.
@@ -1826,7 +1826,7 @@ namespace prideRa
 
             //Add items to combo box control passed into this method.
             String[] strOut = new String[vals.Length];
-            for (int i = 0; i < vals.Length; i++) strOut[i] = (String)aCommon.Methods.ToDistance(vals[i]);
+            for (int i = 0; i < vals.Length; i++) strOut[i] = aCommon.Methods.ToDistance(vals[i]);
             
             cmbbxHeight.Items.AddRange(strOut);
 

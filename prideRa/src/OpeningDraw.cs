@@ -461,7 +461,7 @@ namespace prideRa
 
                                                         Autodesk.AutoCAD.DatabaseServices.Line join1 = null;
 
-                                                        ((DBObject)ent1).UpgradeOpen();
+                                                        ent1.UpgradeOpen();
                                                         // Jamb start points lie ahead along ent1's
                                                         // direction, so the jamb nearer ent1's start becomes
                                                         // its new end. join1 takes ent1's old end, so it
@@ -522,7 +522,7 @@ namespace prideRa
 
                                                         Autodesk.AutoCAD.DatabaseServices.Line join3 = null;
 
-                                                        ((DBObject)ent2).UpgradeOpen();
+                                                        ent2.UpgradeOpen();
                                                         // Repeats the cut for the other wall line. join3 is
                                                         // built from ent2's old end before that end is
                                                         // moved.

@@ -681,7 +681,7 @@ namespace prideRa
                 if (m.Msg == WM_KEYDOWN)
                 {
                     // TAB key pressed ?
-                    if ((IntPtr)m.WParam == (IntPtr)VK_TAB)
+                    if (m.WParam == (IntPtr)VK_TAB)
                     {
                         // If yes, change the wall justification
                         Wall.incrementJustification();

@@ -124,8 +124,8 @@ namespace ProjectSymbolsSplash.SplashScreenTest
                 ConCount += 1;
             }
 
-            modCommon.Write_INI(psplacea, "RECURSE2 - DO NOT ALTER!", (string)null, (string)null);
-            modCommon.Write_INI(psplacea, "SC RECURSE - DO NOT ALTER!", (string)null, (string)null);
+            modCommon.Write_INI(psplacea, "RECURSE2 - DO NOT ALTER!", null, null);
+            modCommon.Write_INI(psplacea, "SC RECURSE - DO NOT ALTER!", null, null);
         }
         /// <summary>
         /// Writes the default only when the stored value reads as empty, so values the user already

@@ -740,9 +740,9 @@ namespace blockTools
                 {
                     // The dictionary key is the layout tab name, compared without regard to case.
                     // When no tab matches, nothing is inserted and Null is returned.
-                    if (string.Compare((string)de.Key, layoutName, true).Equals(0))
+                    if (string.Compare(de.Key, layoutName, true).Equals(0))
                     {
-                        Layout lyt = (Layout)t.GetObject((ObjectId)de.Value, OpenMode.ForWrite);
+                        Layout lyt = (Layout)t.GetObject(de.Value, OpenMode.ForWrite);
                         BlockTableRecord tmpData = (BlockTableRecord)t.GetObject(lyt.BlockTableRecordId, OpenMode.ForRead);
                         // The definition has to be present already. This method never loads it
                         // from a file; insertBlockTable does that.
