@@ -599,8 +599,6 @@ namespace prideRa
                                                 }
 
                                             }//end if res is not cancel
-                                            else if (!br.IsErased)
-                                                br.Erase(true);
 
                                             // Once a placement has been tried, the loop does not
                                             // repeat.
