@@ -170,6 +170,7 @@ namespace Tests.blockTools
             var id = global::blockTools.Methods.insertBlockTable(side, folder, "PART");
             Assert.False(id.IsNull);
             Assert.False(global::blockTools.Methods.existBlock("PART"));
+            Assert.True(global::blockTools.Methods.insertBlockTable(side, folder + "PART.dwg", "NOPE").IsNull);
             var refId = global::blockTools.Methods.insertBlock(side, "model", "DOOR", new Point3d(1, 2, 0), 0);
             using (var t = side.TransactionManager.StartOpenCloseTransaction())
             {

@@ -38,9 +38,14 @@ namespace blockTools
         {
             // Lists every record in the block table, layout spaces and anonymous blocks included.
             // Unlike the overloads, nothing is filtered out here.
-            BlockTableRecord[] all = allBlockTableRecords();
-            string[] names = new string[all.Length];
-            for (int i = 0; i < all.Length; i++) names[i] = all[i].Name;
+            string[] names;
+            using (Transaction t = Application.DocumentManager.MdiActiveDocument.Database.TransactionManager.StartTransaction())
+            {
+                BlockTableRecord[] all = allBlockTableRecords();
+                names = new string[all.Length];
+                for (int i = 0; i < all.Length; i++) names[i] = all[i].Name;
+                t.Commit();
+            }
             if (sorted) Array.Sort(names);
             return names;
         }
@@ -74,19 +79,23 @@ namespace blockTools
         {
             // Null falls back to the active document, so this only works while a document is open.
             if (db == null) db = Application.DocumentManager.MdiActiveDocument.Database;
-            BlockTableRecord[] all = allBlockTableRecords(db);
             string[] ret = new string[0];
-            for (int i = 0; i < all.Length; i++)
+            using (Transaction t = db.TransactionManager.StartTransaction())
             {
-                // Layout spaces are left out through IsLayout. The name comparison is exact and
-                // case-sensitive, so it filters only a record named exactly "*ModelSpace*".
-                if (!all[i].IsLayout && all[i].Name != "*ModelSpace*")
+                BlockTableRecord[] all = allBlockTableRecords(db);
+                for (int i = 0; i < all.Length; i++)
                 {
-                    // The array grows by one element for each kept name, so building it costs
-                    // quadratic copying in the number of blocks.
-                    ret = (string[])Common.Methods.ResizeArray(ret, ret.Length + 1);
-                    ret[ret.Length - 1] = all[i].Name;
+                    // Layout spaces are left out through IsLayout. The name comparison is exact and
+                    // case-sensitive, so it filters only a record named exactly "*ModelSpace*".
+                    if (!all[i].IsLayout && all[i].Name != "*ModelSpace*")
+                    {
+                        // The array grows by one element for each kept name, so building it costs
+                        // quadratic copying in the number of blocks.
+                        ret = (string[])Common.Methods.ResizeArray(ret, ret.Length + 1);
+                        ret[ret.Length - 1] = all[i].Name;
+                    }
                 }
+                t.Commit();
             }
             if (sorted) Array.Sort(ret);
 
@@ -113,9 +122,9 @@ namespace blockTools
 
             BlockTableRecord[] arr = new BlockTableRecord[0];
 
-            // The records are returned after this transaction has ended. Callers read properties
-            // such as Name and IsLayout from those objects afterwards, outside any open
-            // transaction.
+            // The records stay open only while the caller's own transaction does: this one, started
+            // inside it, hands them on to it when it commits. Callers read properties such as Name
+            // and IsLayout within that transaction.
             using (Transaction t = db.TransactionManager.StartTransaction())
             {
                 BlockTable blkTbl = t.GetObject(db.BlockTableId, OpenMode.ForRead) as BlockTable;
@@ -366,13 +375,17 @@ namespace blockTools
             int ret = 0;
 
             Autodesk.AutoCAD.DatabaseServices.Database db = Application.DocumentManager.MdiActiveDocument.Database;
-            BlockTableRecord[] arr = allBlockTableRecords(db);
-            for (int i = 0; i < arr.Length; i++)
+            using (Transaction t = db.TransactionManager.StartTransaction())
             {
-                // Counts only the direct entities of the definition with that exact name. An
-                // unknown name gives 0.
-                if (!arr[i].IsLayout && arr[i].Name == blockName)
-                    foreach (ObjectId id in arr[i]) ret++;
+                BlockTableRecord[] arr = allBlockTableRecords(db);
+                for (int i = 0; i < arr.Length; i++)
+                {
+                    // Counts only the direct entities of the definition with that exact name. An
+                    // unknown name gives 0.
+                    if (!arr[i].IsLayout && arr[i].Name == blockName)
+                        foreach (ObjectId id in arr[i]) ret++;
+                }
+                t.Commit();
             }
 
             return ret;
@@ -689,8 +702,9 @@ namespace blockTools
                                 using (Transaction trans = blockDb.TransactionManager.StartTransaction())
                                 {
                                     BlockTable blockTable = (BlockTable)blockDb.BlockTableId.GetObject(OpenMode.ForRead);
-                                    // Throws when the source drawing has no block with that name.
-                                    // Nothing in this method catches it.
+                                    // A source drawing without that block gives ObjectId.Null, as
+                                    // when neither file exists.
+                                    if (!blockTable.Has(blockName)) return ObjectId.Null;
                                     BlockTableRecord tableRecord = (BlockTableRecord)trans.GetObject(blockTable[blockName], OpenMode.ForRead);
                                     IdMapping mapping = new IdMapping();
                                     ObjectIdCollection ids = new ObjectIdCollection();
@@ -812,23 +826,22 @@ namespace blockTools
         /// <param name="db"></param>
         public static void renameBlockTableRecord(string blockName, string newBlockName, Autodesk.AutoCAD.DatabaseServices.Database db)
         {
-            // The existence check always runs on the active document, even when a different db is
-            // passed.
-            if (existBlock(blockName))
+            // The checks run on the db passed, or on the active document's when it is null.
+            if (getBlockTableRecordId(blockName, db) != ObjectId.Null)
             {
                 string sufix = null;
                 if (valid.str(newBlockName)) sufix = newBlockName;
                 else
                 {
                     // With no new name given, the first free name of the form name-ToBeDeleted0,
-                    // name-ToBeDeleted1 and so on is chosen, checked against the active document.
+                    // name-ToBeDeleted1 and so on is chosen.
                     int found = 0;
                     do
                     {
                         sufix = blockName + "-ToBeDeleted" + found.ToString();
                         found++;
                     }
-                    while (existBlock(sufix));
+                    while (getBlockTableRecordId(sufix, db) != ObjectId.Null);
                 }
 
                 if (db == null) db = Application.DocumentManager.MdiActiveDocument.Database;
