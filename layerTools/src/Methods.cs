@@ -1115,7 +1115,7 @@ using (Transaction tr = db.TransactionManager.StartTransaction()) {
                 if (layr != null) {
                     #region selectLayer
                     // Define a typed array of values we want to check
-                    TypedValue[] layerArray = new TypedValue[] { new TypedValue(8, layr) };
+                    TypedValue[] layerArray = new TypedValue[] { new TypedValue(8, layerNameFilter(layr)) };
                     // Use that typed array when creating the selection filter
                     SelectionFilter layerFilter = new SelectionFilter(layerArray);
 
@@ -1235,13 +1235,22 @@ using (Transaction tr = db.TransactionManager.StartTransaction()) {
     {
         // Counts entities on the layer across the whole drawing database. Returns 0 when the
         // selection finds nothing or fails.
-        TypedValue[] layerArray = new TypedValue[] { new TypedValue(8, layerSelected) };
+        TypedValue[] layerArray = new TypedValue[] { new TypedValue(8, layerNameFilter(layerSelected)) };
         SelectionFilter layerFilter = new SelectionFilter(layerArray);
         PromptSelectionResult psr1 =
             Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor.SelectAll(layerFilter);
         if (psr1.Status == PromptStatus.OK)
             return psr1.Value.GetObjectIds().Length;
         return 0;
+    }
+
+    /// <summary>
+    /// The layer name as a selection filter value that matches that layer alone: the characters
+    /// that are wildcards in a filter are escaped with a back quote.
+    /// </summary>
+    public static string layerNameFilter(string layerName)
+    {
+        return System.Text.RegularExpressions.Regex.Replace(layerName, @"[#@.*?~\[\]\-,`]", "`$0");
     }
 
     /// <summary>
@@ -1391,7 +1400,7 @@ using (Transaction tr = db.TransactionManager.StartTransaction()) {
                 // A failure on one layer is reported and the loop moves on to the next layer.
                 try {
                     // Define a typed array of values we want to check
-                    TypedValue[] layerArray = new TypedValue[] { new TypedValue(8, layerStr) };
+                    TypedValue[] layerArray = new TypedValue[] { new TypedValue(8, layerNameFilter(layerStr)) };
                     // Use that typed array when creating the selection filter
                     SelectionFilter layerFilter = new SelectionFilter(layerArray);
 

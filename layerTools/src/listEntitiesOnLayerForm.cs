@@ -74,7 +74,7 @@ namespace layerTools
             if ((tmpStr != null) && (tmpStr == "1")) chkBxLayerOn.Checked = true;
 
             tmpStr = gMethods.readLast(ListEntitiesOnLayer.regFolder, "chkBxPurge");
-            if ((tmpStr != null) && (tmpStr == "1")) chkBxPurge.Checked = true;
+            if ((tmpStr != null) && (tmpStr == "1")) chkBxPurge.Checked = purgeYesNo = true;
 
 
             tmpStr = gMethods.readLast(ListEntitiesOnLayer.regFolder, "rdBtnNothing");
@@ -296,7 +296,7 @@ namespace layerTools
                     try
                     {
                         //select all entities on the layer
-                        acData.TypedValue[] filterlist = new acData.TypedValue[1] { new acData.TypedValue((int)acData.DxfCode.LayerName, layerName) };
+                        acData.TypedValue[] filterlist = new acData.TypedValue[1] { new acData.TypedValue((int)acData.DxfCode.LayerName, Methods.layerNameFilter(layerName)) };
                         acEd.SelectionFilter filter = new acEd.SelectionFilter(filterlist);
                         acEd.PromptSelectionResult selres = acActiveDocEd.SelectAll(filter);
 
@@ -439,6 +439,8 @@ namespace layerTools
 
             if (dr == DialogResult.OK)
             {
+                // The merge may have purged layers, so the names are read again.
+                layerNames = Methods.allLayerNames(true, null);
                 //see if the source layer was merged
                 if (chkBxEntityCount.Checked) mergeActionUpdateLyrList(Methods.namesPlusCounts(layerNames, xrefYesNo), layerToRename, itemWithCount);
                 else mergeActionUpdateLyrList(layerNames, layerToRename, itemWithCount);
@@ -451,7 +453,7 @@ namespace layerTools
         /// </summary>
         private void mergeActionUpdateLyrList(string[] layerNames, string layerName, string lyrSelected)
         {
-            bool isNameMerged = true;
+            bool isNameMerged = false;
 
             foreach (string lyr in layerNames)
             {
@@ -459,8 +461,8 @@ namespace layerTools
                 {
                     // The first longer name that starts with layerName is compared by its tail
                     // with the selected item's tail. The list is rebuilt only when these tails
-                    // differ. If no name matches, isNameMerged stays true and the list is left
-                    // alone.
+                    // differ. If no name matches, the source layer is gone, isNameMerged stays
+                    // false and the list is rebuilt too.
                     if (lyr.Substring(0, layerName.Length) == layerName)
                     {
                         if (lyr.Substring(layerName.Length) == lyrSelected.Substring(layerName.Length))

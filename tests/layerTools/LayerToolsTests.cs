@@ -211,6 +211,10 @@ namespace Tests.layerTools
             Acad.Run(Drawing("default.dxf"), "listEntitiesOnLayer\n", f => Acad.Find<Button>(f, "btnOK").PerformClick());
             Assert.Equal(new[] { "1", "0" }, new[] { Reg("rdBtnNothing"), Reg("rdBtnErase") });
             Assert.False(Get<Entity>(0x1F4).IsErased);
+            // A purge asked for last time is offered again.
+            SetReg("chkBxPurge", "1");
+            var output = Acad.Run(Drawing("purge.dxf"), "listEntitiesOnLayer\nLA\n*\nN\n", f => Acad.Find<Button>(f, "btnOK").PerformClick());
+            Assert.Contains("unused objects to purge", output);
         }
 
         [Fact]
@@ -233,6 +237,14 @@ namespace Tests.layerTools
             Assert.DoesNotContain(Layers(), l => l.Name == "NOTES");
             Assert.Equal(new[] { "rdBtnSummary", "1", "0", "1", "NOTES," },
                 new[] { Reg("listType"), Reg("rdBtnErase"), Reg("rdBtnHighlight"), Reg("chkBxPurge"), Reg("previousSelected") });
+            // A dot in a layer name is no wildcard: A.1 is listed and erased, A-1 is left.
+            SetReg("rdBtnErase", "1", "listType", "rdBtnSummary", "previousSelected", "A.1,");
+            output = Acad.Run(Acad.Drawing("dot.dxf", "0\nSECTION\n2\nTABLES\n0\nLAYER\n2\nA.1\n70\n0\n62\n1\n0\nLAYER\n2\nA-1\n70\n0\n62\n2\n0\nENDSEC",
+                "0\nSECTION\n2\nENTITIES\n0\nLINE\n5\n1F0\n8\nA.1\n10\n0\n20\n0\n11\n1\n21\n0\n0\nCIRCLE\n5\n1F2\n8\nA-1\n10\n5\n20\n5\n40\n1\n0\nENDSEC"),
+                "listEntitiesOnLayer\n", f => Acad.Find<Button>(f, "btnOK").PerformClick());
+            Assert.DoesNotContain("CIRCLE", output);
+            Assert.True(Get<Entity>(0x1F0).IsErased);
+            Assert.False(Get<Entity>(0x1F2).IsErased);
         }
 
         [Fact]
@@ -241,7 +253,7 @@ namespace Tests.layerTools
             // Counts shown, xref layers left out: the list is shorter than the layer names, and FRAME
             // (no entities, one block) is preselected from the registry.
             SetReg("chkBxEntityCount", "1", "chkBxLayerOn", "1", "rdBtnNothing", "1", "previousSelected", "FRAME,");
-            string selected = null, isolated = null, mergeTargets = null;
+            string selected = null, isolated = null, mergeTargets = null, listed = null;
             bool mergeEnabled = false;
             Acad.Run(Drawing("merge.dxf", "NOTES locked"), "listEntitiesOnLayer\n",
                 f =>
@@ -252,7 +264,7 @@ namespace Tests.layerTools
                     var merge = Acad.Find<Button>(f, "btnMerge");
                     mergeEnabled = merge.Enabled;
                     // Clicked after this answer returns, so that the timer can answer the merge dialog.
-                    f.BeginInvoke(new Action(() => { merge.PerformClick(); Acad.Find<Button>(f, "btnOK").PerformClick(); }));
+                    f.BeginInvoke(new Action(() => { merge.PerformClick(); listed = string.Join("|", list.Items.Cast<string>()); Acad.Find<Button>(f, "btnOK").PerformClick(); }));
                 },
                 f =>
                 {
@@ -266,6 +278,7 @@ namespace Tests.layerTools
             Assert.True(mergeEnabled);
             Assert.Equal("0  (Entities: 1, Blocks: 2)|DOORS  (Entities: 1, Blocks: 1)|NOTES  (Entities: 1, Blocks: 1)|WALLS  (Entities: 2, Blocks: 1)", mergeTargets);
             Assert.DoesNotContain(Layers(), l => l.Name == "FRAME");
+            Assert.DoesNotContain("FRAME", listed);
             Assert.DoesNotContain(Layers(), l => l.IsOff);
             using (var t = Db.TransactionManager.StartOpenCloseTransaction())
             {
