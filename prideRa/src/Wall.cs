@@ -567,15 +567,18 @@ namespace prideRa
                                 Line wall;
                                 using (Transaction acTrans = acActiveDoc.TransactionManager.StartTransaction())
                                 {
-                                    wall = (Line)acTrans.GetObject(idsStartCursor[i], OpenMode.ForRead);
+                                    wall = acTrans.GetObject(idsStartCursor[i], OpenMode.ForRead) as Line;
                                     acTrans.Commit();
                                 }
+                                // Only lines are broken; anything else lying on the point is
+                                // passed over.
+                                if (wall == null) continue;
                                 //get the left and right line intersections
                                 intersStartLeft = aCommon.Methods.inters(wall.StartPoint, wall.EndPoint,
                                 lStart.StartPoint, lStart.EndPoint, false);
                                 intersStartRight = aCommon.Methods.inters(wall.StartPoint, wall.EndPoint,
                                 rStart.StartPoint, rStart.EndPoint, false);
-                                if (wall != null && intersStartLeft != null && intersStartRight != null)
+                                if (wall != null && intersStartLeft.Length > 0 && intersStartRight.Length > 0)
                                 {
                                     breakLine(wall, intersStartLeft[0], intersStartRight[0], wallLayer);
                                     //adjusting the left and right lines
@@ -605,8 +608,8 @@ namespace prideRa
                         Point3d endPt = cursorPoints[cursorPoints.Count - 1];
                         Point3d endLeft = lEnd.EndPoint;
                         Point3d endRight = rEnd.EndPoint;
-                        // The end uses only the last wall hit under the point, unlike the start,
-                        // which loops over every hit.
+                        // The end uses only the first hit under the point, the one isEndedOnWall
+                        // found to be a wall, unlike the start, which loops over every hit.
                         if (isEndedOnWall(endPt, lEnd, rEnd) && wallIntersections == true)
                         {
                             #region "Break End of Wall Lines"
@@ -616,7 +619,7 @@ namespace prideRa
                             using (Transaction acTrans = acActiveDoc.TransactionManager.StartTransaction())
                             {
                                 wall =
-                                (Line)acTrans.GetObject(idsEndCursor[idsEndCursor.Length - 1], OpenMode.ForRead);
+                                (Line)acTrans.GetObject(idsEndCursor[0], OpenMode.ForRead);
                                 acTrans.Commit();
                             }
                             //get the left and right line intersections
@@ -624,8 +627,7 @@ namespace prideRa
                             lEnd.StartPoint, lEnd.EndPoint, false);
                             intersEndRight = aCommon.Methods.inters(wall.StartPoint, wall.EndPoint,
                             rEnd.StartPoint, rEnd.EndPoint, false);
-                            // This checks Length rather than null, so a null result from inters
-                            // would throw here.
+                            // inters gives an empty array, never null, when the lines do not cross.
                             if (wall != null && intersEndLeft.Length > 0 && intersEndRight.Length > 0)
                             {
                                 breakLine(wall, intersEndLeft[0], intersEndRight[0], wallLayer);
@@ -695,7 +697,7 @@ namespace prideRa
 
                         // Closing extends the first and last lines on each side to where they
                         // meet, giving a mitred corner.
-                        if (intersLeft != null && intersRight != null)
+                        if (intersLeft.Length > 0 && intersRight.Length > 0)
                         {
                             using (Transaction acTrans = acActiveDoc.TransactionManager.StartTransaction())
                             {
@@ -1114,8 +1116,8 @@ namespace prideRa
             if (endPointSelectionSetCursor != null)
             {
                 idsEndCursor = selectionSetTools.Methods.ssRemoveEntityFromSS(endPointSelectionSetCursor, endLineLeft.ObjectId);
-                // The ids are kept in idsEndCursor for the end break code; the last entry is the
-                // one broken.
+                // The ids are kept in idsEndCursor for the end break code; the first entry, the
+                // one checked here, is the one broken.
                 idsEndCursor = selectionSetTools.Methods.ssRemoveEntityFromSS(idsEndCursor, endLineRight.ObjectId);
                 if (idsEndCursor != null && idsEndCursor.Length > 0)
                 {

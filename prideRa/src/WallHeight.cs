@@ -317,7 +317,7 @@ public static double WallHeightMethod(ObjectId selectedWallId, ObjectId otherWal
                 if (prevLine != null)
                 {
                     Point3d[] prevInters = aCommon.Methods.inters(prevLine.StartPoint, prevLine.EndPoint, points[0], points[1], false);
-                    if (prevInters != null) newStartPoint = prevInters[0];
+                    if (prevInters.Length > 0) newStartPoint = prevInters[0];
                 }
                 // Point3d() is the origin, so the origin marks "no crossing found". A real
                 // crossing at the world origin is therefore also replaced by the raw point.
@@ -327,7 +327,7 @@ public static double WallHeightMethod(ObjectId selectedWallId, ObjectId otherWal
                 if (nextLine != null)
                 {
                     Point3d[] nextInters = aCommon.Methods.inters(nextLine.StartPoint, nextLine.EndPoint, points[0], points[1], false);
-                    if (nextInters != null) newEndPoint = nextInters[0];
+                    if (nextInters.Length > 0) newEndPoint = nextInters[0];
                 }
                 if (newEndPoint == Point3d.Origin) newEndPoint = points[1];
                 

@@ -109,6 +109,13 @@ namespace Tests.PrideRa
             var handles = Lines().Where(p => p.Value.Contains("wallSegment")).Select(p => p.Key).ToList();
             Assert.Contains(" wallSegment " + handles[1] + " ", Lines()[handles[0]]); // each points at the other
             Assert.Equal(2, lines.Count(v => v.Contains("endCap 100")));
+            // A closed run whose first and last segments lie in line, and a run ended with RightEnd.
+            var output = Acad.Run(Acad.Drawing("closed.dxf"), "psDrawWalls\n50,0\n100,0\n100,100\n0,100\n0,0\nCLose\n", WallForm(false));
+            Assert.DoesNotContain("Exception", output);
+            Assert.Contains(Lines().Values, v => v.StartsWith("-3,-3 50,-3 wallSegment"));
+            output = Acad.Run(Acad.Drawing("rightend.dxf"), "psDrawWalls\n0,0\n100,0\n100,100\nRightEnd\n150,150\n150,200\n\n", WallForm(false));
+            Assert.DoesNotContain("Exception", output);
+            Assert.Contains(Lines().Values, v => v.StartsWith("103,147 150,147 wallSegment"));
         }
 
         [Fact]
@@ -146,11 +153,14 @@ namespace Tests.PrideRa
         [Fact]
         public void DrawWallsFromAWallBreaksItAndKeepsItsHeight()
         {
-            Acad.Run(Acad.Drawing("break.dxf", Wall("100", "101", P(-50, 0, 50, 0), P(-50, 6, 50, 6), 120)),
+            // A point lies on each wall where the new one starts and ends.
+            Acad.Run(Acad.Drawing("break.dxf", Wall("100", "101", P(-50, 0, 50, 0), P(-50, 6, 50, 6), 120).Concat(Wall("102", "103", P(-50, -50, 50, -50), P(-50, -56, 50, -56)))
+                .Concat(new[] { "0\nPOINT\n5\n1FE\n8\n0\n10\n0\n20\n0", "0\nPOINT\n5\n1FF\n8\n0\n10\n0\n20\n-50" }).ToArray()),
                 "psDrawWalls\n0,0\n0,-50\n\n", WallForm(true));
             var lines = Lines();
             Assert.Equal("-50,0 -3,0 wallSegment 101 120", lines["100"]);
             Assert.Contains("3,0 50,0 wallSegment 101 120", lines.Values);
+            Assert.Equal("-50,-50 -3,-50 wallSegment 103 96", lines["102"]);
         }
 
         [Fact]
