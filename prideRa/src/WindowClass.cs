@@ -222,14 +222,14 @@ namespace prideRa
                     Line lineBot2d = new Line(jambleft2d.rightBotPoint, jambright2d.leftBotPoint);
                     if (lineBot2d != null)
                     {
-                        lineBot2d.Layer = windowLayer.Name;
+                        if (windowLayer != null) lineBot2d.Layer = windowLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, lineBot2d);
                         applyWindowXData(xDataWindowLine, lineBot2d.ObjectId);
                     }
                     Line lineTop2d = new Line(jambleft2d.rightTopPoint, jambright2d.leftTopPoint);
                     if (lineTop2d != null)
                     {
-                        lineTop2d.Layer = windowLayer.Name;
+                        if (windowLayer != null) lineTop2d.Layer = windowLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, lineTop2d);
                         applyWindowXData(xDataWindowLine, lineTop2d.ObjectId);
                     }
@@ -240,7 +240,7 @@ namespace prideRa
                         Line glass2d = new Line(jambleft2d.rightMidPoint, jambright2d.leftMidPoint);
                         if (glass2d != null)
                         {
-                            glass2d.Layer = windowGlassLayer.Name;
+                            if (windowGlassLayer != null) glass2d.Layer = windowGlassLayer.Name;
                             addEntityToBlockDefinition(acTrans, acBlkTblRec, glass2d);
                             applyWindowXData(xDataWindowGlass, glass2d.ObjectId);
                         }
@@ -255,7 +255,7 @@ namespace prideRa
                             Line paneLine = new Line(paneStart, paneEnd);
                             if (paneLine != null)
                             {
-                                paneLine.Layer = windowGlassLayer.Name;
+                                if (windowGlassLayer != null) paneLine.Layer = windowGlassLayer.Name;
                                 addEntityToBlockDefinition(acTrans, acBlkTblRec, paneLine);
                                 applyWindowXData(xDataWindowGlass, paneLine.ObjectId);
                             }
@@ -292,7 +292,7 @@ namespace prideRa
                     Line glass2d = new Line(centerStart, aCommon.GeomExt.Polar(centerStart, 0, openingWidth));
                     if (glass2d != null)
                     {
-                        glass2d.Layer = windowGlassLayer.Name;
+                        if (windowGlassLayer != null) glass2d.Layer = windowGlassLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, glass2d);
                         applyWindowXData(xDataWindowGlass, glass2d.ObjectId);
                     }
@@ -306,14 +306,14 @@ namespace prideRa
                     Line sill01 = new Line(sill01StartPoint(), sill01EndPoint());
                     if (sill01 != null)
                     {
-                        sill01.Layer = windowSillLayer.Name;
+                        if (windowSillLayer != null) sill01.Layer = windowSillLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, sill01);
                         applyWindowXData(xDataWindowSill, sill01.ObjectId);
                     }
                     Line sill02 = new Line(sill02StartPoint(), sill02EndPoint());
                     if (sill02 != null)
                     {
-                        sill02.Layer = windowSillLayer.Name;
+                        if (windowSillLayer != null) sill02.Layer = windowSillLayer.Name;
                         addEntityToBlockDefinition(acTrans, acBlkTblRec, sill02);
                         applyWindowXData(xDataWindowSill, sill02.ObjectId);
                     }
@@ -324,8 +324,8 @@ namespace prideRa
                 Line wallRight2d = new Line(sill01EndPoint(), sill02EndPoint());
                 if (wallLeft2d != null && wallRight2d != null)
                 {
-                    wallLeft2d.Layer = wallLayer.Name;
-                    wallRight2d.Layer = wallLayer.Name;
+                    if (wallLayer != null) wallLeft2d.Layer = wallLayer.Name;
+                    if (wallLayer != null) wallRight2d.Layer = wallLayer.Name;
                     addEntityToBlockDefinition(acTrans, acBlkTblRec, wallLeft2d);
                     addEntityToBlockDefinition(acTrans, acBlkTblRec, wallRight2d);
 
