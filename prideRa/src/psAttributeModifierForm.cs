@@ -703,7 +703,7 @@ namespace prideRa
                 {
                     psAcCommon.psSymbolHIW e1 = PsAttributeModifier.pss.Item(i);
                     // Opened for read so that only the attributes actually changed get upgraded to
-                    // write.
+                    // write; the reference itself is upgraded to flag its redraw.
                     var er = (BlockReference) tr.GetObject(e1.id, OpenMode.ForRead);
                     if (er != null)
                     {
@@ -727,6 +727,7 @@ namespace prideRa
                             }
                         }
                     }
+                    er.UpgradeOpen();
                     er.RecordGraphicsModified(true);
                 }
 
@@ -771,6 +772,7 @@ namespace prideRa
                             }
                         }
                     }
+                    er.UpgradeOpen();
                     er.RecordGraphicsModified(true);
                 }
 
