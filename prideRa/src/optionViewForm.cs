@@ -1086,6 +1086,17 @@ namespace prideRa
     private void grphbtnApply_Click(object sender, EventArgs e)
     {
       string val = null;
+      try
+      {
+        // A rotation or scale that is not a number keeps the dialog open to be corrected.
+        Autodesk.AutoCAD.Runtime.Converter.StringToAngle(this.cmbbxRotate.Text);
+        if (this.txtbxScale.Text != OptionView.varies) Convert.ToDouble(this.txtbxScale.Text);
+      }
+      catch (Exception)
+      {
+        MessageBox.Show("Enter a number for the rotation and the scale.", OptionView.title);
+        return;
+      }
       // The OK result is set first, then each changed tag or iText is copied into OptionView for
       // the caller to apply.
       DialogResult = DialogResult.OK;//the following lines find any changes and store the changes if they exist.

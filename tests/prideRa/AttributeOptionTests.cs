@@ -168,6 +168,19 @@ namespace Tests.PrideRa
             });
             Assert.Equal(new[] { "Acme Office", "DSK-2430", "Desks", "$450.00", "", "R1", "R9", null, null, "WAL" }, shown);
             Assert.Equal("TAG1= TAG2=R1 TAG3=R7", Values(0x300, "TAG1 TAG2 TAG3"));
+            // A scale that is no number is refused, and the dialog stays open to correct it.
+            string text = null;
+            bool open = false;
+            Acad.Run(Drawing(), "optionView\n320\n", f =>
+            {
+                var scale = Acad.Find<TextBox>(f, "txtbxScale");
+                var apply = Acad.Find<Button>(f, "grphbtnApply");
+                scale.Text = "abc";
+                f.BeginInvoke(new Action(() => { apply.PerformClick(); open = f.Visible; scale.Text = "2"; apply.PerformClick(); }));
+            }, box => { text = Acad.MessageText(box); box.Close(); });
+            Assert.True(open);
+            Assert.Equal("Enter a number for the rotation and the scale.", text);
+            Assert.Equal(2.0, Read(0x320, (t, b) => b.ScaleFactors.X));
         }
 
         [Fact]
